@@ -1,0 +1,29 @@
+using ICSharpCode.Core;
+using Base;
+using System.Windows.Forms;
+using JALNENIA.DMN;
+using JALNENIA.SRV;
+using WeifenLuo.WinFormsUI.Docking;
+using AldaRia.Forms;
+using JALNENIA.Facade.AppCommon;
+using JALNENIA.Facade.Rights;
+
+namespace JALNENIA.Forms
+{
+    public class RightsWshCommand : RightsAllCommand
+    {
+        protected override DockContent Instance
+        {
+            get
+            {
+                // The base getter may hand back the existing shared form, so this filter also
+                // stays on it when other commands open that form later.
+                m_instance = base.Instance as FormFindRights;
+                m_instance.AddWhere = "and State = '1' ";
+
+                return m_instance;
+            }
+        }
+
+    }
+}
