@@ -202,5 +202,28 @@ namespace AldaRia.Dal
             }
             lzws = null;
         }
+
+        private CredentialSoapHeader cred = new CredentialSoapHeader();
+
+        /// <summary>
+        /// 保存凭据并挂到代理上（代理尚未创建时先创建，CreateCommand 随后复用它），此后每次调用都带此头。
+        /// </summary>
+        public void InitCredentialData(string userId, byte[] data)
+        {
+            cred.UserId = userId;
+            cred.Data = data;
+            if (lzws == null)
+            {
+                lzws = new WSLZDalByte();
+            }
+            lzws.CredentialSoapHeaderValue = cred;
+        }
+
+        public byte[] Init(ConfigSet config, string p1, byte[] p2, string p3, byte[] p4)
+        {
+            IWsdlCommandsSerial wsCmd = CreateCommand(config);
+            lzws.CredentialSoapHeaderValue = cred;
+            return wsCmd.Init(p1, p2, p3, p4);
+        }
     }
 }

@@ -460,7 +460,7 @@ namespace JALNENIA.SRV
             return num;
         }
 
-        public static int ExecuteNonQuery(string cmdText, Pair[] pairs)
+        public static int ExecuteNonQuery(string cmdText, params Pair[] pairs)
         {
             if ((cmdText == null) || (cmdText.Length == 0))
             {
@@ -510,7 +510,7 @@ namespace JALNENIA.SRV
             return DataSetFirstTable(ds);
         }
 
-        public static DataTable ExecuteQuery(string cmdText, Pair[] pairs)
+        public static DataTable ExecuteQuery(string cmdText, params Pair[] pairs)
         {
             DataSet ds = cmd.ExecuteQuery(config, cmdText, pairs);
             return DataSetFirstTable(ds);

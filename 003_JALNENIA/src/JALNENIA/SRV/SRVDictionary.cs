@@ -2,15 +2,11 @@ using System;
 using System.Collections.Generic;
 using JALNENIA.DMN;
 using System.Windows.Forms;
-using Base.Biz;
 using JALNENIA.SRV;
 using JALNENIA;
 using System.Data;
 using JALNENIA.Forms;
-using BL.DMN;
 using Base;
-using BL.DMN.Rights;
-using Excel = Microsoft.Office.Interop.Excel;
 using AldaRia.Forms;
 using AldaRia.Dal;
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using JALNENIA.DMN;
 using AldaRia.Dal;
-using AldaRia.Exceptions;
 using AldaRia;
 
 

@@ -1,0 +1,254 @@
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Data;
+using System.Diagnostics;
+using System.Web.Services;
+using System.Web.Services.Protocols;
+using System.Xml.Serialization;
+
+namespace AldaRia.Dal
+{
+    /// <summary>
+    /// Web服务 WSLZDalzip.asmx 的SOAP客户端代理（wsdl.exe 形式），查询结果为 GZip 压缩的字节，
+    /// 格式见 DataFormatter。Url 由调用方按配置（MainConnectionStringWSDL）设置。
+    /// 每个方法都带 CredentialSoapHeader 头（CredentialSoapHeaderValue 为 null 时不发送）。
+    /// </summary>
+    [GeneratedCode("wsdl", "2.0.50727.42")]
+    [DebuggerStepThrough()]
+    [DesignerCategory("code")]
+    [WebServiceBinding(Name = "WSLZDalZipSoap", Namespace = "http://tempuri.org/")]
+    public partial class WSLZDalZip : SoapHttpClientProtocol, IWsdlCommandsSerial
+    {
+        private CredentialSoapHeader credentialSoapHeaderValueField;
+
+        public CredentialSoapHeader CredentialSoapHeaderValue
+        {
+            get
+            {
+                return this.credentialSoapHeaderValueField;
+            }
+            set
+            {
+                this.credentialSoapHeaderValueField = value;
+            }
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/ExecuteQueryCmdText", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        [return: XmlElement(DataType = "base64Binary")]
+        public byte[] ExecuteQueryCmdText(string commandText)
+        {
+            object[] results = this.Invoke("ExecuteQueryCmdText", new object[] {
+                        commandText});
+            return ((byte[])(results[0]));
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/ExecuteQueryCmdTextParams", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        [return: XmlElement(DataType = "base64Binary")]
+        public byte[] ExecuteQueryCmdTextParams(string commandText, Pair[] paramArray)
+        {
+            object[] results = this.Invoke("ExecuteQueryCmdTextParams", new object[] {
+                        commandText,
+                        paramArray});
+            return ((byte[])(results[0]));
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/ExecuteQuery", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        [return: XmlElement(DataType = "base64Binary")]
+        public byte[] ExecuteQuery(string commandText, CommandType commandType, Pair[] paramArray)
+        {
+            object[] results = this.Invoke("ExecuteQuery", new object[] {
+                        commandText,
+                        commandType,
+                        paramArray});
+            return ((byte[])(results[0]));
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/ExecuteQueryCmdTextPaged", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        [return: XmlElement(DataType = "base64Binary")]
+        public byte[] ExecuteQueryCmdTextPaged(PagedInfo pageInfo, string commandText)
+        {
+            object[] results = this.Invoke("ExecuteQueryCmdTextPaged", new object[] {
+                        pageInfo,
+                        commandText});
+            return ((byte[])(results[0]));
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/ExecuteQueryCmdTextParamsPaged", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        [return: XmlElement(DataType = "base64Binary")]
+        public byte[] ExecuteQueryCmdTextParamsPaged(PagedInfo pageInfo, string commandText, Pair[] paramArray)
+        {
+            object[] results = this.Invoke("ExecuteQueryCmdTextParamsPaged", new object[] {
+                        pageInfo,
+                        commandText,
+                        paramArray});
+            return ((byte[])(results[0]));
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/ExecuteQueryPaged", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        [return: XmlElement(DataType = "base64Binary")]
+        public byte[] ExecuteQueryPaged(PagedInfo pageInfo, string commandText, CommandType commandType, Pair[] paramArray)
+        {
+            object[] results = this.Invoke("ExecuteQueryPaged", new object[] {
+                        pageInfo,
+                        commandText,
+                        commandType,
+                        paramArray});
+            return ((byte[])(results[0]));
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/ExecuteXmlCmdTextPaged", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        [return: XmlElement(DataType = "base64Binary")]
+        public byte[] ExecuteXmlCmdTextPaged(PagedInfo pageInfo, string commandText)
+        {
+            object[] results = this.Invoke("ExecuteXmlCmdTextPaged", new object[] {
+                        pageInfo,
+                        commandText});
+            return ((byte[])(results[0]));
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/ExecuteXmlCmdTextParamsPaged", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        [return: XmlElement(DataType = "base64Binary")]
+        public byte[] ExecuteXmlCmdTextParamsPaged(PagedInfo pageInfo, string commandText, Pair[] paramArray)
+        {
+            object[] results = this.Invoke("ExecuteXmlCmdTextParamsPaged", new object[] {
+                        pageInfo,
+                        commandText,
+                        paramArray});
+            return ((byte[])(results[0]));
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/ExecuteXmlPaged", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        [return: XmlElement(DataType = "base64Binary")]
+        public byte[] ExecuteXmlPaged(PagedInfo pageInfo, string commandText, CommandType commandType, Pair[] paramArray)
+        {
+            object[] results = this.Invoke("ExecuteXmlPaged", new object[] {
+                        pageInfo,
+                        commandText,
+                        commandType,
+                        paramArray});
+            return ((byte[])(results[0]));
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/ExecuteNonQueryCmdText", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        public int ExecuteNonQueryCmdText(string commandText)
+        {
+            object[] results = this.Invoke("ExecuteNonQueryCmdText", new object[] {
+                        commandText});
+            return ((int)(results[0]));
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/ExecuteNonQuery", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        public int ExecuteNonQuery(string commandText, CommandType commandType, Pair[] paramArray)
+        {
+            object[] results = this.Invoke("ExecuteNonQuery", new object[] {
+                        commandText,
+                        commandType,
+                        paramArray});
+            return ((int)(results[0]));
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/ExecuteScalarInt", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        public int ExecuteScalarInt(string commandText, CommandType commandType)
+        {
+            object[] results = this.Invoke("ExecuteScalarInt", new object[] {
+                        commandText,
+                        commandType});
+            return ((int)(results[0]));
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/ExecuteScalarIntParams", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        public int ExecuteScalarIntParams(string commandText, CommandType commandType, Pair[] paramArray)
+        {
+            object[] results = this.Invoke("ExecuteScalarIntParams", new object[] {
+                        commandText,
+                        commandType,
+                        paramArray});
+            return ((int)(results[0]));
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/ExecuteScalarStr", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        public string ExecuteScalarStr(string commandText, CommandType commandType)
+        {
+            object[] results = this.Invoke("ExecuteScalarStr", new object[] {
+                        commandText,
+                        commandType});
+            return ((string)(results[0]));
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/TransactionCommit", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        public int TransactionCommit(string[] cmdList)
+        {
+            object[] results = this.Invoke("TransactionCommit", new object[] {
+                        cmdList});
+            return ((int)(results[0]));
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/TransactionCommitLevel", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        public int TransactionCommitLevel(IsolationLevel level, string[] cmdList)
+        {
+            object[] results = this.Invoke("TransactionCommitLevel", new object[] {
+                        level,
+                        cmdList});
+            return ((int)(results[0]));
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/TransactionCommitParams", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        public int TransactionCommitParams(string[] cmdList, Pair[][] pairList)
+        {
+            object[] results = this.Invoke("TransactionCommitParams", new object[] {
+                        cmdList,
+                        pairList});
+            return ((int)(results[0]));
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/TransactionCommitParamsLevel", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        public int TransactionCommitParamsLevel(IsolationLevel level, string[] cmdList, Pair[][] pairList)
+        {
+            object[] results = this.Invoke("TransactionCommitParamsLevel", new object[] {
+                        level,
+                        cmdList,
+                        pairList});
+            return ((int)(results[0]));
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/Update", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        public int Update(DataSet dataSetIn)
+        {
+            object[] results = this.Invoke("Update", new object[] {
+                        dataSetIn});
+            return ((int)(results[0]));
+        }
+
+        [SoapHeader("CredentialSoapHeaderValue")]
+        [SoapDocumentMethod("http://tempuri.org/Init", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        [return: XmlElement(DataType = "base64Binary")]
+        public byte[] Init(string p1, [XmlElement(DataType = "base64Binary")] byte[] p2, string p3, [XmlElement(DataType = "base64Binary")] byte[] p4)
+        {
+            object[] results = this.Invoke("Init", new object[] {
+                        p1,
+                        p2,
+                        p3,
+                        p4});
+            return ((byte[])(results[0]));
+        }
+    }
+}
