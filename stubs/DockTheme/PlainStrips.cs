@@ -297,10 +297,19 @@ namespace DockTheme
 
         // 条占满整个停靠面板，只靠 Region 露出四边；Mono 不按 Region 裁剪子窗口，
         // 所以每次面板布局时把它放到最底层，免得盖住停靠窗口（停靠窗口不会压到四边的条上）。
+        private Control host;
+
         protected override void OnParentChanged(System.EventArgs e)
         {
             base.OnParentChanged(e);
-            if (Parent != null) Parent.Layout += delegate { if (Parent != null) SendToBack(); };
+            if (host != null) host.Layout -= HostLayout;
+            host = Parent;
+            if (host != null) host.Layout += HostLayout;
+        }
+
+        private void HostLayout(object sender, LayoutEventArgs e)
+        {
+            SendToBack();
         }
 
         protected override IDockContent HitTest(Point point)

@@ -15,7 +15,8 @@
 //     <Path name="/Workbench/MainPopMenu/Right"> ... </Path>
 //   </AddIn>
 // 节点路径 = Path 的 name 加上各级 MenuItem 的 id，例如 /Workbench/MainMenu/System/Roles。
-// 同名 Path 合并；class 为命令类的完整类名（实现 ICommand，有无参构造函数）。
+// 同名 Path 合并；同一层的 id 不可重复（分隔线也各用自己的 id）；
+// class 为命令类的完整类名（实现 ICommand，有无参构造函数）。
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,30 +26,25 @@ using System.Xml;
 namespace ICSharpCode.Core
 {
     /// <summary>加载项树的节点：Path 的一段或一个 MenuItem。</summary>
-    public class AddInTreeNode
+    internal class AddInTreeNode
     {
-        private readonly List<AddInTreeNode> children = new List<AddInTreeNode>();
-
-        public string Id { get; internal set; }
-        public string Label { get; internal set; }
-        public string Class { get; internal set; }
-        public string Type { get; internal set; }
-        public string Icon { get; internal set; }
-        public string Shortcut { get; internal set; }
+        public string Id { get; set; }
+        public string Label { get; set; }
+        public string Class { get; set; }
+        public string Type { get; set; }
+        public string Icon { get; set; }
+        public string Shortcut { get; set; }
 
         /// <summary>子节点，按文件中的顺序。</summary>
-        public IList<AddInTreeNode> Children
-        {
-            get { return children; }
-        }
+        public readonly List<AddInTreeNode> Children = new List<AddInTreeNode>();
 
-        internal AddInTreeNode GetChild(string id, bool create)
+        public AddInTreeNode GetChild(string id, bool create)
         {
-            foreach (AddInTreeNode child in children)
+            foreach (AddInTreeNode child in Children)
                 if (child.Id == id) return child;
             if (!create) return null;
             AddInTreeNode node = new AddInTreeNode { Id = id };
-            children.Add(node);
+            Children.Add(node);
             return node;
         }
     }
@@ -78,7 +74,7 @@ namespace ICSharpCode.Core
         }
 
         /// <summary>取路径上的节点；没有时返回 null。</summary>
-        public static AddInTreeNode GetTreeNode(string path)
+        internal static AddInTreeNode GetTreeNode(string path)
         {
             AddInTreeNode node = root;
             foreach (string part in path.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
@@ -99,7 +95,7 @@ namespace ICSharpCode.Core
         }
 
         /// <summary>按完整类名在已加载的程序集中创建命令，Owner 设为 owner。</summary>
-        public static ICommand CreateCommand(string className, object owner)
+        internal static ICommand CreateCommand(string className, object owner)
         {
             ICommand command = (ICommand)Activator.CreateInstance(FindType(className));
             command.Owner = owner;

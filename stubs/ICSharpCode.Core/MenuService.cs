@@ -27,7 +27,7 @@ namespace ICSharpCode.Core
             {
                 if (node.Type == "Separator")
                 {
-                    collection.Add(new ToolStripSeparator());
+                    collection.Add(new ToolStripSeparator { Name = node.Id });
                     continue;
                 }
 
