@@ -274,7 +274,7 @@ namespace JALNENIA.SRV
             string fieldName = "";
             foreach (PropertyInfo info in type.GetProperties())
             {
-                if (sets.IndexOf(info.Name + " =", StringComparison.CurrentCultureIgnoreCase) > -1)
+                if (sets.IndexOf("," + info.Name + " =", StringComparison.CurrentCultureIgnoreCase) > -1)
                     continue;
                 if (info.Name.ToLower() == "state" && string.IsNullOrEmpty(info.GetValue(dmn, null) as string))
                     continue;
