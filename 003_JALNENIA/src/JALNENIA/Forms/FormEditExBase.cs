@@ -7,6 +7,7 @@ using System.Drawing;
 using ICSharpCode.Core;
 using WeifenLuo.WinFormsUI.Docking;
 using Base;
+using JALNENIA.DMN;
 
 namespace JALNENIA.Forms
 {

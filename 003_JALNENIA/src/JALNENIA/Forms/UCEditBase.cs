@@ -3,8 +3,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.ComponentModel;
 using JALNENIA.DMN;
-using JALNENIA.BL;
-using JALNENIA.Common;
 using JALNENIA.SRV;
 using JALNENIA;
 using AldaRia.Forms;

@@ -18,13 +18,27 @@ namespace JALNENIA.Forms
 {
     public class UCGUIHelper
     {
-        [DllImport("user32.dll", CharSet = CharSet.Auto)]
-        public static extern int SendMessage(
+        [DllImport("user32.dll", EntryPoint = "SendMessage", CharSet = CharSet.Auto)]
+        private static extern int SendMessageNative(
             IntPtr hwnd,     // handle to window 
             int msg,         // message 
             int wParam,      // first message parameter 
             int iParam       // second message parameter 
             );
+
+        /// <summary>
+        /// 发送窗口消息：本进程的窗口直接交给它的窗口过程（Mono 的 user32 兼容层收下消息却不投递），
+        /// 其他窗口经 user32 发送
+        /// </summary>
+        public static int SendMessage(IntPtr hwnd, int msg, int wParam, int iParam)
+        {
+            Control target = Control.FromHandle(hwnd);
+            if (target == null) return SendMessageNative(hwnd, msg, wParam, iParam);
+            object[] args = { Message.Create(hwnd, msg, (IntPtr)wParam, (IntPtr)iParam) };
+            typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(target, args);
+            return ((Message)args[0]).Result.ToInt32();
+        }
 
         [DllImport("user32.dll", CharSet = CharSet.Unicode)]
         public static extern IntPtr PostMessage(
