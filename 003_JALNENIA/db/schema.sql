@@ -502,11 +502,16 @@ create view users as
     select id, code, cname from lz_users;
 
 -- 短消息列表（FormFindBLLMessages / UCFindBLLMessages；按 Sender、Receiver、Content、Type、Status、State 查）
+-- sender / receiver 存用户编码（FormSendMessages 经 SRVBLLMessages.GetCode 取得）。
+-- 列序固定：FormFindBLLMessages.dgvBind 隐藏第 5 列（接收人）、第 9 列表头为“发送时间”。
+-- state 为阅读状态（0 未阅 / 1 已阅），供 BLLMessagesWshCommand / BLLMessagesYshCommand 按 State 过滤。
 create view v_zb_bll_qry as
-    select m.*, s.cname as sendername, r.cname as receivername
+    select m.id, s.cname as sendername, m.content, m.type, m.sender,
+           m.receiver, r.cname as receivername, m.data, m.readtime, m.createtime,
+           m.status, cast(m.status as varchar(1)) as state
       from bllmessages m
-      left join lz_users s on s.id = m.sender
-      left join lz_users r on r.id = m.receiver;
+      left join lz_users s on s.code = m.sender
+      left join lz_users r on r.code = m.receiver;
 
 -- 选择收件人（SRVBLLMessages.GetUser：code, cname, dept, company, stuff；dept 对应 lz_groups.name，stuff 对应 lz_roles.name）
 create view v_zb_groups as

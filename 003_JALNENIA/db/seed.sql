@@ -120,6 +120,19 @@ select d.code, d.code, d.name, '', d.value, d.sort, d.parent_code, d.parent_name
     ('ZDZS_0022', 'edit_date',  '修改日期',   22, 'ZDZS_0000', '字段')
   ) as d (code, name, value, sort, parent_code, parent_name);
 
+-- 短消息：收件列表 v_zb_bll_qry 各列的表头
+insert into lz_dictionary (code, id, name, comment, value, sort, parent_code, parent_name, state,
+                           create_id, create_date, edit_id, edit_date)
+select d.code, d.code, d.name, '', d.value, d.sort, 'ZDZS_0000', '字段', '1',
+       'admin', localtimestamp, 'admin', localtimestamp
+  from (values
+    ('ZDZS_MSG_01', 'sender',       '发送人编码', 101),
+    ('ZDZS_MSG_02', 'receivername', '接收人',     102),
+    ('ZDZS_MSG_03', 'data',         '相关数据',   103),
+    ('ZDZS_MSG_04', 'readtime',     '阅读时间',   104),
+    ('ZDZS_MSG_05', 'status',       '阅读状态',   105)
+  ) as d (code, name, value, sort);
+
 -- =====================================================================================
 -- 五、旧字典 dictionary（ConfigHelper.LoadDictionary2 按 oftype 取，下拉的值为 val）
 -- =====================================================================================

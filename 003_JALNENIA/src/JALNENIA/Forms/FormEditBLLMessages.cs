@@ -95,7 +95,7 @@ namespace JALNENIA.Forms
             // 
             // uCEditBLLMessages1
             // 
-            this.uCEditBLLMessages1.Action = JALNENIA.Forms.LZDataAction.View;
+            this.uCEditBLLMessages1.Action = JALNENIA.LZDataAction.View;
             this.uCEditBLLMessages1.Dock = System.Windows.Forms.DockStyle.Top;
             this.uCEditBLLMessages1.FK = "";
             this.uCEditBLLMessages1.HasData = false;

@@ -195,12 +195,14 @@ namespace JALNENIA.Forms
         }
 
         /// <summary>
-        /// 每次显示时按已选列表重新勾选；未给出已选列表时以 FK 为已选列表
+        /// 每次显示时按已选列表重新勾选；未给出已选列表时以 FK 为已选列表；
+        /// 没有值列和显示列（如 FormSelect）时无从匹配，不改勾选
         /// </summary>
         protected override void OnVisibleChanged(EventArgs e)
         {
             base.OnVisibleChanged(e);
             if (!Visible) return;
+            if (string.IsNullOrEmpty(ValueMember) && string.IsNullOrEmpty(DisplayMember)) return;
             if (string.IsNullOrEmpty(currentSelectList) || currentSelectList == fkSelectList)
             {
                 fkSelectList = FK ?? "";

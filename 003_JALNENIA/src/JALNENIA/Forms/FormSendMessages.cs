@@ -7,11 +7,7 @@ using JALNENIA;
 using JALNENIA.Forms;
 using JALNENIA.DMN;
 using JALNENIA.SRV;
-using JALNENIA.BLL;
-using JALNENIA.ZBINFO;
-using JALNENIA.ZBTB;
 using AldaRia.Forms;
-using BL.PM;
 
 namespace JALNENIA.Forms
 {
@@ -208,14 +204,14 @@ namespace JALNENIA.Forms
                 // last character is always dropped, whatever it is.
                 string m_legal = txtRUser.Text.Substring(0, txtRUser.Text.Length - 1);
                 string[] array = m_legal.Split(',');
-                string sender = SRVBLLMessages.GetCode(txtSender.Text);
+                string m_sender = SRVBLLMessages.GetCode(txtSender.Text);
                 for (int i = 0; i < array.Length; i++)
                 {
                     string receiver = SRVBLLMessages.GetCode(array[i].ToString());
                     // Each receiver gets a separate send. A failed send shows a message and the
                     // loop goes on. The success message and Close happen only if the last send
                     // succeeds.
-                    if (SRVBLLMessages.SendMsg(sender, receiver, txtInfo.Text) > 0)
+                    if (SRVBLLMessages.SendMsg(m_sender, receiver, txtInfo.Text) > 0)
                     {
                         if (i == array.Length - 1)
                         {
