@@ -77,5 +77,28 @@ namespace Base
         {
             get { return RightManager.RightInfo; }
         }
+
+        /// <summary>
+        /// 登录（程序启动时及“重新登录”菜单）：显示登录窗口，通过后状态栏显示当前用户
+        /// 返回是否登录成功；重试次数太多时关闭主窗口
+        /// </summary>
+        public bool Login()
+        {
+            DialogResult result;
+            using (FormLogin form = new FormLogin())
+            {
+                result = this.Visible ? form.ShowDialog(this) : form.ShowDialog();
+            }
+            if (result == DialogResult.OK)
+            {
+                lblStatus.Text = "当前用户：" + RightInfo.UserName;
+                return true;
+            }
+            if (result == DialogResult.Abort && this.Visible)
+            {
+                this.Close();
+            }
+            return false;
+        }
     }
 }

@@ -10,7 +10,7 @@ namespace JALNENIA
     static class Program
     {
         /// <summary>
-        /// 程序入口：读取配置，加载插件树，创建主窗口
+        /// 程序入口：读取配置，加载插件树，创建主窗口，登录后运行
         /// </summary>
         [STAThread]
         static void Main()
@@ -22,8 +22,12 @@ namespace JALNENIA
             string path = AppDomain.CurrentDomain.BaseDirectory;
             ResourceService.LoadFile(Path.Combine(path, ResourceService.DefaultFileName));
             AddInTree.Load(Path.Combine(path, "JALNENIA.addin"));
+            RightManager.RightInfo = new TelveDor();
             Workbench wb = new Workbench();
             wb.Text = JALNENIA.SRV.AppConfig._AppName;
+            // 首次登录取消则退出程序
+            if (!wb.Login())
+                return;
             Application.Run(wb);
         }
 

@@ -248,7 +248,7 @@ namespace JALNENIA.Forms {
             FormSSelResources form = new FormSSelResources();
             // The resource being edited is excluded from the parent list, so a resource cannot be
             // chosen as its own parent.
-            form.AddWhere.Add(new JALNENIA.DMN.FindEntity("Id", PK, JALNENIA.DMN.FindEntityAction.NotEq));
+            form.AddWhere.Add(new JALNENIA.FindEntity("Id", PK, JALNENIA.FindEntityAction.NotEq));
             if (form.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
                 System.Collections.Generic.KeyValuePair<string, string> obj = form.SelectedText("Name", "Id");
                 this.ucParentName.Text = obj.Key;
@@ -326,7 +326,7 @@ namespace JALNENIA.Forms {
             }
             return ret;
         }
-        public JALNENIA.DMN.IIdentifiedBase GetData() {
+        public JALNENIA.IIdentifiedBase GetData() {
             if (this.Data == null) {
                 this.Tag = new JALNENIA.DMN.DMNResources();
             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Base;
 using JALNENIA.DMN;
-using Base.Forms;
 using JALNENIA.SRV;
 using JALNENIA;
 using BL.DMN;

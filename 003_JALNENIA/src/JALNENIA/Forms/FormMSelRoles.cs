@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using JALNENIA.DMN;
-using JALNENIA.Common;
 
 namespace JALNENIA.Forms
 {

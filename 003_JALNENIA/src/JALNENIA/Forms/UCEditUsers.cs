@@ -6,7 +6,6 @@ using Base;
 using JALNENIA.DMN;
 using JALNENIA.SRV;
 using AldaRia.Forms;
-using JALNENIA.WorkFlow;
 
 namespace JALNENIA.Forms
 {
@@ -759,7 +758,7 @@ namespace JALNENIA.Forms
                 ucDwbh.RegexText = "^[\\s\\S]{0,70}$";
                 this.ucSzdw.RegexText = "^[\\s\\S]{0,70}$";
                 ucSfzhm.RegexText = "^[\\s\\S]{0,200}$";
-                if (this.Action == Base.LZDataAction.Add)
+                if (this.Action == JALNENIA.LZDataAction.Add)
                     ucCode.Enabled = true;
             }
             else
