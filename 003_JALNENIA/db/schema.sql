@@ -476,6 +476,11 @@ create table dltz (
     gif  bytea                                    -- 公章图片
 );
 
+-- 工作流（JALNENIA.SRV.SRVWorkflow）：结点的顺序、处理该结点的编辑窗口和处理角色
+alter table nodes add column sort     integer not null default 0;  -- 结点顺序
+alter table nodes add column formname varchar(200);                -- 编辑窗口类全名（SRVWorkflow.CreateForm）
+alter table nodes add column roleid   varchar(50);                 -- 处理角色 lz_roles.id；空为流程发起人
+
 -- =====================================================================================
 -- 三、视图
 -- =====================================================================================

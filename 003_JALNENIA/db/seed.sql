@@ -136,3 +136,44 @@ insert into dictionary (id, oftype, name, val, sort) values
     ('QXCZ_03', '权限操作', '编辑',         '编辑',         3),
     ('QXCZ_04', '权限操作', '删除',         '删除',         4),
     ('QXCZ_05', '权限操作', '管理',         '管理',         5);
+
+-- =====================================================================================
+-- 六、工作流（JALNENIA.SRV.SRVWorkflow）
+-- =====================================================================================
+-- 流程审核员角色：处理模板“角色审批”的审核结点，可查看“我的文件夹”下各列表
+insert into lz_roles (id, code, name, comment, parent_id, parent_name, state,
+                      create_id, create_date, edit_id, edit_date)
+values ('ROLE_WF_AUDIT', 'wfaudit', '流程审核员', '处理工作流的审核结点', '', '', '1',
+        'admin', localtimestamp, 'admin', localtimestamp);
+
+insert into lz_role_res (role_id, res_id, res_operate)
+select 'ROLE_WF_AUDIT', r.id, 1 from lz_resources r
+ where r.code like '我的文件夹%' or r.code = '权限管理_角色管理';
+
+-- 流程模板“角色审批”（Id 1，起始结点 CreateUser：CommitCommand / TempSaveCommand / RollbackCommand 所用）：
+-- 起草（发起人）→ 审核（流程审核员）→ 审定（系统管理员），各结点在角色编辑窗口中处理；
+-- 工作类型为角色管理模块，编辑窗口的按钮按该模块的权限
+insert into messages (id, name, initnode, istemplate, wftype, currentnode, status, sender, createtime)
+values ('1', '角色审批', 'CreateUser', 1, '权限管理_角色管理', 'CreateUser', 0, null, localtimestamp);
+
+insert into nodes (messageid, code, name, sort, formname, roleid) values
+    ('1', 'CreateUser', '起草', 1, 'JALNENIA.Forms.FormEditRoles', null),
+    ('1', 'Audit',      '审核', 2, 'JALNENIA.Forms.FormEditRoles', 'ROLE_WF_AUDIT'),
+    ('1', 'Approve',    '审定', 3, 'JALNENIA.Forms.FormEditRoles', 'ROLE_ADMIN');
+
+-- 工作流列表与报建、发包方案的字段注释（UCGUIHelper.GetFieldNote）
+insert into lz_dictionary (code, id, name, comment, value, sort, parent_code, parent_name, state,
+                           create_id, create_date, edit_id, edit_date)
+select d.code, d.code, d.name, '', d.value, d.sort, 'ZDZS_0000', '字段', '1',
+       'admin', localtimestamp, 'admin', localtimestamp
+  from (values
+    ('ZDZS_1201', 'wftype',         '工作类型', 101),
+    ('ZDZS_1202', 'nodename',       '当前结点', 102),
+    ('ZDZS_1203', 'currentnode',    '当前结点', 103),
+    ('ZDZS_1204', 'sender',         '发起人',   104),
+    ('ZDZS_1205', 'intime',         '到达时间', 105),
+    ('ZDZS_1206', 'handledtime',    '处理时间', 106),
+    ('ZDZS_1207', 'finishstatus',   '处理状态', 107),
+    ('ZDZS_1208', 'messagestatus1', '流程状态', 108),
+    ('ZDZS_1209', 'bjbh',           '报建编号', 109)
+  ) as d (code, name, value, sort);

@@ -13,8 +13,8 @@ namespace JALNENIA
         Apply,
         /// <summary>审批：按流程消息 Id 载入当前结点</summary>
         Audit,
-        /// <summary>由流程列表打开，模式随所在结点而定</summary>
-        GetMode,
+        /// <summary>由流程列表打开：与审批相同，按流程消息 Id 载入流程当前结点，按钮随结点的处理状态而定</summary>
+        GetMode = Audit,
         /// <summary>只读查看</summary>
         View,
         /// <summary>查看已处理的历史</summary>

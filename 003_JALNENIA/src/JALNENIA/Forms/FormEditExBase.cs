@@ -952,6 +952,7 @@ namespace JALNENIA.Forms
                 case 404:
                 case 405:
                 case 406:
+                case 501:
                     Message = JALNENIA.SRV.SRVWorkflow.GetErrorMessage(ret);
                     break;
                 case 0:

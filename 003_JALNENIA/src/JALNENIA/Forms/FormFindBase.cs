@@ -24,6 +24,7 @@ namespace JALNENIA.Forms
         private string _addWhere = "";
         private List<FindEntity> _addWhereList = new List<FindEntity>();
         private bool _gridHeaderIsAutoChanged = true;
+        private bool needUpdate;
 
         public FormFindBase()
         {
@@ -196,6 +197,7 @@ namespace JALNENIA.Forms
         /// </summary>
         public override void UpdateData()
         {
+            needUpdate = false;
             base.UpdateData();
             if (UCFind == null) return;
             UCFind.AddWhere.Clear();
@@ -204,12 +206,23 @@ namespace JALNENIA.Forms
         }
 
         /// <summary>
-        /// 清除上次的查询结果，等待重新查询
+        /// 清除上次的查询结果，显示（ShowDoc）之后重新查询
         /// </summary>
         protected void InitNeedUpdate()
         {
             dgResult.DataSource = null;
             lblResult.Text = "";
+            needUpdate = true;
+        }
+
+        /// <summary>
+        /// 显示；InitNeedUpdate 之后若命令没有随即调用 UpdateData，则在显示完成后自行查询
+        /// </summary>
+        public override void ShowDoc()
+        {
+            base.ShowDoc();
+            if (needUpdate && IsHandleCreated)
+                BeginInvoke(new MethodInvoker(delegate { if (needUpdate) UpdateData(); }));
         }
 
         /// <summary>

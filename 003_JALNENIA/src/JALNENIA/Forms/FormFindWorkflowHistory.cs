@@ -23,7 +23,7 @@ namespace JALNENIA.Forms
             // UCFind must be set before the event wiring so the base class routes searches through
             // this hidden control.
             UCFind = ucFindWorkflowHistory1;
-            this.ucFindWorkflowHistory1.OnFoundChanged += new AldaRia.Forms.FoundChangedHandler(ucFindWorkflowHistory1_OnFoundChanged);
+            this.ucFindWorkflowHistory1.OnFoundChanged += new FoundChangedHandler(ucFindWorkflowHistory1_OnFoundChanged);
 
             // This overrides the Float dock area set in InitializeComponent, so the window opens
             // only as a document tab.
@@ -120,12 +120,13 @@ namespace JALNENIA.Forms
         }
 
         /// <summary>
-        /// SetWorkFlowData must be called before this runs, otherwise wfdata is null and the next
-        /// line throws.
+        /// Without SetWorkFlowData (the all-history listing) the next and current step panes are
+        /// left empty.
         /// </summary>
         public override void UpdateData()
         {
             base.UpdateData();
+            if (wfdata == null) return;
             // NodeCode is cleared on the shared object before both lookups, so the caller's data
             // is altered as well.
             wfdata.NodeCode = "";

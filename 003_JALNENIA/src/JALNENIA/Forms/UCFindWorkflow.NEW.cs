@@ -4,6 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 using Base;
 using Base.Forms;
+using JALNENIA.SRV;
 
 namespace JALNENIA.Forms
 {

@@ -5,21 +5,17 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using JALNENIA.SRV;
-using JALNENIA.DAL;
 using JALNENIA.WF;
 using AldaRia.Forms;
-using AldaRia.Reflection;
 using JALNENIA.Forms;
 using Base.Forms;
 using BL;
 using JALNENIA;
-using BL.ZBTB.Froms;
 using BL.DMN;
 using JALNENIA.DMN;
 using ICSharpCode.Core;
 using BL.FlowChart;
 using BL_ZBTB_BJ.Forms.Controls;
-using JALNENIA.Common;
 
 namespace JALNENIA.Forms
 {

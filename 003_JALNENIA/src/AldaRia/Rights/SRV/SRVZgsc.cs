@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using JALNENIA.DMN;
-using JALNENIA.Common;
 using System.Data;
 using JALNENIA.SRV;
 
