@@ -12,6 +12,14 @@ namespace BL.DMN
     public class BaseBLL
     {
         /// <summary>
+        /// 保存（新增或修改）一个实体
+        /// </summary>
+        public static bool Save(IIdentifiedBase dmn)
+        {
+            return JALNENIA.SRV.CommonSrv.SaveOrUpdate(dmn) > 0;
+        }
+
+        /// <summary>
         /// 取表中某字段等于给定值的第一行的一个字段，如 ExecuteScalarStr("fbfa", "id", "bjbh", bjbh)；没有时为 null
         /// </summary>
         public static string ExecuteScalarStr(string tableName, string selFieldName, string fieldName, string fieldValue)
