@@ -68,6 +68,10 @@ insert into lz_user_role (role_id, user_id) values ('ROLE_ADMIN', 'admin');
 -- 管理员的实际权限（lz_user_vres，TelveDor.Login 读取），并置 needcalres = '0'
 do $$ begin perform refresh_user_vres('admin'); end $$;
 
+-- 节假日与公章备案：管理员所在企业（公章备案上传按 lz_users.companycode 找 qy_list 的企业编号）
+insert into qy_list (qybh, jgdm, qymc) values ('QY0001', '00000000-1', '示例企业');
+update lz_users set companycode = 'QY0001', company = '示例企业' where code = 'admin';
+
 -- =====================================================================================
 -- 四、数据字典 lz_dictionary（V_Dictionary，ConfigHelper.LoadDictionary 按 Parent_Name 取）
 -- =====================================================================================

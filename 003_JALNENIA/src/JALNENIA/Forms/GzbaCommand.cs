@@ -1,5 +1,3 @@
-using JALNENIA.Common;
-using Base.Forms;
 using Base;
 
 namespace JALNENIA.Forms

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Base;
-using Base.Forms;
 using JALNENIA;
 using JALNENIA.DMN;
 using JALNENIA.SRV;

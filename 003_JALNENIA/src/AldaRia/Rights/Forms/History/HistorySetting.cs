@@ -56,9 +56,7 @@ namespace AldaRia.Rights.Forms.History
              for (int j=0; j < sj.Count; j++)
              {
 
-                 string yjsj = Convert.ToDateTime(sj[j]).ToShortDateString();
-                 // Splitting on '-' assumes the current culture's short date pattern is
-                 // year-month-day with hyphens. Any other pattern breaks the indexing below.
+                 string yjsj = Convert.ToDateTime(sj[j]).ToString("yyyy-M-d");
                  string[] sjz = yjsj.Split('-');//进行日期年月日的分割功能
 
                  string year = sjz[0];  //获取添加日期的年份
