@@ -1,0 +1,356 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using AldaRia.Dal;
+using AldaRia.Rights.Forms.History;
+using Base;
+using BL.DMN;
+using ICSharpCode.Core;
+using JALNENIA.Forms;
+using JALNENIA.SRV;
+using Xunit;
+
+namespace JALNENIA.Tests
+{
+    /// <summary>测试中弹出的模态提示框：每 50 毫秒关闭一次，记下提示文字。</summary>
+    internal sealed class MessageBoxCloser : IDisposable
+    {
+        public readonly List<string> Texts = new List<string>();
+        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+
+        public MessageBoxCloser()
+        {
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f.GetType().Name != "MessageBoxForm")
+                        continue;
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Texts.Add(text == null ? f.Text : (string)text.GetValue(f));
+                    f.Close();
+                }
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Stop();
+            timer.Dispose();
+        }
+    }
+
+    /// <summary>测试用权限：除 Denied 所列模块外都有权限。</summary>
+    internal sealed class TestRight : IRight
+    {
+        public string Denied = "";
+
+        public string HasRight(string moduleCode, string moduleName)
+        {
+            return moduleCode == Denied ? "没有[" + moduleName + "]的权限！" : "";
+        }
+
+        public string HasRight(string moduleCode, string moduleName, string opCode, string opName)
+        {
+            return HasRight(moduleCode, moduleName);
+        }
+
+        public string HasModule(string moduleCode) { return HasRight(moduleCode, moduleCode); }
+        public string UserId { get { return "admin"; } }
+        public string UserName { get { return "admin"; } }
+        public string Password { get { return ""; } }
+        public DateTime LoginTime { get { return DateTime.Now; } }
+        public BaseLoginInfo Data { get; set; }
+        public void Login(string userId, string userName, string password) { }
+    }
+
+    /// <summary>节假日管理、公章备案上传与审核；测试数据以唯一编号建立，结束时删除。</summary>
+    public class HolidaySealTests : IDisposable
+    {
+        private static readonly string ExeDir = Path.GetDirectoryName(typeof(Workbench).Assembly.Location);
+        private readonly string tag = "H" + Guid.NewGuid().ToString("N").Substring(0, 10);
+        private readonly List<string> files = new List<string>();
+        private readonly Workbench wb;
+        private readonly MessageBoxCloser closer;
+
+        public HolidaySealTests()
+        {
+            AddInTree.Load(Path.Combine(ExeDir, "JALNENIA.addin"));
+            wb = new Workbench();
+            wb.Show();
+            closer = new MessageBoxCloser();
+        }
+
+        public void Dispose()
+        {
+            closer.Dispose();
+            wb.Dispose();
+            CommonSrv.ExecuteNonQuery("delete from HolidaySetting where Remark like @tag", new Pair("@tag", tag + "%"));
+            CommonSrv.ExecuteNonQuery("delete from DLTZ where Qybh like @tag", new Pair("@tag", tag + "%"));
+            CommonSrv.ExecuteNonQuery("delete from LZ_Users where Code like @tag", new Pair("@tag", tag + "%"));
+            CommonSrv.ExecuteNonQuery("delete from Qy_List where Qybh like @tag", new Pair("@tag", tag + "%"));
+            foreach (string f in files)
+                File.Delete(f);
+        }
+
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        private static DataGridViewRow RowOf(DataGridView grid, string column, string value)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => value.Equals(r.Cells[column].Value as string));
+        }
+
+        /// <summary>企业（qy_list）及其用户（lz_users.companycode）</summary>
+        private string AddCompanyUser(string suffix, string qymc)
+        {
+            string code = tag + suffix;
+            CommonSrv.ExecuteNonQuery("insert into Qy_List (Qybh, Jgdm, Qymc) values (@qybh, @jgdm, @qymc)",
+                new Pair("@qybh", code), new Pair("@jgdm", "J" + suffix), new Pair("@qymc", qymc));
+            CommonSrv.ExecuteNonQuery("insert into LZ_Users (Id, Code, Name, CompanyCode, State) values (@id, @id, @name, @qybh, '1')",
+                new Pair("@id", code), new Pair("@name", qymc + "经办人"), new Pair("@qybh", code));
+            return code;
+        }
+
+        private string Gif(Color color, int size)
+        {
+            string path = Path.Combine(Path.GetTempPath(), tag + "_" + files.Count + ".gif");
+            using (Bitmap bmp = new Bitmap(size, size))
+            {
+                using (Graphics g = Graphics.FromImage(bmp))
+                    g.Clear(color);
+                bmp.Save(path, ImageFormat.Gif);
+            }
+            files.Add(path);
+            return path;
+        }
+
+        private static DataTable Holidays(string remark)
+        {
+            return CommonSrv.ExecuteQuery("select * from HolidaySetting where Remark = @r", new Pair("@r", remark));
+        }
+
+        private static string State(string qybh)
+        {
+            return CommonSrv.ExecuteQuery("select State from DLTZ where Qybh = @q", new Pair("@q", qybh)).Rows[0][0].ToString();
+        }
+
+        [Fact]
+        public void HolidayIsAddedListedAndDeleted()
+        {
+            int year = DateTime.Now.Year;
+            HistorySetting form = new HistorySetting();
+            form.ShowDoc();
+            DataGridView grid = Find<DataGridView>(form, "gvRecord");
+
+            Find<DateTimePicker>(form, "PubDate").Value = new DateTime(year, 10, 1);
+            Find<TextBox>(form, "txtRemark").Text = tag + "国庆";
+            Find<Button>(form, "btnAdd").PerformClick();
+            Find<DateTimePicker>(form, "PubDate").Value = new DateTime(year, 10, 2);
+            Find<TextBox>(form, "txtRemark").Text = tag + "国庆二";
+            Find<Button>(form, "btnAdd").PerformClick();
+
+            DataTable first = Holidays(tag + "国庆");
+            Assert.Single(first.Rows);
+            Assert.Equal(year.ToString(), first.Rows[0]["HolidayYear"]);
+            Assert.Equal("10", first.Rows[0]["HolidayMonth"]);
+            Assert.Equal("1", first.Rows[0]["HolidayDay"]);
+            Assert.Equal(new DateTime(year, 10, 1), ((DateTime)first.Rows[0]["HolidayDate"]).Date);
+            DataGridViewRow row = RowOf(grid, "备注", tag + "国庆");
+            Assert.NotNull(row);
+            Assert.NotNull(RowOf(grid, "备注", tag + "国庆二"));
+
+            grid.CurrentCell = row.Cells[0];
+            Find<Button>(form, "btnDel").PerformClick();
+
+            Assert.Empty(Holidays(tag + "国庆").Rows);
+            Assert.Single(Holidays(tag + "国庆二").Rows);
+            Assert.Null(RowOf(grid, "备注", tag + "国庆"));
+            Assert.Equal(new[] { "添加成功！", "添加成功！", "删除成功！" }, closer.Texts);
+            form.Close();
+        }
+
+        [Fact]
+        public void TwentyYearsOfWeekendsUnderAnyCultureAndDeleteAll()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            // en-US 的短日期为 M/d/yyyy，不以 '-' 分隔
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                int year = DateTime.Now.Year;
+                HistorySetting form = new HistorySetting();
+                form.ShowDoc();
+                CommonSrv.ExecuteNonQuery("delete from HolidaySetting");
+                Find<Button>(form, "btnAdd20").PerformClick();
+
+                DataTable all = CommonSrv.ExecuteQuery("select * from HolidaySetting");
+                List<DateTime> dates = new List<DateTime>();
+                foreach (DataRow r in all.Rows)
+                {
+                    DateTime d = (DateTime)r["HolidayDate"];
+                    Assert.Equal(d.Year.ToString(), r["HolidayYear"]);
+                    Assert.Equal(d.Month.ToString(), r["HolidayMonth"]);
+                    Assert.Equal(d.Day.ToString(), r["HolidayDay"]);
+                    dates.Add(d);
+                }
+                // 今年 1 月 1 日之后的第一个周六起，到 19 年后的 12 月 31 日为止的每个周六及其后的周日
+                List<DateTime> expected = new List<DateTime>();
+                DateTime sat = new DateTime(year, 1, 2);
+                while (sat.DayOfWeek != DayOfWeek.Saturday)
+                    sat = sat.AddDays(1);
+                for (; sat <= new DateTime(year + 19, 12, 31); sat = sat.AddDays(7))
+                {
+                    expected.Add(sat);
+                    expected.Add(sat.AddDays(1));
+                }
+                Assert.Equal(expected, dates.OrderBy(d => d).ToList());
+
+                // 列表只列今年的记录
+                DataGridView grid = Find<DataGridView>(form, "gvRecord");
+                int shown = grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow);
+                Assert.Equal(dates.Count(d => d.Year == year), shown);
+                Assert.True(grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                    .All(r => year.ToString().Equals(r.Cells["年"].Value)));
+
+                Find<Button>(form, "button2").PerformClick();
+                Assert.Equal(0, CommonSrv.ExecuteScalarInt("select count(*) from HolidaySetting"));
+                Assert.Equal(0, grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+                Assert.Equal(new[] { "添加成功！", "删除成功！" }, closer.Texts);
+                form.Close();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void SealIsUploadedForTheUsersCompany()
+        {
+            string user = AddCompanyUser("A", "甲建设公司");
+            string gif = Gif(Color.Red, 40);
+            FormGzbaSC form = new FormGzbaSC(user);
+            form.Show();
+            Assert.Equal(user, form.Qybh);
+
+            // 未选文件就上传：什么也不做
+            Find<Button>(form, "btnDo").PerformClick();
+            Assert.Equal(0, new DLTZBLL().CheckDLTZPic(user));
+            Assert.Empty(closer.Texts);
+
+            Find<TextBox>(form, "txtpath").Text = gif;
+            Find<Button>(form, "btnDo").PerformClick();
+
+            Assert.Equal(new[] { "上传成功！" }, closer.Texts);
+            DataTable dt = CommonSrv.ExecuteQuery("select Uid, Gif, State from DLTZ where Qybh = @q", new Pair("@q", user));
+            Assert.Equal(user, dt.Rows[0]["Uid"]);
+            Assert.Equal(File.ReadAllBytes(gif), (byte[])dt.Rows[0]["Gif"]);
+            Assert.Equal("0", dt.Rows[0]["State"]);
+            Assert.Equal(new Size(40, 40), Find<PictureBox>(form, "picboxShow").Image.Size);
+            form.Close();
+
+            // 再次打开时显示已备案的图片
+            FormGzbaSC again = new FormGzbaSC(user);
+            Assert.Equal(new Size(40, 40), Find<PictureBox>(again, "picboxShow").Image.Size);
+            again.Dispose();
+        }
+
+        [Fact]
+        public void UserWithoutCompanyUploadsNothing()
+        {
+            string user = tag + "N";
+            CommonSrv.ExecuteNonQuery("insert into LZ_Users (Id, Code, Name, State) values (@id, @id, '无企业', '1')", new Pair("@id", user));
+            FormGzbaSC form = new FormGzbaSC(user);
+            form.Show();
+            Find<TextBox>(form, "txtpath").Text = Gif(Color.Blue, 20);
+            Find<Button>(form, "btnDo").PerformClick();
+
+            Assert.Equal("", form.Qybh);
+            Assert.Empty(closer.Texts);
+            Assert.Equal(0, CommonSrv.ExecuteScalarInt("select count(*) from DLTZ where Uid = '" + user + "'"));
+            form.Close();
+        }
+
+        [Fact]
+        public void ReuploadReplacesTheImageAndAwaitsReviewAgain()
+        {
+            DLTZBLL bll = new DLTZBLL();
+            string qybh = tag + "R";
+            Assert.Equal(0, bll.CheckDLTZPic(qybh));
+            Assert.Null(bll.RedDLTZPic(qybh));
+
+            Assert.True(bll.AddDLTZInfo(qybh, "u1", new byte[] { 1, 2, 3 }));
+            Assert.True(bll.AuditDLTZ(qybh, "1"));
+            Assert.True(bll.AddDLTZInfo(qybh, "u2", new byte[] { 4, 5 }));
+
+            Assert.Equal(1, bll.CheckDLTZPic(qybh));
+            Assert.Equal(new byte[] { 4, 5 }, bll.RedDLTZPic(qybh));
+            Assert.Equal("0", State(qybh));
+            Assert.Equal(1, CommonSrv.ExecuteScalarInt("select count(*) from DLTZ where Qybh = '" + qybh + "'"));
+        }
+
+        [Fact]
+        public void SealFilingsAreListedWithImagesAndReviewed()
+        {
+            string a = AddCompanyUser("A", "甲建设公司");
+            string b = AddCompanyUser("B", "乙建设公司");
+            DLTZBLL bll = new DLTZBLL();
+            bll.AddDLTZInfo(a, a, File.ReadAllBytes(Gif(Color.Red, 30)));
+            bll.AddDLTZInfo(b, b, File.ReadAllBytes(Gif(Color.Blue, 50)));
+            RightManager.RightInfo = new TestRight();
+
+            FormGzbaSH form = new FormGzbaSH();
+            form.ShowDoc();
+            DataGridView grid = Find<DataGridView>(form, "gvRecord");
+            DataGridViewRow rowA = RowOf(grid, "企业编号", a);
+            DataGridViewRow rowB = RowOf(grid, "企业编号", b);
+            Assert.Equal("甲建设公司", rowA.Cells["企业名称"].Value);
+            Assert.Equal("甲建设公司经办人", rowA.Cells["上传人"].Value);
+            Assert.Equal("待审核", rowB.Cells["审核状态"].Value);
+
+            grid.CurrentCell = rowB.Cells[0];
+            Assert.Equal(new Size(50, 50), Find<PictureBox>(form, "picboxShow").Image.Size);
+            Find<Button>(form, "btnNoPass").PerformClick();
+            grid.CurrentCell = RowOf(grid, "企业编号", a).Cells[0];
+            Assert.Equal(new Size(30, 30), Find<PictureBox>(form, "picboxShow").Image.Size);
+            Find<Button>(form, "btnPass").PerformClick();
+
+            Assert.Equal("1", State(a));
+            Assert.Equal("2", State(b));
+            Assert.Equal("审核通过", RowOf(grid, "企业编号", a).Cells["审核状态"].Value);
+            Assert.Equal("审核不通过", RowOf(grid, "企业编号", b).Cells["审核状态"].Value);
+            Assert.Equal(new[] { "审核成功！", "审核成功！" }, closer.Texts);
+            form.Close();
+        }
+
+        [Fact]
+        public void ReviewNeedsTheReviewModuleRight()
+        {
+            string a = AddCompanyUser("A", "甲建设公司");
+            new DLTZBLL().AddDLTZInfo(a, a, File.ReadAllBytes(Gif(Color.Red, 30)));
+            RightManager.RightInfo = new TestRight { Denied = "系统管理_公章备案审核" };
+
+            FormGzbaSH form = new FormGzbaSH();
+            form.ShowDoc();
+            DataGridView grid = Find<DataGridView>(form, "gvRecord");
+            grid.CurrentCell = RowOf(grid, "企业编号", a).Cells[0];
+            Find<Button>(form, "btnPass").PerformClick();
+
+            Assert.Equal("0", State(a));
+            Assert.Equal(new[] { "没有[系统管理_公章备案审核]的权限！" }, closer.Texts);
+            form.Close();
+        }
+    }
+}
