@@ -49,30 +49,6 @@ namespace JALNENIA.Tests
         }
     }
 
-    /// <summary>测试用权限：除 Denied 所列模块外都有权限。</summary>
-    internal sealed class TestRight : IRight
-    {
-        public string Denied = "";
-
-        public string HasRight(string moduleCode, string moduleName)
-        {
-            return moduleCode == Denied ? "没有[" + moduleName + "]的权限！" : "";
-        }
-
-        public string HasRight(string moduleCode, string moduleName, string opCode, string opName)
-        {
-            return HasRight(moduleCode, moduleName);
-        }
-
-        public string HasModule(string moduleCode) { return HasRight(moduleCode, moduleCode); }
-        public string UserId { get { return "admin"; } }
-        public string UserName { get { return "admin"; } }
-        public string Password { get { return ""; } }
-        public DateTime LoginTime { get { return DateTime.Now; } }
-        public BaseLoginInfo Data { get; set; }
-        public void Login(string userId, string userName, string password) { }
-    }
-
     /// <summary>节假日管理、公章备案上传与审核；测试数据以唯一编号建立，结束时删除。</summary>
     public class HolidaySealTests : IDisposable
     {
@@ -98,8 +74,45 @@ namespace JALNENIA.Tests
             CommonSrv.ExecuteNonQuery("delete from DLTZ where Qybh like @tag", new Pair("@tag", tag + "%"));
             CommonSrv.ExecuteNonQuery("delete from LZ_Users where Code like @tag", new Pair("@tag", tag + "%"));
             CommonSrv.ExecuteNonQuery("delete from Qy_List where Qybh like @tag", new Pair("@tag", tag + "%"));
+            CommonSrv.ExecuteNonQuery("delete from LZ_Log where Loginid like @tag", new Pair("@tag", tag + "%"));
             foreach (string f in files)
                 File.Delete(f);
+        }
+
+        /// <summary>以指定用户登录（TelveDor 从 lz_user_vres 读其模块权限）</summary>
+        private static void Login(string userId)
+        {
+            RightManager.RightInfo = new TelveDor();
+            RightManager.RightInfo.Login(userId, "", "");
+        }
+
+        /// <summary>模态窗口出现后在测试线程的消息循环中对其执行 action，然后关闭它</summary>
+        private static void WhenShown<T>(Action<T> action) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null)
+                    return;
+                timer.Stop();
+                timer.Dispose();
+                try
+                {
+                    action(form);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>点击主菜单“系统管理”下的菜单项</summary>
+        private void ClickSystemMenu(string id)
+        {
+            ((ToolStripMenuItem)wb.MainMenuStrip.Items["System"]).DropDownItems[id].PerformClick();
         }
 
         private static T Find<T>(Control form, string name) where T : Control
@@ -150,8 +163,9 @@ namespace JALNENIA.Tests
         public void HolidayIsAddedListedAndDeleted()
         {
             int year = DateTime.Now.Year;
-            HistorySetting form = new HistorySetting();
-            form.ShowDoc();
+            Login("admin");
+            ClickSystemMenu("JJRGL");
+            HistorySetting form = wb.DockPanel.Documents.OfType<HistorySetting>().Single();
             DataGridView grid = Find<DataGridView>(form, "gvRecord");
 
             Find<DateTimePicker>(form, "PubDate").Value = new DateTime(year, 10, 1);
@@ -241,25 +255,34 @@ namespace JALNENIA.Tests
         {
             string user = AddCompanyUser("A", "甲建设公司");
             string gif = Gif(Color.Red, 40);
-            FormGzbaSC form = new FormGzbaSC(user);
-            form.Show();
-            Assert.Equal(user, form.Qybh);
+            Login(user);
+            string qybh = null;
+            int beforeUpload = -1;
+            List<string> beforeTexts = null;
+            Size shown = Size.Empty;
+            WhenShown<FormGzbaSC>(form =>
+            {
+                qybh = form.Qybh;
+                // 未选文件就上传：什么也不做
+                Find<Button>(form, "btnDo").PerformClick();
+                beforeUpload = new DLTZBLL().CheckDLTZPic(user);
+                beforeTexts = closer.Texts.ToList();
 
-            // 未选文件就上传：什么也不做
-            Find<Button>(form, "btnDo").PerformClick();
-            Assert.Equal(0, new DLTZBLL().CheckDLTZPic(user));
-            Assert.Empty(closer.Texts);
+                Find<TextBox>(form, "txtpath").Text = gif;
+                Find<Button>(form, "btnDo").PerformClick();
+                shown = Find<PictureBox>(form, "picboxShow").Image.Size;
+            });
+            ClickSystemMenu("Gzba");
 
-            Find<TextBox>(form, "txtpath").Text = gif;
-            Find<Button>(form, "btnDo").PerformClick();
-
+            Assert.Equal(user, qybh);
+            Assert.Equal(0, beforeUpload);
+            Assert.Empty(beforeTexts);
             Assert.Equal(new[] { "上传成功！" }, closer.Texts);
             DataTable dt = CommonSrv.ExecuteQuery("select Uid, Gif, State from DLTZ where Qybh = @q", new Pair("@q", user));
             Assert.Equal(user, dt.Rows[0]["Uid"]);
             Assert.Equal(File.ReadAllBytes(gif), (byte[])dt.Rows[0]["Gif"]);
             Assert.Equal("0", dt.Rows[0]["State"]);
-            Assert.Equal(new Size(40, 40), Find<PictureBox>(form, "picboxShow").Image.Size);
-            form.Close();
+            Assert.Equal(new Size(40, 40), shown);
 
             // 再次打开时显示已备案的图片
             FormGzbaSC again = new FormGzbaSC(user);
@@ -309,30 +332,35 @@ namespace JALNENIA.Tests
             DLTZBLL bll = new DLTZBLL();
             bll.AddDLTZInfo(a, a, File.ReadAllBytes(Gif(Color.Red, 30)));
             bll.AddDLTZInfo(b, b, File.ReadAllBytes(Gif(Color.Blue, 50)));
-            RightManager.RightInfo = new TestRight();
+            Login("admin");
+            object[] listed = null;
+            Size imageB = Size.Empty, imageA = Size.Empty;
+            string[] after = null;
+            WhenShown<FormGzbaSH>(form =>
+            {
+                DataGridView grid = Find<DataGridView>(form, "gvRecord");
+                DataGridViewRow rowA = RowOf(grid, "企业编号", a);
+                DataGridViewRow rowB = RowOf(grid, "企业编号", b);
+                listed = new[] { rowA.Cells["企业名称"].Value, rowA.Cells["上传人"].Value, rowB.Cells["审核状态"].Value };
 
-            FormGzbaSH form = new FormGzbaSH();
-            form.ShowDoc();
-            DataGridView grid = Find<DataGridView>(form, "gvRecord");
-            DataGridViewRow rowA = RowOf(grid, "企业编号", a);
-            DataGridViewRow rowB = RowOf(grid, "企业编号", b);
-            Assert.Equal("甲建设公司", rowA.Cells["企业名称"].Value);
-            Assert.Equal("甲建设公司经办人", rowA.Cells["上传人"].Value);
-            Assert.Equal("待审核", rowB.Cells["审核状态"].Value);
+                grid.CurrentCell = rowB.Cells[0];
+                imageB = Find<PictureBox>(form, "picboxShow").Image.Size;
+                Find<Button>(form, "btnNoPass").PerformClick();
+                grid.CurrentCell = RowOf(grid, "企业编号", a).Cells[0];
+                imageA = Find<PictureBox>(form, "picboxShow").Image.Size;
+                Find<Button>(form, "btnPass").PerformClick();
+                after = new[] { (string)RowOf(grid, "企业编号", a).Cells["审核状态"].Value,
+                    (string)RowOf(grid, "企业编号", b).Cells["审核状态"].Value };
+            });
+            ClickSystemMenu("GzbaSH");
 
-            grid.CurrentCell = rowB.Cells[0];
-            Assert.Equal(new Size(50, 50), Find<PictureBox>(form, "picboxShow").Image.Size);
-            Find<Button>(form, "btnNoPass").PerformClick();
-            grid.CurrentCell = RowOf(grid, "企业编号", a).Cells[0];
-            Assert.Equal(new Size(30, 30), Find<PictureBox>(form, "picboxShow").Image.Size);
-            Find<Button>(form, "btnPass").PerformClick();
-
+            Assert.Equal(new object[] { "甲建设公司", "甲建设公司经办人", "待审核" }, listed);
+            Assert.Equal(new Size(50, 50), imageB);
+            Assert.Equal(new Size(30, 30), imageA);
             Assert.Equal("1", State(a));
             Assert.Equal("2", State(b));
-            Assert.Equal("审核通过", RowOf(grid, "企业编号", a).Cells["审核状态"].Value);
-            Assert.Equal("审核不通过", RowOf(grid, "企业编号", b).Cells["审核状态"].Value);
+            Assert.Equal(new[] { "审核通过", "审核不通过" }, after);
             Assert.Equal(new[] { "审核成功！", "审核成功！" }, closer.Texts);
-            form.Close();
         }
 
         [Fact]
@@ -340,7 +368,8 @@ namespace JALNENIA.Tests
         {
             string a = AddCompanyUser("A", "甲建设公司");
             new DLTZBLL().AddDLTZInfo(a, a, File.ReadAllBytes(Gif(Color.Red, 30)));
-            RightManager.RightInfo = new TestRight { Denied = "系统管理_公章备案审核" };
+            // 该用户没有角色，也就没有公章备案审核模块的权限
+            Login(a);
 
             FormGzbaSH form = new FormGzbaSH();
             form.ShowDoc();
@@ -349,7 +378,7 @@ namespace JALNENIA.Tests
             Find<Button>(form, "btnPass").PerformClick();
 
             Assert.Equal("0", State(a));
-            Assert.Equal(new[] { "没有[系统管理_公章备案审核]的权限！" }, closer.Texts);
+            Assert.Equal(new[] { "您没有该模块的权限" }, closer.Texts);
             form.Close();
         }
     }
