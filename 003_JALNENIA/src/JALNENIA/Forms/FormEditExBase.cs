@@ -90,9 +90,9 @@ namespace JALNENIA.Forms
             // not named in a case stays disabled.
             DisableAllToolButton();
 
-            // In Apply or Audit mode the workflow buttons are set here and the switch below still
-            // runs for the normal buttons. _nodeData must already be loaded, or this throws.
-            if (WorkMode == AppWorkMode.Apply || WorkMode == AppWorkMode.Audit)
+            // In Apply or Audit mode the workflow buttons are set here, once _nodeData is loaded,
+            // and the switch below still runs for the normal buttons.
+            if ((WorkMode == AppWorkMode.Apply || WorkMode == AppWorkMode.Audit) && _nodeData != null)
             {
                 ChangeWorkflowToolbarStates();
             }

@@ -1,0 +1,535 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using AldaRia.Dal;
+using AldaRia.Forms;
+using Base;
+using BL.FlowChart;
+using BL_ZBTB_BJ.Forms.Controls;
+using ICSharpCode.Core;
+using JALNENIA.Forms;
+using JALNENIA.SRV;
+using WeifenLuo.WinFormsUI.Docking;
+using Xunit;
+
+namespace JALNENIA.Tests
+{
+    /// <summary>
+    /// 工作流：发起人 A（系统管理员角色）与审核人 B（测试角色，处理审核、审定结点）按测试模板
+    /// “起草 → 审核 → 审定”（各结点为角色编辑窗口）处理流程，经主窗口的命令和窗口操作。
+    /// 测试数据以唯一前缀开头，结束时删除。
+    /// </summary>
+    public class WorkflowTests : IDisposable
+    {
+        private const string FORM = "JALNENIA.Forms.FormEditRoles";
+        private readonly string tag = "wf" + Guid.NewGuid().ToString("N").Substring(0, 10);
+        private readonly string userA;
+        private readonly string userB;
+        private readonly string template;
+        private readonly Workbench wb;
+
+        public WorkflowTests()
+        {
+            userA = tag + "a";
+            userB = tag + "b";
+            template = tag + "T";
+            string role = tag + "R";
+            AddUser(userA, "发起人" + tag);
+            AddUser(userB, "审核人" + tag);
+            Sql("insert into lz_roles (id, code, name, state) values (@id, @id, @id, '1')", new Pair("@id", role));
+            Sql("insert into lz_role_res (role_id, res_id, res_operate) select @role, id, 1 from lz_resources " +
+                "where code like '我的文件夹%' or code = '权限管理_角色管理'", new Pair("@role", role));
+            Sql("insert into lz_user_role (role_id, user_id) values ('ROLE_ADMIN', @u)", new Pair("@u", userA));
+            Sql("insert into lz_user_role (role_id, user_id) values (@role, @u)", new Pair("@role", role), new Pair("@u", userB));
+            CommonSrv.ExecuteQuery("select refresh_user_vres(@u)", new Pair("@u", userA));
+            CommonSrv.ExecuteQuery("select refresh_user_vres(@u)", new Pair("@u", userB));
+
+            Sql("insert into messages (id, name, initnode, istemplate, wftype, currentnode, status) " +
+                "values (@id, @name, 'CreateUser', 1, '权限管理_角色管理', 'CreateUser', 0)",
+                new Pair("@id", template), new Pair("@name", tag + "审批"));
+            AddNode("CreateUser", "起草", 1, null);
+            AddNode("Audit", "审核", 2, role);
+            AddNode("Approve", "审定", 3, role);
+
+            AddInTree.Load(Path.Combine(Path.GetDirectoryName(typeof(Workbench).Assembly.Location), "JALNENIA.addin"));
+            wb = new Workbench();
+            wb.WindowState = FormWindowState.Normal;
+            wb.Show();
+        }
+
+        public void Dispose()
+        {
+            foreach (IDockContent content in new List<IDockContent>(wb.DockPanel.Contents))
+                content.DockHandler.Form.Dispose();
+            wb.Dispose();
+            Pair p = new Pair("@p", tag + "%");
+            Sql("delete from workflowhistory where messageid like @p", p);
+            Sql("delete from nodes where messageid like @p", p);
+            Sql("delete from messages where id like @p", p);
+            foreach (string table in new string[] { "zbgg", "zbgg_bd", "bj", "fbfa", "bdzf", "lz_roles" })
+                Sql("delete from " + table + " where id like @p", p);
+            Sql("delete from lz_user_role where user_id like @p or role_id like @p", p);
+            Sql("delete from lz_role_res where role_id like @p", p);
+            Sql("delete from lz_user_vres where user_id like @p", p);
+            Sql("delete from lz_log where loginid like @p", p);
+            Sql("delete from lz_users where id like @p", p);
+        }
+
+        #region 工具
+
+        private static void Sql(string sql, params Pair[] pairs)
+        {
+            CommonSrv.ExecuteNonQuery(sql, pairs);
+        }
+
+        private void AddUser(string id, string cname)
+        {
+            Sql("insert into lz_users (id, code, name, cname, password, disabled, needcalres, state) " +
+                "values (@id, @id, @name, @name, '', '否', '1', '1')", new Pair("@id", id), new Pair("@name", cname));
+        }
+
+        private void AddNode(string code, string name, int sort, string role)
+        {
+            Sql("insert into nodes (messageid, code, name, sort, formname, roleid) values (@m, @c, @n, @s, @f, @r)",
+                new Pair("@m", template), new Pair("@c", code), new Pair("@n", name), new Pair("@s", sort),
+                new Pair("@f", FORM), new Pair("@r", (object)role ?? DBNull.Value));
+        }
+
+        private static void Login(string userId)
+        {
+            RightManager.RightInfo = new TelveDor();
+            RightManager.RightInfo.Login(userId, "", "");
+        }
+
+        /// <summary>以 A 按测试模板新建一个流程</summary>
+        private string NewItem(string suffix)
+        {
+            WorkFlowData data = new WorkFlowData();
+            data.TemplateId = template;
+            data.MessageId = tag + suffix;
+            data.UserId = userA;
+            Assert.Equal(1, SRVWorkflow.Create(data));
+            return data.MessageId;
+        }
+
+        private static WorkFlowData Step(string messageId, string nodeCode, string userId)
+        {
+            WorkFlowData data = new WorkFlowData();
+            data.MessageId = messageId;
+            data.NodeCode = nodeCode;
+            data.UserId = userId;
+            data.Note = nodeCode + "意见";
+            return data;
+        }
+
+        private static DataRow Message(string id)
+        {
+            return CommonSrv.ExecuteQuery("select * from messages where id = @id", new Pair("@id", id)).Rows[0];
+        }
+
+        private static List<string> HistoryNodes(string id)
+        {
+            List<string> names = new List<string>();
+            DataTable t = CommonSrv.ExecuteQuery(
+                "select nodename from workflowhistory where messageid = @id and handledtime is not null order by handledtime",
+                new Pair("@id", id));
+            foreach (DataRow row in t.Rows) names.Add(row["nodename"].ToString());
+            return names;
+        }
+
+        private T Document<T>() where T : DockContent
+        {
+            foreach (IDockContent content in wb.DockPanel.Contents)
+                if (content is T && !((T)content).IsDisposed) return (T)content;
+            return null;
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            Control[] found = parent.Controls.Find(name, true);
+            Assert.NotEmpty(found);
+            return (T)found[0];
+        }
+
+        /// <summary>运行列表命令，返回列表窗口</summary>
+        private FormFindWorkflow OpenList(ICommand command)
+        {
+            command.Owner = wb;
+            command.Run();
+            return Document<FormFindWorkflow>();
+        }
+
+        /// <summary>列表中某流程的行，没有时为 null</summary>
+        private static DataRow ListedRow(FormFindBase list, string id)
+        {
+            foreach (DataRow row in ((DataTable)list.GridView.DataSource).Rows)
+                if (row["id"].ToString() == id) return row;
+            return null;
+        }
+
+        private static void SelectRow(FormFindBase list, string id)
+        {
+            DataGridView grid = list.GridView;
+            foreach (DataGridViewRow row in grid.Rows)
+            {
+                if (row.Cells["id"].Value.ToString() != id) continue;
+                foreach (DataGridViewCell cell in row.Cells)
+                    if (cell.Visible) { grid.CurrentCell = cell; return; }
+            }
+            throw new InvalidOperationException(id);
+        }
+
+        /// <summary>从列表打开选中的流程，返回打开的编辑窗口</summary>
+        private FormEditRoles Open(FormFindBase list, string id)
+        {
+            SelectRow(list, id);
+            list.ViewCommand.Owner = list;
+            list.ViewCommand.Run();
+            return Document<FormEditRoles>();
+        }
+
+        /// <summary>运行 action；其间弹出的模态窗口交给 onModal，消息框记下文字后关闭</summary>
+        private static List<string> RunWithModals(Action action, Action<Form> onModal)
+        {
+            List<string> texts = new List<string>();
+            HashSet<Form> seen = new HashSet<Form>();
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                List<Form> forms = new List<Form>();
+                foreach (Form form in Application.OpenForms) forms.Add(form);
+                foreach (Form form in forms)
+                {
+                    if (!form.Modal || !form.Visible || seen.Contains(form)) continue;
+                    seen.Add(form);
+                    if (form.GetType().Name.Contains("MessageBox"))
+                    {
+                        StringBuilder sb = new StringBuilder();
+                        foreach (Control c in form.Controls) sb.Append(c.Text).Append(' ');
+                        texts.Add(sb.ToString());
+                        form.DialogResult = DialogResult.OK;
+                    }
+                    else if (onModal != null)
+                    {
+                        onModal(form);
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return texts;
+        }
+
+        private static void Click(Control parent, string buttonName)
+        {
+            Button button = Find<Button>(parent, buttonName);
+            Assert.True(button.Visible && button.Enabled, buttonName);
+            button.PerformClick();
+        }
+
+        #endregion
+
+        #region 列表、查询、历史、项目信息
+
+        [Fact]
+        public void DraftListShowsANewItemUntilItIsSent()
+        {
+            Login(userA);
+            string id = NewItem("_1");
+            Assert.NotNull(ListedRow(OpenList(new WFDraftCommand()), id));
+
+            Assert.Equal(1, SRVWorkflow.Commit(Step(id, "CreateUser", userA)));
+            FormFindWorkflow list = OpenList(new WFDraftCommand());
+            Assert.Equal("草稿", list.Title);
+            Assert.Null(ListedRow(list, id));
+        }
+
+        [Fact]
+        public void ToBeHandledListShowsTheItemToTheNodesRoleAndMarksATempSave()
+        {
+            Login(userA);
+            string id = NewItem("_1");
+            SRVWorkflow.Commit(Step(id, "CreateUser", userA));
+            Assert.Null(ListedRow(OpenList(new WFReceiveToBeHandleCommand()), id));
+
+            Login(userB);
+            DataRow row = ListedRow(OpenList(new WFReceiveToBeHandleCommand()), id);
+            Assert.Equal("审核", row["nodename"]);
+            Assert.Equal("未阅读", row["finishStatus"]);
+
+            Assert.Equal(1, SRVWorkflow.Save(Step(id, "Audit", userB)));
+            Assert.Equal("处理中", ListedRow(OpenList(new WFReceiveToBeHandleCommand()), id)["finishStatus"]);
+        }
+
+        [Fact]
+        public void SentListShowsTheSendersItemsUntilTheyFinish()
+        {
+            Login(userA);
+            string id = NewItem("_1");
+            SRVWorkflow.Commit(Step(id, "CreateUser", userA));
+            Assert.Equal("处理中", ListedRow(OpenList(new WFSendNotFinishCommand()), id)["messagestatus1"]);
+
+            SRVWorkflow.Commit(Step(id, "Audit", userB));
+            Assert.Equal(2, SRVWorkflow.Commit(Step(id, "Approve", userB)));
+            Assert.Null(ListedRow(OpenList(new WFSendNotFinishCommand()), id));
+        }
+
+        [Fact]
+        public void HandledListShowsItemsTheUserCommitted()
+        {
+            Login(userA);
+            string id = NewItem("_1");
+            SRVWorkflow.Commit(Step(id, "CreateUser", userA));
+            Login(userB);
+            Assert.Null(ListedRow(OpenList(new WFHandledCommand()), id));
+
+            SRVWorkflow.Commit(Step(id, "Audit", userB));
+            DataRow row = ListedRow(OpenList(new WFHandledCommand()), id);
+            Assert.Equal("审定", row["nodename"]);
+            Assert.Equal("处理中", row["messagestatus1"]);
+        }
+
+        [Fact]
+        public void FullSearchFindsTheItemByKeyAndListsNodeNames()
+        {
+            Login(userA);
+            string id = NewItem("_1");
+            SRVWorkflow.Commit(Step(id, "CreateUser", userA));
+
+            WorkflowFindCommand command = new WorkflowFindCommand();
+            command.Owner = wb;
+            command.Run();
+            FormFindWorkflowExpert search = Document<FormFindWorkflowExpert>();
+            Assert.Contains("审核", (List<string>)Find<ComboBox>(search, "ucCurrentNode").DataSource);
+            Find<UCDataItem>(search, "ucKey").Text = id;
+            search.UpdateData();
+
+            DataRow row = ListedRow(search, id);
+            Assert.Equal("审核", row["currentnode"]);
+            Assert.Equal("处理中", row["messagestatus1"]);
+        }
+
+        [Fact]
+        public void WorkHistoryListsTheCommittedSteps()
+        {
+            Login(userA);
+            string id = NewItem("_1");
+            SRVWorkflow.Commit(Step(id, "CreateUser", userA));
+
+            WorkflowHistoryAllCommand command = new WorkflowHistoryAllCommand();
+            command.Owner = wb;
+            command.Run();
+            FormFindWorkflowHistory history = Document<FormFindWorkflowHistory>();
+            DataView view = ((DataTable)history.GridView.DataSource).DefaultView;
+            view.RowFilter = "MessageId = '" + id + "'";
+            Assert.Equal(1, view.Count);
+            Assert.Equal("起草", view[0]["NodeName"]);
+            Assert.Equal(userA, view[0]["HandledBy"]);
+        }
+
+        [Fact]
+        public void EditWindowMenuShowsTheItemsHistoryWithNextAndCurrentNodes()
+        {
+            Login(userA);
+            string id = NewItem("_1");
+            SRVWorkflow.Save(Step(id, "CreateUser", userA));
+            SRVWorkflow.Commit(Step(id, "CreateUser", userA));
+            Login(userB);
+            FormEditRoles edit = Open(OpenList(new WFReceiveToBeHandleCommand()), id);
+            Assert.Equal(SRVWorkflow.FORM_MENU_PATH, edit.ContentMenuPath);
+
+            edit.ContextMenuStrip.Items["HistoryMsg"].PerformClick();
+            for (int i = 0; i < 5; i++) Application.DoEvents();
+
+            FormFindWorkflowHistory history = Document<FormFindWorkflowHistory>();
+            DataView view = ((DataTable)history.GridView.DataSource).DefaultView;
+            Assert.Equal(1, view.Count);
+            Assert.Equal(id, view[0]["MessageId"]);
+            Assert.Equal("起草", view[0]["NodeName"]);
+            DataTable next = (DataTable)Find<DataGridView>(history, "dgNext").DataSource;
+            DataTable current = (DataTable)Find<DataGridView>(history, "dgCurrent").DataSource;
+            Assert.Equal("审定", next.Rows[0]["Name"]);
+            Assert.Equal("审核", current.Rows[0]["Name"]);
+            Assert.Equal("审核人" + tag, current.Rows[0]["HandlerBy"]);
+        }
+
+        [Fact]
+        public void InformationWindowShowsTheProjectAndItsProcessingRecord()
+        {
+            Login(userA);
+            string id = NewItem("_1");
+            Sql("insert into lz_roles (id, code, name, state) values (@id, @id, '信息角色', '0')", new Pair("@id", id));
+            Sql("insert into zbgg (id, messageid, fbfs, bjbh) values (@id, @m, '公开招标', @bj)",
+                new Pair("@id", tag + "gg"), new Pair("@m", id), new Pair("@bj", tag + "bjbh"));
+            Sql("insert into bj (id, bjbh) values (@id, @bj)", new Pair("@id", tag + "bj"), new Pair("@bj", tag + "bjbh"));
+            Sql("insert into fbfa (id, bjbh) values (@id, @bj)", new Pair("@id", tag + "fa"), new Pair("@bj", tag + "bjbh"));
+            Sql("insert into bdzf (id, messageid, zfyy, operater, createdate) values (@id, @m, '测试作废', '管理员', localtimestamp)",
+                new Pair("@id", tag + "zf"), new Pair("@m", id));
+            SRVWorkflow.Commit(Step(id, "CreateUser", userA));
+
+            new WorkflowInfo(id).Run();
+            Application.DoEvents();
+            FormWorkFlowInfo info = Document<FormWorkFlowInfo>();
+            Assert.Equal(tag + "bjbh", Find<UCEditBJ>(info, "ucEditBJ1").ucBjbh.Text);
+            Assert.Equal(tag + "bjbh", Find<BL.Forms.Controls.UCEditFBFA>(info, "ucEditFBFA1").ucBjbh.Text);
+            Assert.Contains("测试作废", Find<Label>(info, "lblGGZFMessage").Text);
+            FormEditRoles notice = (FormEditRoles)Find<TabPage>(info, "zbgg").Controls[0];
+            Assert.Equal("信息角色", Find<UCDataItem>(notice, "ucName").Text);
+
+            FormFlowChart chart = null;
+            RunWithModals(delegate { Find<Button>(info, "btnHistroy").PerformClick(); },
+                delegate (Form modal) { chart = modal as FormFlowChart; modal.Close(); });
+            Assert.NotNull(chart);
+            Assert.Equal("流程：信息角色", Find<Label>(chart, "lblTitle").Text);
+            // 一步“起草”加当前结点“审核”两格
+            Assert.Equal(16 * 2 + 66 * 2 + 30, Find<PictureBox>(chart, "picChart").Height);
+        }
+
+        #endregion
+
+        #region 编辑窗口中的处理
+
+        [Fact]
+        public void OpeningADraftShowsTheNodesEditWindowWhoseCommitSavesTheRecordAndMovesOn()
+        {
+            Login(userA);
+            string id = NewItem("_1");
+            FormEditRoles edit = Open(OpenList(new WFDraftCommand()), id);
+            Assert.Equal(AppWorkMode.GetMode, edit.WorkMode);
+            Assert.False(Find<Button>(edit, "btnGetBack").Visible);
+            Find<UCDataItem>(edit, "ucCode").Text = tag + "c";
+            Find<UCDataItem>(edit, "ucName").Text = tag + "角色";
+
+            List<string> texts = RunWithModals(delegate { Click(edit, "btnCommit"); }, null);
+
+            Assert.Contains(texts, t => t.Contains("提交成功"));
+            DataRow message = Message(id);
+            Assert.Equal("Audit", message["currentnode"]);
+            Assert.Equal(tag + "角色", message["name"]);
+            Assert.Equal(tag + "c", CommonSrv.ExecuteScalarStr("lz_roles", "code", "id", id));
+            Assert.Equal(new List<string> { "起草" }, HistoryNodes(id));
+        }
+
+        [Fact]
+        public void TheAuditorTempSavesSendsBackAndRetrievesFromTheEditWindow()
+        {
+            Login(userA);
+            string id = NewItem("_1");
+            SRVWorkflow.Commit(Step(id, "CreateUser", userA));
+
+            Login(userB);
+            FormEditRoles edit = Open(OpenList(new WFReceiveToBeHandleCommand()), id);
+            Assert.Contains(RunWithModals(delegate { Click(edit, "btnTempSave"); }, null), t => t.Contains("临时保存成功"));
+            Assert.Contains(RunWithModals(delegate { Click(edit, "btnRollback"); }, null), t => t.Contains("退回成功"));
+            Assert.Equal("CreateUser", Message(id)["currentnode"]);
+
+            FormEditRoles recent = Open(OpenList(new WFHandledCommand()), id);
+            Assert.False(Find<Button>(recent, "btnCommit").Visible);
+            Assert.Contains(RunWithModals(delegate { Click(recent, "btnGetBack"); }, null), t => t.Contains("取回成功"));
+            Assert.Equal("Audit", Message(id)["currentnode"]);
+            Assert.Equal(new List<string> { "起草", "审核（退回）", "审核（取回）" }, HistoryNodes(id));
+        }
+
+        [Fact]
+        public void TestCommandsTempSaveAndCommitTheFixedItemOfTheSeededTemplate()
+        {
+            Pair aaa = new Pair("@id", "aaa");
+            Sql("delete from workflowhistory where messageid = @id", aaa);
+            Sql("delete from nodes where messageid = @id", aaa);
+            Sql("delete from messages where id = @id", aaa);
+            try
+            {
+                new TempSaveCommand().Run();
+                Assert.Equal(0, Convert.ToInt32(Message("aaa")["status"]));
+                Assert.Empty(HistoryNodes("aaa"));
+
+                new CommitCommand().Run();
+                new RollbackCommand().Run();
+                Assert.Equal("Audit", Message("aaa")["currentnode"]);
+                Assert.Equal(new List<string> { "起草" }, HistoryNodes("aaa"));
+            }
+            finally
+            {
+                Sql("delete from workflowhistory where messageid = @id", aaa);
+                Sql("delete from nodes where messageid = @id", aaa);
+                Sql("delete from messages where id = @id", aaa);
+            }
+        }
+
+        #endregion
+
+        #region 规则
+
+        [Fact]
+        public void OnlyTheNodesHandlersMayCommitAndTheLastNodeEndsTheFlow()
+        {
+            string id = NewItem("_1");
+            Assert.Equal(402, SRVWorkflow.Commit(Step(id, "CreateUser", userB)));
+            Assert.Equal(1, SRVWorkflow.Commit(Step(id, "CreateUser", userA)));
+            Assert.Equal(402, SRVWorkflow.Commit(Step(id, "Audit", userA)));
+            Assert.False(SRVWorkflow.AllowCommit(id, "Audit", userA));
+            Assert.Equal(1, SRVWorkflow.Commit(Step(id, "Audit", userB)));
+            Assert.Equal(WorkFlowNode.END_NODE_TYPE, SRVWorkflow.Load(id, "", userB).Current.Type);
+            Assert.Equal(2, SRVWorkflow.Commit(Step(id, "Approve", userB)));
+
+            Assert.Equal(2, Convert.ToInt32(Message(id)["status"]));
+            Assert.Equal(403, SRVWorkflow.Commit(Step(id, "Approve", userB)));
+            Assert.IsType<WorkFlowNodeData>(SRVWorkflow.CreateForm(id, SRVWorkflow.CURRENT_HANDLED_NODE, userB, false));
+            using (Form form = (Form)SRVWorkflow.CreateForm(id, "CreateUser", userB, true))
+                Assert.IsType<FormEditRoles>(form);
+        }
+
+        [Fact]
+        public void SendBackGoesOnlyToAnEarlierNodeAndOnlyTheLastHandlerRetrieves()
+        {
+            string id = NewItem("_1");
+            Assert.Equal(405, SRVWorkflow.Rollback(Step(id, "CreateUser", userA)));
+            SRVWorkflow.Commit(Step(id, "CreateUser", userA));
+
+            Assert.True(SRVWorkflow.AllowGetBack(id, "Audit", userA));
+            Assert.False(SRVWorkflow.AllowGetBack(id, "Audit", userB));
+            Assert.Equal(406, SRVWorkflow.Retake(Step(id, "Audit", userB)));
+            Assert.True(SRVWorkflow.AllowRollback(id, "Audit", userB));
+
+            Assert.Equal(1, SRVWorkflow.Retake(Step(id, "Audit", userA)));
+            Assert.Equal("CreateUser", Message(id)["currentnode"]);
+            Assert.False(SRVWorkflow.AllowGetBack(id, "CreateUser", userA));
+            // 取回后上一处理结点在后面，不能再退回
+            Assert.False(SRVWorkflow.AllowRollback(id, "CreateUser", userA));
+            Assert.Equal(405, SRVWorkflow.Rollback(Step(id, "CreateUser", userA)));
+        }
+
+        [Fact]
+        public void NewItemsComeOnlyFromTemplatesAndTempSavesKeepTheNote()
+        {
+            string id = NewItem("_1");
+            WorkFlowData copy = new WorkFlowData();
+            copy.TemplateId = id;
+            copy.UserId = userA;
+            Assert.Equal(401, SRVWorkflow.Create(copy));
+
+            SRVWorkflow.Save(Step(id, "CreateUser", userA));
+            WorkFlowNodeData node = SRVWorkflow.Load(id, "", userA);
+            Assert.Equal(2, node.Current.Status);
+            Assert.Equal("CreateUser意见", node.Comment);
+            Assert.Equal(0, SRVWorkflow.Load(id, "", userB).Current.Status);
+            DataTable current = SRVWorkflow.GetCurrentNodes(Step(id, "", userA));
+            Assert.Equal("草稿", current.Rows[0]["State"]);
+            Assert.Contains("CreateUser意见", current.Rows[0]["Comment"].ToString());
+        }
+
+        #endregion
+    }
+}
