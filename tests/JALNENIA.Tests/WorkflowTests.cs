@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using AldaRia.Dal;
@@ -208,8 +209,10 @@ namespace JALNENIA.Tests
                     seen.Add(form);
                     if (form.GetType().Name.Contains("MessageBox"))
                     {
+                        // 消息框的正文不在子控件中，取其字符串字段
                         StringBuilder sb = new StringBuilder();
-                        foreach (Control c in form.Controls) sb.Append(c.Text).Append(' ');
+                        foreach (FieldInfo field in form.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+                            if (field.FieldType == typeof(string)) sb.Append(field.GetValue(form)).Append(' ');
                         texts.Add(sb.ToString());
                         form.DialogResult = DialogResult.OK;
                     }
@@ -392,7 +395,7 @@ namespace JALNENIA.Tests
             RunWithModals(delegate { Find<Button>(info, "btnHistroy").PerformClick(); },
                 delegate (Form modal) { chart = modal as FormFlowChart; modal.Close(); });
             Assert.NotNull(chart);
-            Assert.Equal("流程：信息角色", Find<Label>(chart, "lblTitle").Text);
+            Assert.Equal("流程：" + tag + "审批", Find<Label>(chart, "lblTitle").Text);
             // 一步“起草”加当前结点“审核”两格
             Assert.Equal(16 * 2 + 66 * 2 + 30, Find<PictureBox>(chart, "picChart").Height);
         }
