@@ -366,6 +366,11 @@ namespace JALNENIA.Tests
             Assert.Equal("审定", next.Rows[0]["Name"]);
             Assert.Equal("审核", current.Rows[0]["Name"]);
             Assert.Equal("审核人" + tag, current.Rows[0]["HandlerBy"]);
+
+            // 查看历史后仍可在编辑窗口中提交
+            edit.Activate();
+            Assert.Contains(RunWithModals(delegate { Click(edit, "btnCommit"); }, null), t => t.Contains("提交成功"));
+            Assert.Equal("Approve", Message(id)["currentnode"]);
         }
 
         [Fact]
@@ -390,6 +395,7 @@ namespace JALNENIA.Tests
             Assert.Contains("测试作废", Find<Label>(info, "lblGGZFMessage").Text);
             FormEditRoles notice = (FormEditRoles)Find<TabPage>(info, "zbgg").Controls[0];
             Assert.Equal("信息角色", Find<UCDataItem>(notice, "ucName").Text);
+            Assert.True(Find<UCDataItem>(notice, "ucName").ReadOnly);
 
             FormFlowChart chart = null;
             RunWithModals(delegate { Find<Button>(info, "btnHistroy").PerformClick(); },

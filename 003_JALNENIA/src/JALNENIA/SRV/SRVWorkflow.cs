@@ -359,7 +359,7 @@ namespace JALNENIA.SRV
         /// <param name="messageId">流程消息 Id</param>
         /// <param name="nodeCode">结点编码，或 CURRENT_HANDLED_NODE（当前结点）、USER_RECENT_NODE（本人最近处理的结点）</param>
         /// <param name="userId">处理人</param>
-        /// <param name="isHistory">查看历史：总是建立结点的窗口</param>
+        /// <param name="isHistory">查看历史：总是建立结点的窗口，载入后不转入新增或编辑</param>
         public static object CreateForm(string messageId, string nodeCode, string userId, bool isHistory)
         {
             DataRow message = LoadMessage(messageId);
@@ -397,8 +397,17 @@ namespace JALNENIA.SRV
                 data.UserId = userId;
                 wf.WFData = data;
             }
-            FormDoc doc = form as FormDoc;
-            if (doc != null && !isHistory) doc.ContentMenuPath = FORM_MENU_PATH;
+            FormEditExBase edit = form as FormEditExBase;
+            if (edit != null && isHistory)
+            {
+                // 查看历史：载入记录后不自动转入新增或编辑
+                edit.AutoAddMode = false;
+                edit.AutoEditMode = false;
+            }
+            else if (edit != null)
+            {
+                edit.ContentMenuPath = FORM_MENU_PATH;
+            }
             return form;
         }
 
@@ -420,13 +429,17 @@ namespace JALNENIA.SRV
 
         #region 判断
 
+        /// <summary>
+        /// 流程在 nodeCode 结点（空为当前结点）、未结束，且 userId 是该结点的处理人时可以提交
+        /// </summary>
         public static bool AllowCommit(string messageId, string nodeCode, string userId)
         {
             DataRow message = LoadMessage(messageId);
-            if (message == null || MessageStatus(message) >= STATUS_DONE
-                || message["currentnode"].ToString() != nodeCode) return false;
+            if (message == null || MessageStatus(message) >= STATUS_DONE) return false;
+            string current = message["currentnode"].ToString();
+            if (!string.IsNullOrEmpty(nodeCode) && current != nodeCode) return false;
             DataTable nodes = LoadNodes(messageId);
-            int index = IndexOfNode(nodes, nodeCode);
+            int index = IndexOfNode(nodes, current);
             return index >= 0 && IsHandler(message, nodes.Rows[index], userId);
         }
 
@@ -606,7 +619,8 @@ namespace JALNENIA.SRV
         }
 
         /// <summary>
-        /// 检查流程存在、未结束、仍在 data.NodeCode 结点且 data.UserId 是该结点的处理人
+        /// 检查流程存在、未结束、仍在 data.NodeCode 结点且 data.UserId 是该结点的处理人；
+        /// NodeCode 为空（如查看处理历史时被清空）时按流程的当前结点处理并写回
         /// </summary>
         private static int CheckCurrent(WorkFlowData data, out WorkFlowNodeData node)
         {
@@ -614,6 +628,7 @@ namespace JALNENIA.SRV
             DataRow message = LoadMessage(data.MessageId);
             if (message == null) return ERR_NO_MESSAGE;
             if (MessageStatus(message) >= STATUS_DONE) return ERR_FINISHED;
+            if (string.IsNullOrEmpty(data.NodeCode)) data.NodeCode = message["currentnode"].ToString();
             if (message["currentnode"].ToString() != data.NodeCode) return ERR_NOT_CURRENT;
             node = Load(data.MessageId, data.NodeCode, data.UserId);
             if (node.Current.Status == 0) return ERR_NOT_CURRENT;
