@@ -25,6 +25,9 @@ namespace ICSharpCode.Core
         {
             foreach (AddInTreeNode node in parent.Children)
             {
+                // 只由 Path 名称生成的节点（如 /Roles 下的 /Roles/Info）是另一个菜单路径，不是菜单项
+                if (string.IsNullOrEmpty(node.Label) && string.IsNullOrEmpty(node.Class) && node.Type != "Separator")
+                    continue;
                 if (node.Type == "Separator")
                 {
                     collection.Add(new ToolStripSeparator());

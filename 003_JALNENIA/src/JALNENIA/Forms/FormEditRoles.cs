@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using JALNENIA.DMN;
 using AldaRia;
 using AldaRia.Forms;
-using JALNENIA.Editor;
 using JALNENIA.SRV;
 using JALNENIA.Forms;
 
