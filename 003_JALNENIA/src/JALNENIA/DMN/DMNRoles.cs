@@ -31,6 +31,15 @@ namespace JALNENIA.DMN
             set { _parentName = value; }
         }
         /// <summary>
+        /// 审核状态：'0' 未审定，'1' 已审定
+        /// </summary>
+        [JALNENIA.Property("State")]
+        public override string State
+        {
+            get { return _state; }
+            set { _state = value; }
+        }
+        /// <summary>
         /// There is no setter, so callers change this list in place. It is persisted as child rows
         /// through ToArray, not as a column.
         /// </summary>
@@ -53,6 +62,7 @@ namespace JALNENIA.DMN
         #region 数据定义
         private string _parentId;
         private string _parentName;
+        private string _state = "0";
         private List<DMNUserRole> _users = new List<DMNUserRole>();
         #endregion
 

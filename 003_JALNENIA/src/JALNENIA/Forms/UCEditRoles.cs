@@ -378,6 +378,7 @@ namespace JALNENIA.Forms
                 // FK follows the parent role id.
                 FK = d.ParentId;
 				ucParentName.Text		=	d.ParentName;
+				State					=	d.State;
                 d.Users.AddRange(SRVRoles.LoadUserRole(PK));
                 ucRoleUsers.Text = SRVRoles.GetUserNames(PK);
 			}
