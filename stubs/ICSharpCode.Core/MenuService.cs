@@ -30,7 +30,7 @@ namespace ICSharpCode.Core
                     continue;
                 if (node.Type == "Separator")
                 {
-                    collection.Add(new ToolStripSeparator());
+                    collection.Add(new ToolStripSeparator { Name = node.Id });
                     continue;
                 }
 
