@@ -17,6 +17,7 @@ namespace JALNENIA.DMN
         private double _sort;
         private string _parentCode;
         private string _parentName;
+        private string _state = "0";
 
         /// <summary>
         /// 字典构造器
@@ -89,6 +90,16 @@ namespace JALNENIA.DMN
         {
             get { return _parentName; }
             set { _parentName = value; }
+        }
+
+        /// <summary>
+        /// 审核状态：0 未审核，1 已审核
+        /// </summary>
+        [PropertyAttribute("State")]
+        public override string State
+        {
+            get { return _state; }
+            set { _state = value; }
         }
         #endregion
 

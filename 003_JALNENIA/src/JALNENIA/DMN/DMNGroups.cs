@@ -16,6 +16,7 @@ namespace JALNENIA.DMN
         #region 成员变量
         private string _parentId;
         private string _parentName;
+        private string _state = "0";
         private List<DMNUserGroup> _users = new List<DMNUserGroup>();
         #endregion
 
@@ -52,6 +53,15 @@ namespace JALNENIA.DMN
         {
             set { this._parentName = value; }
             get { return _parentName; }
+        }
+        /// <summary>
+        /// 审核状态：0 未审核，1 已审核
+        /// </summary>
+        [Property("State")]
+        public override string State
+        {
+            set { this._state = value; }
+            get { return _state; }
         }
 
         public List<DMNUserGroup> Users

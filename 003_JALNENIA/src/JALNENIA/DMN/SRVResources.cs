@@ -16,6 +16,7 @@ namespace JALNENIA.DMN
         private string _url;
         private string _parentId;
         private string _parentName;
+        private string _state = "0";
 
         public DMNResources()
         {
@@ -51,6 +52,16 @@ namespace JALNENIA.DMN
         {
             get { return _parentName; }
             set { _parentName = value; }
+        }
+
+        /// <summary>
+        /// 审核状态：0 未审核，1 已审核
+        /// </summary>
+        [PropertyAttribute("State")]
+        public override string State
+        {
+            get { return _state; }
+            set { _state = value; }
         }
 
         public override bool Equals(object obj)

@@ -25,6 +25,7 @@ namespace JALNENIA.Forms
             // the parameterless constructor.
             EditList.Add(uCEditDictionary1);
             uCEditDictionary1.ActionChanged += new DataActionChangedHandler(FirstEdit_ActionChanged);
+            uCEditDictionary1.AuditStateChanged += new AuditChangedHandler(DoAuditStateChanged);
         }
 
         /// <summary>

@@ -30,6 +30,8 @@ namespace JALNENIA.Forms
                 // turns it off on the same shared window.
                 m_instance.AllowChangeParent = true;
                 m_instance.Title = "数据字典项";
+                // 设置菜单位置，用于在本条目下新增
+                m_instance.ContentMenuPath = "/Workbench/MainPopMenu/Dictionary/Info";
                 // The window is linked to the list that opened it, so it can refer back to that
                 // list.
                 if (m_instance.Owner != Owner && Owner is IListBase) m_instance.Owner = Owner as IListBase;

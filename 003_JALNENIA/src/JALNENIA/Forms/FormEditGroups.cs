@@ -28,6 +28,7 @@ namespace JALNENIA.Forms
             // so the toolbar follows the edit state.
             EditList.Add(uCEditGroups1);
             uCEditGroups1.ActionChanged += new DataActionChangedHandler(FirstEdit_ActionChanged);
+            uCEditGroups1.AuditStateChanged += new AuditChangedHandler(DoAuditStateChanged);
         }
 
         /// <summary>

@@ -270,6 +270,16 @@ namespace JALNENIA.Forms
             {
                 this.Tag = new JALNENIA.DMN.DMNDictionary();
             }
+            //* 上级取自打开本窗口的记录：FK 为上级编码
+            if (!string.IsNullOrEmpty(this.FK))
+            {
+                DMNDictionary parent = SRVDictionary.Load(this.FK);
+                if (parent != null)
+                {
+                    this.ucParentCode.Text = parent.Code;
+                    this.ucParentName.Text = parent.Name;
+                }
+            }
             base.AddInit();
         }
 
@@ -282,7 +292,7 @@ namespace JALNENIA.Forms
             {
                 PK = Id;
                 dmn = new DMNDictionary();
-                dmn.Code = this.PK;
+                dmn.Id = this.PK;
                 dmn = CommonSrv.LoadEntity(dmn) as DMNDictionary;
             }//* 强制转换为PK
             else
@@ -301,6 +311,7 @@ namespace JALNENIA.Forms
                 this.PK = dmn.Id;
                 entity.HasLoaded = true;
                 this.Tag = entity;
+                this.State = entity.State;
 
                 this.ucCode.Text = entity.Code;
                 this.ucName.Text = entity.Name;
@@ -320,13 +331,15 @@ namespace JALNENIA.Forms
 
         public IIdentifiedBase GetData()
         {
-            // Same fallback as AddInit, so GetData always has an entity to fill.
-            if (this.Data == null)
+            // Same fallback as AddInit, so GetData always has an entity to fill; a new entry
+            // always gets a new entity, whose Id is its code.
+            if (this.Data == null || this.Action == LZDataAction.Add)
             {
                 this.Tag = new JALNENIA.DMN.DMNDictionary();
             }
             DMNDictionary entity = this.Data as DMNDictionary;
 
+            entity.Id = this.ucCode.Text;
             entity.Code=this.ucCode.Text;
             entity.Name = this.ucName.Text;
             entity.Comment = this.ucComment.Text;

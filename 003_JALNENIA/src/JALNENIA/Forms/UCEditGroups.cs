@@ -318,6 +318,7 @@ namespace JALNENIA.Forms
                 this.PK = dmn.Id;
                 Groups.HasLoaded = true;
                 this.Tag = Groups;
+                this.State = Groups.State;
 
                 ucCode.Text = Groups.Code;
                 ucName.Text = Groups.Name;
@@ -370,6 +371,8 @@ namespace JALNENIA.Forms
             ucComment.Clear();
             ucParentId.Clear();
             ucParentName.Clear();
+            ucGroupUsers.Clear();
+            this.Tag = null;
         }
 
         /// <summary>
@@ -380,6 +383,11 @@ namespace JALNENIA.Forms
             ucCode.Clear();
             ucName.Clear();
             ucComment.Clear();
+            // 继续新增：新的编号和实体，不带上一分组的成员
+            ucGroupUsers.Clear();
+            this.PK = CommonSrv.GetID();
+            this.Tag = null;
+            AddInit();
         }
 
         protected override void ChangedAction(bool readOnly)
