@@ -42,6 +42,12 @@ select r.id, r.code, r.name, '', r.operate, '', r.parent_id, r.parent_name, '1',
     ('RES_5001', '项目管理_安监备案',        '安监备案',     127, 'RES_50', '项目管理')
   ) as r (id, code, name, operate, parent_id, parent_name);
 
+-- 用户组、模块、权限操作、数据字典：分组管理（GroupsAllCommand、GroupsViewCommand、GroupsNewCommand）的模块编码
+insert into lz_resources (id, code, name, comment, operate, url, parent_id, parent_name, state,
+                          create_id, create_date, edit_id, edit_date)
+values ('RES_4008', '系统管理_分组管理', '分组管理', '', 127, '', 'RES_40', '系统管理', '1',
+        'admin', localtimestamp, 'admin', localtimestamp);
+
 -- =====================================================================================
 -- 二、系统管理员角色，拥有全部资源的全部操作
 -- =====================================================================================

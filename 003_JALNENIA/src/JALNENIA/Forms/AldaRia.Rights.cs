@@ -260,6 +260,15 @@ namespace JALNENIA.Forms {
             if (this.Data == null) {
                 this.Tag = new JALNENIA.DMN.DMNResources();
             }
+            this.State = "0";
+            //* 上级取自打开本窗口的记录：FK 为上级编号
+            if (!string.IsNullOrEmpty(this.FK)) {
+                JALNENIA.DMN.DMNResources parent = JALNENIA.SRV.SRVResources.Load(this.FK);
+                if (parent != null) {
+                    this.ucParentId.Text = parent.Id;
+                    this.ucParentName.Text = parent.Name;
+                }
+            }
             base.AddInit();
         }
         
@@ -286,6 +295,7 @@ namespace JALNENIA.Forms {
                 this.PK = dmn.Id;
                 entity.HasLoaded = true;
                 this.Tag = entity;
+                this.State = entity.State;
                 this.ucCode.Text = entity.Code;
                 this.ucName.Text = entity.Name;
                 this.ucComment.Text = entity.Comment;
@@ -358,6 +368,7 @@ namespace JALNENIA.Forms {
             this.ucUrl.Clear();
             this.ucParentId.Clear();
             this.ucParentName.Clear();
+            this.Tag = null;
         }
         
         public void ClearButFK() {

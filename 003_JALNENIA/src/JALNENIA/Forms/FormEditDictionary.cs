@@ -102,6 +102,8 @@ namespace JALNENIA.Forms
                 // A new id is generated before loading, so the window loads a key that has no
                 // saved record yet.
                 string PK = JALNENIA.SRV.CommonSrv.GetID();
+                // 新增顶层条目：不带上一次的上级
+                edit.FK = "";
                 edit.InitData();
                 edit.CurrentModule = RightInfo;
                 edit.ShowDoc();

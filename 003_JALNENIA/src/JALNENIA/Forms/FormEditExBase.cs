@@ -719,6 +719,7 @@ namespace JALNENIA.Forms
 		protected IIdentifiedBase GetData()
 		{
             IIdentifiedBase model = FirstEdit.GetData();
+            JALNENIA.SRV.CommonSrv.GetLoginInfo(model as IDMNOperate, RightInfo.UserId);
 			return model;
 		}
 

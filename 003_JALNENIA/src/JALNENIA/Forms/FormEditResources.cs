@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Base;
-using Base.Forms;
 using JALNENIA.DMN;
 using JALNENIA.SRV;
 namespace JALNENIA.Forms
@@ -18,6 +17,7 @@ namespace JALNENIA.Forms
             EditList.Add(this.uCEditResources1);
             //处理编辑事件
             this.uCEditResources1.ActionChanged += new DataActionChangedHandler(FirstEdit_ActionChanged);
+            this.uCEditResources1.AuditStateChanged += new AuditChangedHandler(DoAuditStateChanged);
         }
 
         public FormEditResources(string id)

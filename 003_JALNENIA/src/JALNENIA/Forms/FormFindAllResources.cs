@@ -73,6 +73,8 @@ namespace JALNENIA.Forms
                     m_instance = new FormEditResources();
                 }
 
+                // 设置菜单位置，用于在本模块下新增
+                m_instance.ContentMenuPath = "/Workbench/MainPopMenu/Resources/Info";
                 if (m_instance.Owner != this.Owner && this.Owner is IListBase) m_instance.Owner = this.Owner;
 
                 return m_instance;
@@ -118,6 +120,8 @@ namespace JALNENIA.Forms
             if (errorMsg == "")
             {
                 string id = JALNENIA.SRV.CommonSrv.GetID();
+                // 新增顶层模块：不带上一次的上级
+                instance.FK = "";
                 instance.InitData();
                 instance.CurrentModule = RightInfo;
                 instance.ShowDoc();

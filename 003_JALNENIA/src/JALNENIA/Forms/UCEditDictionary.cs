@@ -270,6 +270,7 @@ namespace JALNENIA.Forms
             {
                 this.Tag = new JALNENIA.DMN.DMNDictionary();
             }
+            this.State = "0";
             //* 上级取自打开本窗口的记录：FK 为上级编码
             if (!string.IsNullOrEmpty(this.FK))
             {

@@ -285,6 +285,7 @@ namespace JALNENIA.Forms
             {
                 this.Tag = new DMNGroups();
             }
+            this.State = "0";
             base.AddInit();
         }
         public void BindData(string Id)
@@ -383,11 +384,6 @@ namespace JALNENIA.Forms
             ucCode.Clear();
             ucName.Clear();
             ucComment.Clear();
-            // 继续新增：新的编号和实体，不带上一分组的成员
-            ucGroupUsers.Clear();
-            this.PK = CommonSrv.GetID();
-            this.Tag = null;
-            AddInit();
         }
 
         protected override void ChangedAction(bool readOnly)
