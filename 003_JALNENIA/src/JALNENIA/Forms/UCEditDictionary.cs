@@ -341,6 +341,7 @@ namespace JALNENIA.Forms
             DMNDictionary entity = this.Data as DMNDictionary;
 
             entity.Id = this.ucCode.Text;
+            this.PK = entity.Id;
             entity.Code=this.ucCode.Text;
             entity.Name = this.ucName.Text;
             entity.Comment = this.ucComment.Text;
