@@ -1,6 +1,8 @@
 using System;
+using System.Configuration;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using AldaRia.Dal;
 using Xunit;
 
@@ -11,8 +13,19 @@ namespace JALNENIA.Tests
     /// 与 Odbc（OdbcCommands → unixODBC 的 PostgreSQL Unicode 驱动）。
     /// 服务由 stubs/SqlServer/start.sh 与 stubs/WSLZDal/start.sh 启动。
     /// </summary>
-    public class ProviderTests
+    public class ProviderTests : IDisposable
     {
+        // Mono 的 Web 服务客户端首次使用时把 ConfigurationManager 换成 System.Web 的配置系统，
+        // 之后本测试程序的 appSettings 读不到；每个测试后换回原来的配置系统。
+        private static readonly FieldInfo configSystem =
+            typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+        private readonly object savedConfigSystem = configSystem.GetValue(null);
+
+        public void Dispose()
+        {
+            configSystem.SetValue(null, savedConfigSystem);
+        }
+
         private const string WsdlUrl = "http://127.0.0.1:14380/WSLZDalzip.asmx";
         private const string OdbcConnectString =
             "Driver={PostgreSQL Unicode};Server=127.0.0.1;Port=5432;Database=jalnenia;Uid=jalnenia;Pwd=jalnenia;";
