@@ -21,6 +21,7 @@ namespace JALNENIA.DMN
 		private List<DMNUserGroup> _groups = new List<DMNUserGroup>();
 		private List<DMNUserRole> _roles = new List<DMNUserRole>();
         private string _userCardId;
+        private string _state = "0";
 		#endregion 定义变量区域
 
         
@@ -126,6 +127,16 @@ namespace JALNENIA.DMN
 			get{ return _disabledDate; }
             set { _disabledDate = value; }
 		}
+
+        ///<summary>
+        ///审核状态：0 未审核，1 已审核（FormEditUsers.DoAudit 经 JZSFBBLL.UpdateLz_UserState 修改）
+        ///</summary>
+        [PropertyAttribute("State")]
+        public override string State
+        {
+            get { return _state; }
+            set { _state = value; }
+        }
 
 
         /// <summary>

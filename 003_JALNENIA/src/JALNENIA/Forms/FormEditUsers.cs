@@ -90,7 +90,7 @@ namespace JALNENIA.Forms
             this.uCEditUsers1.PK = "";
             this.uCEditUsers1.PKBindMode = false;
             this.uCEditUsers1.SAction = "Add";
-            this.uCEditUsers1.Size = new System.Drawing.Size(734, 180);
+            this.uCEditUsers1.Size = new System.Drawing.Size(734, 210);
             this.uCEditUsers1.State = "0";
             this.uCEditUsers1.TabIndex = 21;
             //

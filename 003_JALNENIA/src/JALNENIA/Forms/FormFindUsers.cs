@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using JALNENIA.DMN;
-using JALNENIA.Common;
 
 namespace JALNENIA.Forms
 {

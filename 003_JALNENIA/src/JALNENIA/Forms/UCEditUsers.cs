@@ -342,7 +342,6 @@ namespace JALNENIA.Forms
             this.button1.TabIndex = 15;
             this.button1.Text = "初始化密码";
             this.button1.UseVisualStyleBackColor = true;
-            this.button1.Visible = false;
             this.button1.Click += new System.EventHandler(this.button1_Click);
             // 
             // cbDisabled
@@ -378,7 +377,6 @@ namespace JALNENIA.Forms
             this.ucUserGroups.Size = new System.Drawing.Size(558, 21);
             this.ucUserGroups.TabIndex = 13;
             this.ucUserGroups.Value = "";
-            this.ucUserGroups.Visible = false;
             this.ucUserGroups.OnLinkClick += new System.EventHandler(this.ucUserGroups_OnLinkClick);
             // 
             // ucUserRoles
@@ -663,7 +661,7 @@ namespace JALNENIA.Forms
             data.CName = ucCName.Text;
             data.Comment = ucComment.Text;
             data.Disabled = ucDisabled.Text;
-            data.DisabledDate = DateTime.Parse(ucDisabledDate.Text);
+            data.DisabledDate = ucDisabledDate.Text.Trim() == "" ? ucDisabledDate.DefaultValue : DateTime.Parse(ucDisabledDate.Text);
 
             data.UserCardId = ucSfzhm.Text;
             data.CompanyCode = ucDwbh.Text;

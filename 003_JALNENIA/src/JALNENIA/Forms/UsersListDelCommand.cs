@@ -1,7 +1,6 @@
 using System;
 using JALNENIA.SRV;
 using JALNENIA.DMN;
-using Base.Forms;
 using Base;
 using JALNENIA;
 

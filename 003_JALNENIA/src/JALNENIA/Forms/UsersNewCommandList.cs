@@ -1,4 +1,3 @@
-using Base.Forms;
 using Base;
 
 namespace JALNENIA.Forms
