@@ -264,6 +264,10 @@ create trigger lz_role_res_mark     after insert or update or delete on lz_role_
 create trigger lz_role_res_dis_mark after insert or update or delete on lz_role_res_dis
     for each row execute function trg_mark_role_needcalres();
 
+-- 用户管理：禁用日期为空时记 1900-01-01（UCEditUsers 的空日期）。NULL 载入后是 DateTime.MinValue，
+-- 修改用户时原样写回，超出 SQL Server datetime 的范围。
+alter table lz_users alter column disabled_date set default '1900-01-01';
+
 -- =====================================================================================
 -- 二、只由代码中的 SQL 使用的表
 -- =====================================================================================

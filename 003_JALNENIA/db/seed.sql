@@ -72,6 +72,9 @@ do $$ begin perform refresh_user_vres('admin'); end $$;
 insert into qy_list (qybh, jgdm, qymc) values ('QY0001', '00000000-1', '示例企业');
 update lz_users set companycode = 'QY0001', company = '示例企业' where code = 'admin';
 
+-- 用户管理：管理员的禁用日期取空日期 1900-01-01（见 schema.sql 的 lz_users.disabled_date）
+update lz_users set disabled_date = '1900-01-01' where code = 'admin';
+
 -- =====================================================================================
 -- 四、数据字典 lz_dictionary（V_Dictionary，ConfigHelper.LoadDictionary 按 Parent_Name 取）
 -- =====================================================================================

@@ -1,0 +1,502 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using AldaRia.Dal;
+using AldaRia.Forms;
+using Base;
+using BL.DMN;
+using ICSharpCode.Core;
+using JALNENIA.Forms;
+using JALNENIA.SRV;
+using WeifenLuo.WinFormsUI.Docking;
+using Xunit;
+
+namespace JALNENIA.Tests
+{
+    /// <summary>
+    /// 测试驱动界面的工具：运行一个动作，其间弹出的模态窗口交给调用者处理（没有处理者时取消），消息框记下文字后按“是/确定”关闭。
+    /// </summary>
+    internal static class UsersUi
+    {
+        public static List<string> RunWithModals(Action action, Action<Form> onModal)
+        {
+            List<string> texts = new List<string>();
+            HashSet<Form> seen = new HashSet<Form>();
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                List<Form> forms = new List<Form>();
+                foreach (Form form in Application.OpenForms) forms.Add(form);
+                foreach (Form form in forms)
+                {
+                    if (!form.Modal || !form.Visible || seen.Contains(form)) continue;
+                    seen.Add(form);
+                    if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        texts.Add(text == null ? form.Text : (string)text.GetValue(form));
+                        FieldInfo buttons = form.GetType().GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance);
+                        MessageBoxButtons kind = buttons == null ? MessageBoxButtons.OK : (MessageBoxButtons)buttons.GetValue(form);
+                        form.DialogResult = kind == MessageBoxButtons.YesNo || kind == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK;
+                    }
+                    else if (onModal != null)
+                    {
+                        // 在窗口自己的消息循环中处理，其中再弹出的消息框由后续的计时器事件关闭
+                        Form modal = form;
+                        modal.BeginInvoke((MethodInvoker)delegate { onModal(modal); });
+                    }
+                    else
+                    {
+                        form.DialogResult = DialogResult.Cancel;
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return texts;
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            Control[] found = parent.Controls.Find(name, true);
+            Assert.NotEmpty(found);
+            return (T)found[0];
+        }
+
+        public static void Click(Control parent, string buttonName)
+        {
+            Button button = Find<Button>(parent, buttonName);
+            Assert.True(button.Enabled, buttonName);
+            button.PerformClick();
+        }
+
+        /// <summary>点选择链接（UCDataLink 中的 LinkLabel）</summary>
+        public static void ClickLink(Control parent, string linkItemName)
+        {
+            LinkLabel link = Find<LinkLabel>(Find<UCDataLink>(parent, linkItemName), "lnkData");
+            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+        }
+
+        /// <summary>下拉框选中显示文字为 text 的项</summary>
+        public static void Choose(Control parent, string comboName, string text)
+        {
+            UCDataComboBox combo = Find<UCDataComboBox>(parent, comboName);
+            DataTable rows = (DataTable)combo.DataSource;
+            for (int i = 0; i < rows.Rows.Count; i++)
+                if (rows.Rows[i][combo.DisplayMember].ToString() == text)
+                {
+                    combo.CBData.SelectedIndex = i;
+                    return;
+                }
+            throw new InvalidOperationException(text);
+        }
+
+        /// <summary>多选窗口：按编码查询后全选并确定</summary>
+        public static void SelectAllByCode(Form form, string code)
+        {
+            Find<UCDataItem>(form, "ucCode").Text = code;
+            Click(form, "btnFind");
+            Click(form, "btnAllSel");
+            Click(form, "btnOk");
+        }
+    }
+
+    /// <summary>
+    /// 用户管理（LZ_Users）：以 admin 登录，经主菜单、列表与编辑窗口的按钮及右键菜单命令操作；
+    /// 测试的用户、角色、用户组以唯一前缀开头，结束时删除。
+    /// </summary>
+    public class UsersTests : IDisposable
+    {
+        private readonly string tag = "us" + Guid.NewGuid().ToString("N").Substring(0, 10);
+        private readonly List<string> createdCodes = new List<string>();
+        private readonly Workbench wb;
+
+        public UsersTests()
+        {
+            AddInTree.Load(Path.Combine(Path.GetDirectoryName(typeof(Workbench).Assembly.Location), "JALNENIA.addin"));
+            Login("admin");
+            wb = new Workbench();
+            wb.WindowState = FormWindowState.Normal;
+            wb.Show();
+        }
+
+        public void Dispose()
+        {
+            foreach (IDockContent content in new List<IDockContent>(wb.DockPanel.Contents))
+                content.DockHandler.Form.Dispose();
+            wb.Dispose();
+            DataTable users = CommonSrv.ExecuteQuery("select Code from LZ_Users where Code like @p", new Pair("@p", tag + "%"));
+            foreach (DataRow row in users.Rows) createdCodes.Add(row[0].ToString());
+            foreach (string code in createdCodes)
+                CommonSrv.ExecuteNonQuery("EXEC [dbo].dt_del_lzusers @code", new Pair("@code", code));
+            CommonSrv.ExecuteNonQuery("delete from LZ_Role_Res where Role_Id like @p", new Pair("@p", tag + "%"));
+            CommonSrv.ExecuteNonQuery("delete from LZ_Roles where Id like @p", new Pair("@p", tag + "%"));
+            CommonSrv.ExecuteNonQuery("delete from LZ_Groups where Id like @p", new Pair("@p", tag + "%"));
+            CommonSrv.ExecuteNonQuery("delete from LZ_Log where Loginid like @p", new Pair("@p", tag + "%"));
+        }
+
+        #region 工具
+
+        private static void Login(string userId)
+        {
+            RightManager.RightInfo = new TelveDor();
+            RightManager.RightInfo.Login(userId, userId, "");
+        }
+
+        /// <summary>建一个招标办负责人类型的用户（Id = Code），可带角色</summary>
+        private string AddUser(string suffix, string cname, params string[] roleIds)
+        {
+            string code = tag + suffix;
+            CommonSrv.ExecuteNonQuery(
+                "insert into LZ_Users (Id, Code, Name, Comment, Password, CName, userCardId, Type, MPhone, CompanyCode, Company, Disabled, State, Create_Id, Create_Date) " +
+                "values (@id, @id, @name, '', @pwd, @name, '', '', '', '', '', '否', '0', 'admin', @now)",
+                new Pair("@id", code), new Pair("@name", cname), new Pair("@pwd", SRVUsers.EncryptPwd("pw")), new Pair("@now", DateTime.Now));
+            foreach (string roleId in roleIds)
+                CommonSrv.ExecuteNonQuery("insert into LZ_User_Role (Role_Id, User_Id) values (@r, @u)", new Pair("@r", roleId), new Pair("@u", code));
+            return code;
+        }
+
+        /// <summary>建一个角色，对各资源有给定的操作位</summary>
+        private string AddRole(string suffix, params object[] resAndOperate)
+        {
+            string id = tag + suffix;
+            CommonSrv.ExecuteNonQuery("insert into LZ_Roles (Id, Code, Name, Comment, State) values (@id, @id, @name, '', '1')",
+                new Pair("@id", id), new Pair("@name", "角色" + id));
+            for (int i = 0; i < resAndOperate.Length; i += 2)
+                CommonSrv.ExecuteNonQuery("insert into LZ_Role_Res (Role_Id, Res_Id, Res_Operate) values (@r, @res, @op)",
+                    new Pair("@r", id), new Pair("@res", resAndOperate[i]), new Pair("@op", resAndOperate[i + 1]));
+            return id;
+        }
+
+        private string AddGroup(string suffix)
+        {
+            string id = tag + suffix;
+            CommonSrv.ExecuteNonQuery("insert into LZ_Groups (Id, Code, Name, Comment, State) values (@id, @id, @name, '', '1')",
+                new Pair("@id", id), new Pair("@name", "分组" + id));
+            return id;
+        }
+
+        private static DataRow LoadUser(string code)
+        {
+            DataTable t = CommonSrv.ExecuteQuery("select * from LZ_Users where Code = @c", new Pair("@c", code));
+            return t.Rows.Count == 0 ? null : t.Rows[0];
+        }
+
+        private static int Count(string sql, string value)
+        {
+            return CommonSrv.ExecuteQuery(sql, new Pair("@v", value)).Rows.Count;
+        }
+
+        private T Document<T>() where T : DockContent
+        {
+            foreach (IDockContent content in wb.DockPanel.Contents)
+                if (content is T && !((T)content).IsDisposed) return (T)content;
+            return null;
+        }
+
+        /// <summary>从主菜单“权限管理/用户管理”打开用户列表，只查本测试的用户</summary>
+        private FormFindUsers OpenList()
+        {
+            ToolStripMenuItem rights = (ToolStripMenuItem)wb.MainMenuStrip.Items["Rights"];
+            rights.DropDownItems["Users"].PerformClick();
+            FormFindUsers list = Document<FormFindUsers>();
+            Assert.NotNull(list);
+            UsersUi.Find<UCDataItem>(list, "ucCode").Text = tag;
+            list.UpdateData();
+            return list;
+        }
+
+        private List<string> ListedCodes(FormFindBase list)
+        {
+            List<string> codes = new List<string>();
+            foreach (DataRow row in ((DataTable)list.GridView.DataSource).Rows)
+                if (row["Code"].ToString().StartsWith(tag)) codes.Add(row["Code"].ToString());
+            codes.Sort();
+            return codes;
+        }
+
+        private static void SelectRow(FormFindBase list, string code)
+        {
+            DataGridView grid = list.GridView;
+            foreach (DataGridViewRow row in grid.Rows)
+            {
+                if (row.Cells["code"].Value.ToString() != code) continue;
+                foreach (DataGridViewCell cell in row.Cells)
+                    if (cell.Visible) { grid.CurrentCell = cell; return; }
+            }
+            throw new InvalidOperationException(code);
+        }
+
+        /// <summary>列表中选中用户后运行查看命令（双击行的命令），返回用户编辑窗口</summary>
+        private FormEditUsers OpenUser(string code)
+        {
+            FormFindUsers list = OpenList();
+            SelectRow(list, code);
+            list.ViewCommand.Owner = list;
+            list.ViewCommand.Run();
+            FormEditUsers edit = Document<FormEditUsers>();
+            Assert.Equal(code, UsersUi.Find<UCDataItem>(edit, "ucCode").Text);
+            return edit;
+        }
+
+        /// <summary>运行挂在编辑窗口右键菜单上的命令</summary>
+        private static void RunEditMenu(FormEditUsers edit, string id)
+        {
+            ToolStripItem item = edit.ContextMenuStrip.Items[id];
+            Assert.NotNull(item);
+            item.PerformClick();
+        }
+
+        private static TreeNode OperateNode(TreeView tv, string resId, int operate)
+        {
+            TreeNode[] res = tv.Nodes.Find(resId, true);
+            Assert.NotEmpty(res);
+            return res[0].Nodes[operate.ToString()];
+        }
+
+        #endregion
+
+        [Fact]
+        public void MainMenuListsUsersAndSearchesByCode()
+        {
+            AddUser("_a", "甲");
+            AddUser("_b", "乙");
+
+            FormFindUsers list = OpenList();
+            Assert.Equal(new List<string> { tag + "_a", tag + "_b" }, ListedCodes(list));
+
+            UsersUi.Find<UCDataItem>(list, "ucCode").Text = tag + "_b";
+            UsersUi.Click(list, "btnFind");
+            Assert.Equal(new List<string> { tag + "_b" }, ListedCodes(list));
+        }
+
+        [Fact]
+        public void NewButtonSavesAnAgencyUserWithTheGeneratedCodeAndItsCopy()
+        {
+            FormFindUsers list = OpenList();
+            UsersUi.Click(list, "btnNew");
+            FormEditUsers edit = Document<FormEditUsers>();
+
+            UsersUi.Choose(edit, "ucYhlx", "代理机构");
+            string code = UsersUi.Find<UCDataItem>(edit, "ucCode").Text;
+            Assert.Equal(BL.DMN.JZXFBGLBLL.GetYhbh("代理机构"), code);
+            createdCodes.Add(code);
+
+            UsersUi.Choose(edit, "ucSzdw", "示例企业");
+            UsersUi.Find<UCDataItem>(edit, "ucCName").Text = "代理甲";
+            UsersUi.Find<UCDataItem>(edit, "ucSfzhm").Text = "110101199001011234";
+            UsersUi.Find<UCDataItem>(edit, "ucDwdh").Text = "13800000001";
+            List<string> messages = UsersUi.RunWithModals(() => UsersUi.Click(edit, "btnSave"), null);
+
+            Assert.Contains(messages, m => m.Contains("保存数据成功"));
+            DataRow row = LoadUser(code);
+            Assert.Equal(code, row["Id"]);
+            Assert.Equal("代理机构", row["Type"]);
+            Assert.Equal("代理甲", row["CName"]);
+            Assert.Equal("QY0001", row["CompanyCode"]);
+            Assert.Equal("0", row["State"]);
+            DataTable copy = CommonSrv.ExecuteQuery("select * from JZXFBMMGL where Yhbh = @c", new Pair("@c", code));
+            Assert.Equal(1, copy.Rows.Count);
+            Assert.Equal("代理甲", copy.Rows[0]["Yhxm"]);
+            Assert.Equal("110101199001011234", copy.Rows[0]["Sfzhm"]);
+        }
+
+        [Fact]
+        public void NewUserWithoutIdNumberOrCodeIsNotSaved()
+        {
+            string code = AddUser("_a", "甲");
+            FormFindUsers list = OpenList();
+            SelectRow(list, code);
+            list.ContextMenuStrip.Items["New"].PerformClick();
+            FormEditUsers edit = Document<FormEditUsers>();
+
+            // 代理机构：身份证号码必须是 15 或 18 位
+            UsersUi.Choose(edit, "ucYhlx", "代理机构");
+            UsersUi.Choose(edit, "ucSzdw", "示例企业");
+            List<string> messages = UsersUi.RunWithModals(() => UsersUi.Click(edit, "btnSave"), null);
+            Assert.Contains(messages, m => m.Contains("身份证号码输入无效"));
+            Assert.Null(LoadUser(UsersUi.Find<UCDataItem>(edit, "ucCode").Text));
+
+            // 招标办负责人：帐号由操作员输入，不能为空
+            UsersUi.Choose(edit, "ucYhlx", "招标办负责人");
+            Assert.Equal("", UsersUi.Find<UCDataItem>(edit, "ucCode").Text);
+            messages = UsersUi.RunWithModals(() => UsersUi.Click(edit, "btnSave"), null);
+            Assert.Contains(messages, m => m.Contains("用户账户输入无效"));
+        }
+
+        [Fact]
+        public void UserCodeRuleCountsOnFromTheHighestCodeOfTheType()
+        {
+            string code = "代理机构9990";
+            createdCodes.Add(code);
+            CommonSrv.ExecuteNonQuery("insert into LZ_Users (Id, Code, Type, State) values (@c, @c, '代理机构', '0')", new Pair("@c", code));
+
+            Assert.Equal("代理机构9991", JZXFBGLBLL.GetYhbh("代理机构"));
+            Assert.Equal("", JZXFBGLBLL.GetYhbh("招标办负责人"));
+            Assert.Equal("", JZXFBGLBLL.GetYhbh("System.Data.DataRowView"));
+        }
+
+        [Fact]
+        public void ViewedUserIsEditedWithPickedRolesAndGroups()
+        {
+            string role = AddRole("_r", "RES_4001", 1);
+            string group = AddGroup("_g");
+            string code = AddUser("_a", "甲");
+            BaseBLL.Save(new DMNJZXFBMMGL { Id = CommonSrv.GetID(), Yhbh = code, Yhxm = "甲", Blrq = DateTime.Now, Createdate = DateTime.Now });
+
+            FormEditUsers edit = OpenUser(code);
+            Assert.Equal("甲", UsersUi.Find<UCDataItem>(edit, "ucCName").Text);
+            UsersUi.RunWithModals(() => UsersUi.ClickLink(edit, "ucUserRoles"), form => UsersUi.SelectAllByCode(form, role));
+            UsersUi.RunWithModals(() => UsersUi.ClickLink(edit, "ucUserGroups"), form => UsersUi.SelectAllByCode(form, group));
+            Assert.Equal("角色" + role, UsersUi.Find<UCDataItem>(edit, "ucUserRoles").Text);
+            UsersUi.Find<UCDataItem>(edit, "ucCName").Text = "甲（改）";
+            List<string> messages = UsersUi.RunWithModals(() => UsersUi.Click(edit, "btnSave"), null);
+
+            Assert.Contains(messages, m => m.Contains("保存数据成功"));
+            Assert.Equal("甲（改）", LoadUser(code)["CName"]);
+            Assert.Equal(1, Count("select * from LZ_User_Role where User_Id = @v", code));
+            Assert.Equal(role, CommonSrv.ExecuteScalarStr(string.Format("select Role_Id from LZ_User_Role where User_Id = '{0}'", code)));
+            Assert.Equal(group, CommonSrv.ExecuteScalarStr(string.Format("select Group_Id from LZ_User_Group where User_Id = '{0}'", code)));
+            Assert.Equal("甲（改）", CommonSrv.ExecuteScalarStr(string.Format("select Yhxm from JZXFBMMGL where Yhbh = '{0}'", code)));
+        }
+
+        [Fact]
+        public void InitPasswordButtonSetsTheInitialPassword()
+        {
+            string code = AddUser("_a", "甲");
+            FormEditUsers edit = OpenUser(code);
+
+            List<string> messages = UsersUi.RunWithModals(() => UsersUi.Click(edit, "button1"), null);
+
+            Assert.Contains(messages, m => m.Contains("密码初始化成功"));
+            Assert.Equal(1, SRVUsers.CheckUser(code, "123123"));
+        }
+
+        [Fact]
+        public void InitPasswordNeedsTheManageOperation()
+        {
+            string role = AddRole("_r", "RES_4001", 1 | 2 | 4 | 8 | 16);
+            string clerk = AddUser("_c", "办事员", role);
+            string code = AddUser("_a", "甲");
+            Login(clerk);
+
+            FormEditUsers edit = OpenUser(code);
+
+            Assert.False(UsersUi.Find<Button>(edit, "button1").Enabled);
+        }
+
+        [Fact]
+        public void AuditButtonAuditsAndReopenedUserIsUnaudited()
+        {
+            string code = AddUser("_a", "甲");
+            FormEditUsers edit = OpenUser(code);
+            UsersUi.Click(edit, "btnCancel");
+
+            List<string> messages = UsersUi.RunWithModals(() => UsersUi.Click(edit, "btnAudit"), null);
+            Assert.Contains("审核成功！", messages);
+            Assert.Equal("1", LoadUser(code)["State"]);
+
+            edit = OpenUser(code);
+            UsersUi.Click(edit, "btnCancel");
+            messages = UsersUi.RunWithModals(() => UsersUi.Click(edit, "btnAudit"), null);
+            Assert.Contains("取消审核！", messages);
+            Assert.Equal("0", LoadUser(code)["State"]);
+        }
+
+        [Fact]
+        public void ListMenuAndEditWindowDeleteUsersWithTheirLinks()
+        {
+            string role = AddRole("_r", "RES_4001", 1);
+            string a = AddUser("_a", "甲", role);
+            string b = AddUser("_b", "乙", role);
+
+            FormFindUsers list = OpenList();
+            SelectRow(list, a);
+            List<string> messages = UsersUi.RunWithModals(() => list.ContextMenuStrip.Items["Delete"].PerformClick(), null);
+            Assert.Contains(messages, m => m.Contains("删除成功"));
+            Assert.Null(LoadUser(a));
+            Assert.Equal(0, Count("select * from LZ_User_Role where User_Id = @v", a));
+            Assert.Equal(new List<string> { b }, ListedCodes(list));
+
+            FormEditUsers edit = OpenUser(b);
+            UsersUi.Click(edit, "btnCancel");
+            UsersUi.RunWithModals(() => UsersUi.Click(edit, "btnDel"), null);
+            Assert.Null(LoadUser(b));
+            Assert.Equal(0, Count("select * from LZ_User_Role where User_Id = @v", b));
+            Assert.Empty(ListedCodes(list));
+        }
+
+        [Fact]
+        public void EffectiveRightsWindowShowsRoleRightsLessDeniedOnes()
+        {
+            string role = AddRole("_r", "RES_4001", 1 | 2, "RES_4002", 1);
+            string code = AddUser("_a", "甲", role);
+            CommonSrv.ExecuteNonQuery("insert into LZ_User_Res_Dis (User_Id, Res_Id, Res_Operate) values (@u, 'RES_4001', 2)", new Pair("@u", code));
+
+            FormEditUsers edit = OpenUser(code);
+            RunEditMenu(edit, "VGrant");
+            FormUserVGrant vgrant = Document<FormUserVGrant>();
+            TreeView tv = UsersUi.Find<TreeView>(vgrant, "tv");
+
+            Assert.Equal(GrantUIHelperSel, OperateNode(tv, "RES_4001", 1).StateImageIndex);
+            Assert.NotEqual(GrantUIHelperSel, OperateNode(tv, "RES_4001", 2).StateImageIndex);
+            Assert.Equal(GrantUIHelperSel, OperateNode(tv, "RES_4002", 1).StateImageIndex);
+            Assert.Equal("1", CommonSrv.ExecuteScalarStr(string.Format("select Res_Operate from LZ_User_VRes where User_Id = '{0}' and Res_Id = 'RES_4001'", code)));
+        }
+
+        private const int GrantUIHelperSel = 12;
+
+        [Fact]
+        public void GrantWindowSavesAllowedAndDeniedOperations()
+        {
+            string code = AddUser("_a", "甲");
+            FormEditUsers edit = OpenUser(code);
+            RunEditMenu(edit, "Grant");
+            FormUserGrant grant = Document<FormUserGrant>();
+            OperateNode(UsersUi.Find<TreeView>(grant, "tv"), "RES_1002", 1).StateImageIndex = GrantUIHelperSel;
+            OperateNode(UsersUi.Find<TreeView>(grant, "tv"), "RES_1002", 2).StateImageIndex = GrantUIHelperSel;
+            OperateNode(UsersUi.Find<TreeView>(grant, "tvDis"), "RES_1002", 2).StateImageIndex = GrantUIHelperSel;
+
+            List<string> messages = UsersUi.RunWithModals(() => UsersUi.Click(grant, "btnSave"), null);
+
+            Assert.Contains(messages, m => m.Contains("保存数据成功"));
+            Assert.Equal("3", CommonSrv.ExecuteScalarStr(string.Format("select Res_Operate from LZ_User_Res where User_Id = '{0}' and Res_Id = 'RES_1002'", code)));
+            Assert.Equal("2", CommonSrv.ExecuteScalarStr(string.Format("select Res_Operate from LZ_User_Res_Dis where User_Id = '{0}' and Res_Id = 'RES_1002'", code)));
+            Login(code);
+            Assert.Equal("", RightManager.RightInfo.HasRight("我的文件夹_收件(短消息)", "", "1", "查看"));
+            Assert.NotEqual("", RightManager.RightInfo.HasRight("我的文件夹_收件(短消息)", "", "2", "添加"));
+        }
+
+        [Fact]
+        public void FingerprintButtonOpensEnrolmentOnlyForASavedUser()
+        {
+            string code = AddUser("_a", "甲");
+            FormEditUsers edit = OpenUser(code);
+            string enrolled = null;
+
+            UsersUi.RunWithModals(() => UsersUi.Click(edit, "button2"), form =>
+            {
+                enrolled = ((BLBiokey.FormCj)form).UserName;
+                form.DialogResult = DialogResult.Cancel;
+            });
+            Assert.Equal(code, enrolled);
+
+            UsersUi.Find<UCDataItem>(edit, "ucCode").Text = tag + "_none";
+            List<string> messages = UsersUi.RunWithModals(() => UsersUi.Click(edit, "button2"), null);
+            Assert.Contains("请选择保存该用户！", messages);
+        }
+    }
+}
