@@ -264,6 +264,18 @@ create trigger lz_role_res_mark     after insert or update or delete on lz_role_
 create trigger lz_role_res_dis_mark after insert or update or delete on lz_role_res_dis
     for each row execute function trg_mark_role_needcalres();
 
+-- 角色管理：删除角色（列表的 RolesListDelCommand → SRVRoles.Delete，编辑窗口的删除 → CommonSrv.DelEntity）
+-- 只删 lz_roles 的一行；其授权、禁止与成员随之删除（先删授权，上面的触发器据成员把其实际权限标为需重算）。
+create function trg_lz_roles_delete() returns trigger language plpgsql as $$
+begin
+    delete from lz_role_res     where role_id = old.id;
+    delete from lz_role_res_dis where role_id = old.id;
+    delete from lz_user_role    where role_id = old.id;
+    return null;
+end $$;
+create trigger lz_roles_delete after delete on lz_roles
+    for each row execute function trg_lz_roles_delete();
+
 -- =====================================================================================
 -- 二、只由代码中的 SQL 使用的表
 -- =====================================================================================

@@ -367,7 +367,7 @@ namespace JALNENIA.Forms
                 if (FirstEdit.HasData)
                 {
                     //绑定数据时将状态回传给当前窗口
-                    State = FirstEdit.State;
+                    DoAuditStateChanged(this, new AuditEventArgs(FirstEdit.State));
                 }
             }
             ChangeToolbarStates(FirstEdit.Action);

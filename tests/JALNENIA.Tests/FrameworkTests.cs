@@ -1,0 +1,97 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AldaRia.Dal;
+using AldaRia.Forms;
+using Base;
+using ICSharpCode.Core;
+using JALNENIA.Forms;
+using JALNENIA.SRV;
+using Xunit;
+
+namespace JALNENIA.Tests
+{
+    /// <summary>列表窗口框架（FormFindBase、UCFindBase）的规则，以角色列表为例；测试角色以唯一编码建立，结束时删除。</summary>
+    public class FrameworkTests : IDisposable
+    {
+        private static readonly string ExeDir = Path.GetDirectoryName(typeof(Workbench).Assembly.Location);
+        private readonly string tag = "F" + Guid.NewGuid().ToString("N").Substring(0, 10);
+        private readonly Workbench wb;
+        private readonly MessageBoxAnswerer boxes;
+        private readonly FormFindRoles list;
+
+        public FrameworkTests()
+        {
+            AddInTree.Load(Path.Combine(ExeDir, "JALNENIA.addin"));
+            wb = new Workbench();
+            wb.Show();
+            boxes = new MessageBoxAnswerer();
+            RightManager.RightInfo = new TelveDor();
+            RightManager.RightInfo.Login("admin", "", "");
+            for (int i = 1; i <= 3; i++)
+                CommonSrv.ExecuteNonQuery("insert into LZ_Roles (Id, Code, Name, State) values (@id, @id, @id, '0')", new Pair("@id", tag + i));
+            ToolStripMenuItem rights = (ToolStripMenuItem)wb.MainMenuStrip.Items["Rights"];
+            ((ToolStripMenuItem)rights.DropDownItems["Roles"]).DropDownItems["RolesAll"].PerformClick();
+            list = wb.DockPanel.Documents.OfType<FormFindRoles>().Single();
+        }
+
+        public void Dispose()
+        {
+            boxes.Dispose();
+            wb.Dispose();
+            CommonSrv.ExecuteNonQuery("delete from LZ_Roles where Code like @tag", new Pair("@tag", tag + "%"));
+        }
+
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        private int Search()
+        {
+            Find<UCDataItem>(list, "ucCode").Text = tag;
+            Find<Button>(list, "btnFind").PerformClick();
+            return ((DataTable)list.GridView.DataSource).Rows.Count;
+        }
+
+        [Fact]
+        public void DoubleClickRunsTheViewCommandWithTheListAsOwner()
+        {
+            Search();
+            DataGridViewRow row = list.GridView.Rows.Cast<DataGridViewRow>()
+                .Single(r => (tag + "2").Equals(((DataRowView)r.DataBoundItem)["Id"]));
+            DataGridViewCell cell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+            list.GridView.CurrentCell = cell;
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(list.GridView, new object[] { new DataGridViewCellEventArgs(cell.ColumnIndex, cell.RowIndex) });
+
+            FormEditRoles edit = wb.DockPanel.Documents.OfType<FormEditRoles>().Single();
+            Assert.Same(list, edit.Owner);
+            Assert.Equal(tag + "2", edit.PK);
+            Assert.Equal(tag + "2", Find<UCDataItem>(edit, "ucName").Text);
+        }
+
+        [Fact]
+        public void FullPageAsksBeforeTheNextPage()
+        {
+            int pageSize = CommonSrv.AppPageSize;
+            CommonSrv.AppPageSize = 2;
+            try
+            {
+                boxes.Answer = DialogResult.Yes;
+                Assert.Equal(3, Search());
+                boxes.Answer = DialogResult.No;
+                Assert.Equal(2, Search());
+            }
+            finally
+            {
+                CommonSrv.AppPageSize = pageSize;
+            }
+            string question = "已查询数据2条，建议增加查询条件提高查询效率！\r\n继续检索吗？";
+            Assert.Equal(new[] { question, question }, boxes.Texts);
+        }
+    }
+}
