@@ -268,6 +268,18 @@ create trigger lz_role_res_dis_mark after insert or update or delete on lz_role_
 -- 修改用户时原样写回，超出 SQL Server datetime 的范围。
 alter table lz_users alter column disabled_date set default '1900-01-01';
 
+-- 角色管理：删除角色（列表的 RolesListDelCommand → SRVRoles.Delete，编辑窗口的删除 → CommonSrv.DelEntity）
+-- 只删 lz_roles 的一行；其授权、禁止与成员随之删除（先删授权，上面的触发器据成员把其实际权限标为需重算）。
+create function trg_lz_roles_delete() returns trigger language plpgsql as $$
+begin
+    delete from lz_role_res     where role_id = old.id;
+    delete from lz_role_res_dis where role_id = old.id;
+    delete from lz_user_role    where role_id = old.id;
+    return null;
+end $$;
+create trigger lz_roles_delete after delete on lz_roles
+    for each row execute function trg_lz_roles_delete();
+
 -- =====================================================================================
 -- 二、只由代码中的 SQL 使用的表
 -- =====================================================================================
