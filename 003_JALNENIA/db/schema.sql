@@ -492,10 +492,16 @@ create view lz_v_user_role_res_dis as
 
 -- ConfigHelper.LoadDictionary：where Parent_Name = '<类别>' order by sort；
 -- 调用方还读写 Id、oftype、name、val（UCGUIHelper.BindComboBox、GrantUIHelper.LoadOperates）。
+-- 字段注释：lz_field_note 的注释以分组名称为类别并入，name 为字段编码、val 为注释，sort 为 0 排在字典条目之前；
+-- 分组“字段”的注释即 UCGUIHelper.GetFieldNote 给各列表的表头。
 create view v_dictionary as
     select d.id, d.code, d.name, d.value, d.value as val, d.sort,
            d.parent_code, d.parent_name, d.parent_name as oftype, d.comment, d.state
-      from lz_dictionary d;
+      from lz_dictionary d
+    union all
+    select f.id, f.code, f.code, f.name, f.name, 0,
+           null, f.groupname, f.groupname, f.comment, f.state
+      from lz_field_note f;
 
 -- SRVUsers.GetUserName: select CName from [Users] where Id = …
 create view users as

@@ -42,6 +42,27 @@ select r.id, r.code, r.name, '', r.operate, '', r.parent_id, r.parent_name, '1',
     ('RES_5001', '项目管理_安监备案',        '安监备案',     127, 'RES_50', '项目管理')
   ) as r (id, code, name, operate, parent_id, parent_name);
 
+-- 字段注释与导出Excel：列表的“导出Excel”以窗口标题为资源检查操作 32（dt_IsRight 按编码或名称匹配），
+-- 标题不与上面资源名称相同的列表窗口各有一个以标题为编码的资源。
+insert into lz_resources (id, code, name, comment, operate, url, parent_id, parent_name, state,
+                          create_id, create_date, edit_id, edit_date)
+select r.id, r.code, r.code, '', r.operate, '', r.parent_id, r.parent_name, '1',
+       'admin', localtimestamp, 'admin', localtimestamp
+  from (values
+    ('RES_60',   '列表导出',         1, '',       ''),
+    ('RES_6001', '字段注释查询',   127, 'RES_60', '列表导出'),
+    ('RES_6002', '数据字典管理',   127, 'RES_60', '列表导出'),
+    ('RES_6003', '数据字典查询',   127, 'RES_60', '列表导出'),
+    ('RES_6004', '用户查询',       127, 'RES_60', '列表导出'),
+    ('RES_6005', '角色查询',       127, 'RES_60', '列表导出'),
+    ('RES_6006', '分组查询',       127, 'RES_60', '列表导出'),
+    ('RES_6007', '权限查询',       127, 'RES_60', '列表导出'),
+    ('RES_6008', '工作历史查询',   127, 'RES_60', '列表导出'),
+    ('RES_6009', '发件(由我发起)', 127, 'RES_60', '列表导出'),
+    ('RES_6010', '已处理项目',     127, 'RES_60', '列表导出'),
+    ('RES_6011', '综合查询',       127, 'RES_60', '列表导出')
+  ) as r (id, code, operate, parent_id, parent_name);
+
 -- =====================================================================================
 -- 二、系统管理员角色，拥有全部资源的全部操作
 -- =====================================================================================
@@ -136,3 +157,12 @@ insert into dictionary (id, oftype, name, val, sort) values
     ('QXCZ_03', '权限操作', '编辑',         '编辑',         3),
     ('QXCZ_04', '权限操作', '删除',         '删除',         4),
     ('QXCZ_05', '权限操作', '管理',         '管理',         5);
+
+-- =====================================================================================
+-- 六、字段注释与查询字段设置：列宽 autofieldsize（UCGUIHelper.AutoHideColumns 按表头文字匹配，0 为隐藏）
+-- =====================================================================================
+insert into autofieldsize (fieldname, fieldwidth) values
+    ('编号', 0),          -- 各表的主键 Id（GUID），不显示
+    ('名称', 160),
+    ('备注', 240),
+    ('分组', 100);

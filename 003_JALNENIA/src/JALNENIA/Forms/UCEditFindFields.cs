@@ -10,7 +10,7 @@ using JALNENIA.DMN;
 using JALNENIA.SRV;
 namespace JALNENIA.Forms
 {
-    public class UCEditFindFields : UCEditBase
+    public class UCEditFindFields : UCEditBase, Base.IUCEdit
     {
         public UCEditFindFields()
         {

@@ -5,7 +5,6 @@ using JALNENIA.SRV;
 using Base;
 using Base.Forms;
 using WeifenLuo.WinFormsUI.Docking;
-using JALNENIA.WorkFlow;
 
 namespace JALNENIA.Forms
 {
@@ -43,6 +42,7 @@ namespace JALNENIA.Forms
                 // does not carry over to the next command.
                 m_instance.AddWhereList.Clear();
                 m_instance.FindName = "LZ_Field_Note";
+                m_instance.ContentMenuPath = "/Workbench/MainPopMenu/FieldNote";
                 return m_instance;
             }
         }
@@ -110,6 +110,7 @@ namespace JALNENIA.Forms
                 {
                     m_instance = new FormEditFieldNote();
                 }
+                m_instance.ContentMenuPath = "/Workbench/MainPopMenu/FieldNote/Info";
                 // The edit form is tied only to a list owner, because Run reads the selected key
                 // from that list.
                 if (Owner is IListBase && m_instance.Owner != Owner)
