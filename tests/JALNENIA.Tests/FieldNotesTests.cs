@@ -126,12 +126,13 @@ namespace JALNENIA.Tests
                 {
                     if (!form.Modal || !form.Visible || seen.Contains(form)) continue;
                     seen.Add(form);
-                    if (form.GetType().Name.Contains("MessageBox"))
+                    if (form.GetType().Name == "MessageBoxForm")
                     {
-                        StringBuilder sb = new StringBuilder();
-                        foreach (Control c in form.Controls) sb.Append(c.Text).Append(' ');
-                        texts.Add(form.Text + ": " + sb.ToString());
-                        form.DialogResult = form.Text == "提示" && sb.ToString().Contains("确定要删除") ? DialogResult.Yes : DialogResult.OK;
+                        // Mono 的消息框把提示文字放在私有字段 msgbox_text 中
+                        FieldInfo field = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        string text = field == null ? form.Text : (string)field.GetValue(form);
+                        texts.Add(text);
+                        form.DialogResult = text.Contains("确定要删除") ? DialogResult.Yes : DialogResult.OK;
                     }
                     else if (onModal != null)
                     {

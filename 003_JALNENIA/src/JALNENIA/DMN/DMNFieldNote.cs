@@ -14,6 +14,7 @@ namespace JALNENIA.DMN
     public class DMNFieldNote : DMNNamedBase, IEquatable<DMNFieldNote>
     {
         string _groupName;
+        string _state = "0";
         public DMNFieldNote()
         {
             _groupName = string.Empty;
@@ -23,6 +24,15 @@ namespace JALNENIA.DMN
         {
             get { return _groupName; }
             set { _groupName = value; }
+        }
+        /// <summary>
+        /// 审核状态：'0' 未审定，'1' 已审定（字段注释的未审定、已审定列表按它过滤）
+        /// </summary>
+        [PropertyAttribute("State")]
+        public override string State
+        {
+            get { return _state; }
+            set { _state = value; }
         }
 
         public override List<IIdentifiedBase> ToArray()

@@ -209,6 +209,7 @@ namespace JALNENIA.Forms
                 ucCode.Text = dmnFieldNote.Code;
                 ucName.Text = dmnFieldNote.Name;
                 ucComment.Text = dmnFieldNote.Comment;
+                State = dmnFieldNote.State;
             }
             else
             {
