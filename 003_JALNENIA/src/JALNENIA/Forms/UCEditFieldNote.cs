@@ -248,6 +248,7 @@ namespace JALNENIA.Forms
             ucCode.Clear();
             ucName.Clear();
             ucComment.Clear();
+            this.Tag = null;
         }
 
         /// <summary>
