@@ -165,6 +165,13 @@ namespace JALNENIA.Tests
             button.PerformClick();
         }
 
+        /// <summary>编辑窗口打开时可能已自动进入新增或编辑状态：按钮可用时才按</summary>
+        private static void ClickIfEnabled(Control parent, string buttonName)
+        {
+            Button button = Find<Button>(parent, buttonName);
+            if (button.Enabled) button.PerformClick();
+        }
+
         #endregion
 
         [Fact]
@@ -197,7 +204,7 @@ namespace JALNENIA.Tests
 
             FormEditFieldNote edit = Document<FormEditFieldNote>();
             Assert.Equal("乙", Find<UCDataItem>(edit, "ucName").Text);
-            Click(edit, "btnEdit");
+            ClickIfEnabled(edit, "btnEdit");
             Find<UCDataItem>(edit, "ucName").Text = "乙（改）";
             List<string> messages = RunWithModals(() => Click(edit, "btnSave"), null);
 
@@ -211,7 +218,7 @@ namespace JALNENIA.Tests
         {
             new FieldNoteNewCommand().Run();
             FormEditFieldNote edit = Document<FormEditFieldNote>();
-            Click(edit, "btnNew");
+            ClickIfEnabled(edit, "btnNew");
             Find<UCDataItem>(edit, "ucCode").Text = tag + "_n";
             Find<UCDataItem>(edit, "ucName").Text = "新注释";
 
@@ -319,7 +326,7 @@ namespace JALNENIA.Tests
 
             FormEditFindFields edit = Document<FormEditFindFields>();
             Assert.Equal("|code|", Find<UCDataItem>(edit, "ucFields").Text);
-            Click(edit, "btnEdit");
+            ClickIfEnabled(edit, "btnEdit");
             Find<UCDataItem>(edit, "ucFields").Text = "|code|name|";
             List<string> messages = RunWithModals(() => Click(edit, "btnSave"), null);
 

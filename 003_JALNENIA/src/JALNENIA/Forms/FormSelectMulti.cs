@@ -191,6 +191,9 @@ namespace JALNENIA.Forms
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            // 子类设计器改了底栏宽度时，Mono 不按右锚移动按钮：显示前把确定、取消放回底栏右侧
+            btnCancel.Left = pnlBottom.ClientSize.Width - btnCancel.Width - 12;
+            btnOk.Left = btnCancel.Left - btnOk.Width - 6;
             InitData();
         }
 
