@@ -137,11 +137,13 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        /// <summary>单元格文字；制表符和换行换成空格，以免打乱文件的行列。</summary>
+        /// <summary>单元格文字；开头的单引号同 Excel 只表示按文本存放，不属于文字；制表符和换行换成空格，以免打乱文件的行列。</summary>
         internal string Text(int row, int column)
         {
             object value = this[row, column];
-            return value == null ? "" : Convert.ToString(value).Replace('\t', ' ').Replace('\r', ' ').Replace('\n', ' ');
+            string text = value == null ? "" : Convert.ToString(value);
+            if (text.StartsWith("'")) text = text.Substring(1);
+            return text.Replace('\t', ' ').Replace('\r', ' ').Replace('\n', ' ');
         }
 
         private static long Key(object rowIndex, object columnIndex)
