@@ -309,12 +309,12 @@ namespace JALNENIA.Tests
         }
 
         [Fact]
-        public void FindFieldsViewCommandShowsAndSavesTheStoredDefinition()
+        public void FindFieldsViewCommandPreviewsTheStoredDefinition()
         {
             DMNFindFields stored = new DMNFindFields();
             stored.CommandId = tag + "_cmd";
             stored.TableName = "LZ_Field_Note";
-            stored.Fields = "|code|";
+            stored.Fields = "|code|name|";
             stored.Name = "字段注释";
             Assert.Equal(1, SRVFindFields.Save(stored));
             FormFindFieldNote list = OpenList();
@@ -324,14 +324,13 @@ namespace JALNENIA.Tests
             command.Owner = list;
             command.Run();
 
-            FormEditFindFields edit = Document<FormEditFindFields>();
-            Assert.Equal("|code|", Find<UCDataItem>(edit, "ucFields").Text);
-            ClickIfEnabled(edit, "btnEdit");
-            Find<UCDataItem>(edit, "ucFields").Text = "|code|name|";
-            List<string> messages = RunWithModals(() => Click(edit, "btnSave"), null);
-
-            Assert.Contains(messages, m => m.Contains("成功"));
-            Assert.Equal("|code|name|", SRVFindFields.Load(tag + "_cmd").Fields);
+            // 只读预览：显示保存的定义，不能编辑
+            FormEditFindFields view = Document<FormEditFindFields>();
+            Assert.Equal(tag + "_cmd", Find<UCDataItem>(view, "ucCommandId").Text);
+            Assert.Equal("LZ_Field_Note", Find<UCDataItem>(view, "ucTableName").Text);
+            Assert.Equal("|code|name|", Find<UCDataItem>(view, "ucFields").Text);
+            Assert.False(Find<Button>(view, "btnEdit").Enabled);
+            Assert.False(Find<Button>(view, "btnSave").Enabled);
         }
 
         [Fact]
