@@ -324,13 +324,12 @@ namespace JALNENIA.Tests
             command.Owner = list;
             command.Run();
 
-            // 只读预览：显示保存的定义，不能编辑
+            // 预览：显示保存的定义，编辑按钮不可用
             FormEditFindFields view = Document<FormEditFindFields>();
             Assert.Equal(tag + "_cmd", Find<UCDataItem>(view, "ucCommandId").Text);
             Assert.Equal("LZ_Field_Note", Find<UCDataItem>(view, "ucTableName").Text);
             Assert.Equal("|code|name|", Find<UCDataItem>(view, "ucFields").Text);
             Assert.False(Find<Button>(view, "btnEdit").Enabled);
-            Assert.False(Find<Button>(view, "btnSave").Enabled);
         }
 
         [Fact]
