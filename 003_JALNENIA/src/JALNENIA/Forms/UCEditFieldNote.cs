@@ -209,6 +209,7 @@ namespace JALNENIA.Forms
                 ucCode.Text = dmnFieldNote.Code;
                 ucName.Text = dmnFieldNote.Name;
                 ucComment.Text = dmnFieldNote.Comment;
+                State = dmnFieldNote.State;
             }
             else
             {
@@ -247,6 +248,7 @@ namespace JALNENIA.Forms
             ucCode.Clear();
             ucName.Clear();
             ucComment.Clear();
+            this.Tag = null;
         }
 
         /// <summary>
