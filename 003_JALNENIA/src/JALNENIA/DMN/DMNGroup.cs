@@ -7,6 +7,7 @@ namespace JALNENIA.DMN
     /// equal whatever their name or sort.
     /// </summary>
     [Serializable]
+    [Class("group", "Id")]
     public class DMNGroup : DMNBase, IEquatable<DMNGroup>
     {
         private string _group_name;
@@ -22,6 +23,7 @@ namespace JALNENIA.DMN
             _sort = 0;
         }
 
+        [Property("Group_name")]
         public virtual string Group_name
         {
             get
@@ -34,6 +36,7 @@ namespace JALNENIA.DMN
             }
         }
 
+        [Property("Parentgroup")]
         public virtual string Parentgroup
         {
             get
@@ -46,6 +49,7 @@ namespace JALNENIA.DMN
             }
         }
 
+        [Property("Bz")]
         public virtual string Bz
         {
             get
@@ -58,6 +62,7 @@ namespace JALNENIA.DMN
             }
         }
 
+        [Property("Sort")]
         public virtual int Sort
         {
             get

@@ -6,6 +6,7 @@ namespace JALNENIA.DMN
     /// Right record. Identity is the integer Right_id, not the inherited string id.
     /// </summary>
     [Serializable]
+    [Class("Rights", "Right_id")]
     public class DMNRights : DMNBase, IEquatable<DMNRights>
     {
         private int _right_id;
@@ -34,6 +35,7 @@ namespace JALNENIA.DMN
             IdFieldName = "Right_id";
         }
 
+        [Property("Right_id")]
         public virtual int Right_id
         {
             get
@@ -46,6 +48,7 @@ namespace JALNENIA.DMN
             }
         }
 
+        [Property("Right_name")]
         public virtual string Right_name
         {
             get
@@ -58,6 +61,7 @@ namespace JALNENIA.DMN
             }
         }
 
+        [Property("Right_operator")]
         public virtual string Right_operator
         {
             get
@@ -70,6 +74,7 @@ namespace JALNENIA.DMN
             }
         }
 
+        [Property("Right_description")]
         public virtual string Right_description
         {
             get
@@ -82,6 +87,7 @@ namespace JALNENIA.DMN
             }
         }
 
+        [Property("Right_group")]
         public virtual string Right_group
         {
             get
@@ -94,6 +100,7 @@ namespace JALNENIA.DMN
             }
         }
 
+        [Property("Right_sort")]
         public virtual int Right_sort
         {
             get
@@ -106,6 +113,7 @@ namespace JALNENIA.DMN
             }
         }
 
+        [Property("Group_sort")]
         public virtual int Group_sort
         {
             get
@@ -118,6 +126,7 @@ namespace JALNENIA.DMN
             }
         }
 
+        [Property("Module_Id")]
         public virtual string Module_Id
         {
             get
@@ -130,6 +139,7 @@ namespace JALNENIA.DMN
             }
         }
 
+        [Property("Right_Url")]
         public virtual string Right_Url
         {
             get

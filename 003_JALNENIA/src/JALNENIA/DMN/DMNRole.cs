@@ -3,6 +3,7 @@ using System;
 namespace JALNENIA.DMN
 {
 	[Serializable]
+	[Class("Role", "Role_id")]
 	public class DMNRole : DMNBase, IEquatable<DMNRole>
 	{
 
@@ -22,6 +23,7 @@ namespace JALNENIA.DMN
 
 
 
+        [Property("Role_id")]
         public virtual string Role_id {
 			  get {
 				  return _role_id;
@@ -33,6 +35,7 @@ namespace JALNENIA.DMN
 		
 
 
+        [Property("Role_name")]
         public virtual string Role_name {
 			  get {
 				  return _role_name;
@@ -44,6 +47,7 @@ namespace JALNENIA.DMN
 		
 
 
+        [Property("Role_szdq")]
         public virtual string Role_szdq {
 			  get {
 				  return _role_szdq;
@@ -55,6 +59,7 @@ namespace JALNENIA.DMN
 		
 
 
+        [Property("Role_description")]
         public virtual string Role_description {
 			  get {
 				  return _role_description;
@@ -66,6 +71,7 @@ namespace JALNENIA.DMN
 		
 
 
+        [Property("Sort")]
         public virtual int Sort {
 			  get {
 				  return _sort;

@@ -7,6 +7,7 @@ namespace JALNENIA.DMN
     /// Marked serializable so role-right links can be copied or stored along with other records.
     /// </summary>
     [Serializable]
+    [Class("role_right", "Id")]
     public class DMNRole_Right : DMNBase
     {
         private string _role_id;
@@ -22,6 +23,7 @@ namespace JALNENIA.DMN
             this._right_id = 0;
         }
 
+        [Property("Role_id")]
         public virtual string Role_id
         {
             get
@@ -34,6 +36,7 @@ namespace JALNENIA.DMN
             }
         }
 
+        [Property("Right_id")]
         public virtual int Right_id
         {
             get

@@ -7,6 +7,7 @@ namespace JALNENIA.DMN
     /// the same id are treated as the same user in sets and dictionaries.
     /// </summary>
     [Serializable]
+    [Class("User", "User_id")]
     public class DMNUser : DMNBase, IEquatable<DMNUser>
     {
         private string _user_id;
@@ -36,6 +37,7 @@ namespace JALNENIA.DMN
             this._user_level = 0;
         }
 
+        [Property("User_id")]
         public virtual string User_id
         {
             get
@@ -47,6 +49,7 @@ namespace JALNENIA.DMN
                 this._user_id = value;
             }
         }
+        [Property("User_name")]
         public virtual string User_name
         {
             get
@@ -58,6 +61,7 @@ namespace JALNENIA.DMN
                 this._user_name = value;
             }
         }
+        [Property("User_pwd")]
         public virtual string User_pwd
         {
             get
@@ -69,6 +73,7 @@ namespace JALNENIA.DMN
                 this._user_pwd = value;
             }
         }
+        [Property("Group_id")]
         public virtual string Group_id
         {
             get
@@ -80,6 +85,7 @@ namespace JALNENIA.DMN
                 this._group_id = value;
             }
         }
+        [Property("Create_date")]
         public virtual DateTime Create_date
         {
             get
@@ -91,6 +97,7 @@ namespace JALNENIA.DMN
                 this._create_date = value;
             }
         }
+        [Property("Last_login")]
         public virtual DateTime Last_login
         {
             get
@@ -103,6 +110,7 @@ namespace JALNENIA.DMN
             }
         }
 
+        [Property("Cn_name")]
         public virtual string Cn_name
         {
             get
@@ -115,6 +123,7 @@ namespace JALNENIA.DMN
             }
         }
 
+        [Property("Szdq")]
         public virtual string Szdq
         {
             get
@@ -127,6 +136,7 @@ namespace JALNENIA.DMN
             }
         }
 
+        [Property("User_level")]
         public virtual int User_level
         {
             get

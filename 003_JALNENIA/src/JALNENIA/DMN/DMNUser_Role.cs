@@ -7,6 +7,7 @@ namespace JALNENIA.DMN
     /// null.
     /// </summary>
     [Serializable]
+    [Class("user_role", "Id")]
     public class DMNUser_Role : DMNBase
     {
         private string _user_id;
@@ -18,6 +19,7 @@ namespace JALNENIA.DMN
             _role_id = string.Empty;
         }
 
+        [Property("User_id")]
         public virtual string User_id
         {
             get
@@ -30,6 +32,7 @@ namespace JALNENIA.DMN
             }
         }
 
+        [Property("Role_id")]
         public virtual string Role_id
         {
             get

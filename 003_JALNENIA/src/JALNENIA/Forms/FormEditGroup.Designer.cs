@@ -37,7 +37,7 @@ namespace JALNENIA.Forms
             // 
             // uCEditGroup1
             // 
-            this.uCEditGroup1.Action = AldaRia.DataAction.AddNew;
+            this.uCEditGroup1.Action = JALNENIA.LZDataAction.Add;
             this.uCEditGroup1.Dock = System.Windows.Forms.DockStyle.Top;
             this.uCEditGroup1.FK = "";
             this.uCEditGroup1.HasData = false;

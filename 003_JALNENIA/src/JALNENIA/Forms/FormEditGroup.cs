@@ -21,7 +21,7 @@ namespace JALNENIA.Forms
             // save handling.
             EditList.Add(uCEditGroup1);
 
-            uCEditGroup1.ActionChanged += new UCEditBase.DataActionChanged(FirstEdit_ActionChanged);
+            uCEditGroup1.ActionChanged += new DataActionChangedHandler(FirstEdit_ActionChanged);
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace JALNENIA.Forms
             // 
             // uCEditRights1
             // 
-            this.uCEditRights1.Action = AldaRia.DataAction.AddNew;
+            this.uCEditRights1.Action = JALNENIA.LZDataAction.Add;
             this.uCEditRights1.Dock = System.Windows.Forms.DockStyle.Top;
             this.uCEditRights1.Location = new System.Drawing.Point(0, 0);
             this.uCEditRights1.Name = "uCEditRights1";

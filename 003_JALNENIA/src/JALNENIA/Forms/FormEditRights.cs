@@ -24,7 +24,7 @@ namespace JALNENIA.Forms
 
             // Forwards the editor's action changes to the base form so it can react to a switch
             // between adding and editing.
-            uCEditRights1.ActionChanged += new UCEditBase.DataActionChanged(FirstEdit_ActionChanged);
+            uCEditRights1.ActionChanged += new DataActionChangedHandler(FirstEdit_ActionChanged);
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace JALNENIA.Forms
             // AddNew inserts a record and any other action updates the existing one; the return
             // value is whatever count the service reports.
             int result = 0;
-            if (FirstEdit.Action == DataAction.AddNew)
+            if (FirstEdit.Action == LZDataAction.Add)
             {
                 result = SRV.CommonSrv.AddEntity(dmn, "");
             }

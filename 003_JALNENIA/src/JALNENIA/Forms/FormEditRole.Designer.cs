@@ -37,7 +37,7 @@ namespace JALNENIA.Forms
             // 
             // uCEditRole1
             // 
-            this.uCEditRole1.Action = JALNENIA.Forms.DataAction.Null;
+            this.uCEditRole1.Action = JALNENIA.LZDataAction.None;
             this.uCEditRole1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.uCEditRole1.FK = "";
             this.uCEditRole1.HasData = false;

@@ -14,7 +14,7 @@ namespace JALNENIA.Forms
             InitializeComponent();
             //默认第一个关联编辑页
             this.EditList.Add(uCEditRole1);
-            uCEditRole1.ActionChanged += new UCEditBase.DataActionChanged(FirstEdit_ActionChanged);
+            uCEditRole1.ActionChanged += new DataActionChangedHandler(FirstEdit_ActionChanged);
         }
         /// <summary>
         /// This overload skips registering the edit page and the ActionChanged handler that the

@@ -36,7 +36,7 @@ namespace JALNENIA.Forms
             // The panel's ActionChanged is forwarded to FirstEdit_ActionChanged.
             EditList.Add(uCEditUser1);
 
-            uCEditUser1.ActionChanged += new UCEditBase.DataActionChanged(FirstEdit_ActionChanged);
+            uCEditUser1.ActionChanged += new DataActionChangedHandler(FirstEdit_ActionChanged);
         }
 
         public FormEditUser(string id)
@@ -78,7 +78,7 @@ namespace JALNENIA.Forms
             // 
             // uCEditUser1
             // 
-            this.uCEditUser1.Action = AldaRia.Forms.DataAction.None;
+            this.uCEditUser1.Action = JALNENIA.LZDataAction.None;
             this.uCEditUser1.Dock = System.Windows.Forms.DockStyle.Top;
             this.uCEditUser1.FK = "";
             this.uCEditUser1.HasData = false;

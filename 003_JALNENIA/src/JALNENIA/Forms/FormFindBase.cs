@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Base;
 using ICSharpCode.Core;
@@ -141,13 +142,22 @@ namespace JALNENIA.Forms
         }
 
         /// <summary>
-        /// 附加条件文本
+        /// 附加条件文本，形如 "and State = '1' "；设置时转为 AddWhereList 中的查询条件
         /// </summary>
         [Browsable(false)]
         public virtual string AddWhere
         {
             get { return _addWhere; }
-            set { _addWhere = value; }
+            set
+            {
+                _addWhere = value ?? "";
+                _addWhereList.Clear();
+                foreach (Match m in Regex.Matches(_addWhere, @"and\s+(\w+)\s*(=|<>)\s*'([^']*)'", RegexOptions.IgnoreCase))
+                {
+                    _addWhereList.Add(new FindEntity(m.Groups[1].Value, m.Groups[3].Value,
+                        m.Groups[2].Value == "=" ? FindEntityAction.Equal : FindEntityAction.NotEqual));
+                }
+            }
         }
 
         /// <summary>

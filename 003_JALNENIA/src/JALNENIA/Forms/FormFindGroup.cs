@@ -22,7 +22,7 @@ namespace JALNENIA.Forms
 
             UCFind = ucFindGroup1;
 
-            ucFindGroup1.OnFoundChanged += new UCFindBase.FoundChanged(DoOnFoundChanged);
+            ucFindGroup1.OnFoundChanged += new FoundChangedHandler(DoOnFoundChanged);
 
             dgResult.DoubleClick += new EventHandler(dgResult_DoubleClick);
 

@@ -21,7 +21,7 @@ namespace JALNENIA.Forms
 
             UCFind = ucFindRights1;
 
-            ucFindRights1.OnFoundChanged += new UCFindBase.FoundChanged(DoOnFoundChanged);
+            ucFindRights1.OnFoundChanged += new FoundChangedHandler(DoOnFoundChanged);
 
             dgResult.DoubleClick += new EventHandler(dgResult_DoubleClick);
 

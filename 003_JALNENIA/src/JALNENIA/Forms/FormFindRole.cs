@@ -23,7 +23,7 @@ namespace JALNENIA.Forms
             this.UCFind = ucFindRole1;
 
             // Lets the base form refresh its results when the search control reports new matches.
-            ucFindRole1.OnFoundChanged += new UCFindBase.FoundChanged(DoOnFoundChanged);
+            ucFindRole1.OnFoundChanged += new FoundChangedHandler(DoOnFoundChanged);
 
             dgResult.DoubleClick += new EventHandler(dgResult_DoubleClick);
         }

@@ -57,7 +57,7 @@ namespace JALNENIA.Forms
 
             UCFind = ucFindGroup1;
 
-            ucFindGroup1.OnFoundChanged += new UCFindBase.FoundChanged(DoOnFoundChanged);
+            ucFindGroup1.OnFoundChanged += new FoundChangedHandler(DoOnFoundChanged);
 
             DisplayMember = "group_name";
         }

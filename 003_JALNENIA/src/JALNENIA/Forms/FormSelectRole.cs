@@ -30,7 +30,7 @@ namespace JALNENIA.Forms
 
         protected override IEnumerable<IDMNBase> GetSelectList(DataRow[] rows)
         {
-            return CommonSrv.DataRows2DMNList(rows, typeof(DMNRole));
+            return CommonSrv.DataRows2DMNList(rows, typeof(DMNRole)).ConvertAll<IDMNBase>(dmn => (IDMNBase)dmn);
         }
 
         /// <summary>

@@ -3,8 +3,6 @@ using ICSharpCode.Core;
 using Base;
 using WeifenLuo.WinFormsUI.Docking;
 using AldaRia.Forms;
-using JALNENIA.Facade.AppCommon;
-using JALNENIA.Facade.Rights;
 
 namespace JALNENIA.Forms
 {

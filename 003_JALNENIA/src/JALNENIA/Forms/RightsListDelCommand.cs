@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using JALNENIA.DMN;
 using JALNENIA.SRV;
 using AldaRia.Forms;
-using JALNENIA.Facade.AppCommon;
-using JALNENIA.Facade.Rights;
 
 namespace JALNENIA.Forms
 {

@@ -6,8 +6,6 @@ using JALNENIA.DMN;
 using JALNENIA.SRV;
 using WeifenLuo.WinFormsUI.Docking;
 using AldaRia.Forms;
-using JALNENIA.Facade.AppCommon;
-using JALNENIA.Facade.Rights;
 
 namespace JALNENIA.Forms
 {

@@ -5,8 +5,6 @@ using JALNENIA.DMN;
 using JALNENIA.SRV;
 using WeifenLuo.WinFormsUI.Docking;
 using AldaRia.Forms;
-using JALNENIA.Facade.AppCommon;
-using JALNENIA.Facade.Rights;
 
 namespace JALNENIA.Forms
 {
@@ -19,7 +17,7 @@ namespace JALNENIA.Forms
                 // The base getter may hand back the existing shared form, so this filter also
                 // stays on it when other commands open that form later.
                 m_instance = base.Instance as FormFindRights;
-                m_instance.AddWhere = "and State = '1' ";
+                m_instance.AddWhere = "and State = '0' ";
 
                 return m_instance;
             }

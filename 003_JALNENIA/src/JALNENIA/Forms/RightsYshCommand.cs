@@ -5,8 +5,6 @@ using JALNENIA.DMN;
 using JALNENIA.SRV;
 using WeifenLuo.WinFormsUI.Docking;
 using AldaRia.Forms;
-using JALNENIA.Facade.AppCommon;
-using JALNENIA.Facade.Rights;
 namespace JALNENIA.Forms
 {
     public class RightsYshCommand : RightsAllCommand
@@ -15,7 +13,7 @@ namespace JALNENIA.Forms
         {
             get
             {
-                // Sets the same state filter as RightsWshCommand on the shared form.
+                // Sets the audited-state filter on the shared form.
                 m_instance = base.Instance as FormFindRights;
                 m_instance.AddWhere = "and State = '1' ";
                 return m_instance;

@@ -203,7 +203,7 @@ namespace JALNENIA.Forms
             }
         }
 
-        public IDMNBase GetData()
+        public IIdentifiedBase GetData()
         {
             DMNGroup dw = new DMNGroup();
             // A new Guid is used only when PK is null or empty.
@@ -231,6 +231,7 @@ namespace JALNENIA.Forms
             ucSort.Clear();
 
         }
+        public void ClearButFK() { Clear(); }
 
         /// <summary>
         /// All four fields switch between read-only and editable together.

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using JALNENIA.DMN;
 using JALNENIA.SRV;
 using AldaRia.Forms;
-using JALNENIA.Facade.Rights;
 
 namespace JALNENIA.Forms
 {
@@ -340,7 +339,7 @@ namespace JALNENIA.Forms
         /// Builds the entity from the fields. The right number and both sort fields must hold valid
         /// Int32 text or parsing throws before anything is returned.
         /// </summary>
-        public IDMNBase GetData()
+        public IIdentifiedBase GetData()
         {
             DMNRights dmn = new DMNRights();
             // PK is overwritten with whatever is in the right number field, so the typed value
@@ -374,6 +373,7 @@ namespace JALNENIA.Forms
             ucGroup_sort.Clear();
             ucRight_url.Clear();
         }
+        public void ClearButFK() { Clear(); }
 
         protected override void ChangedAction(Boolean readOnly)
         {

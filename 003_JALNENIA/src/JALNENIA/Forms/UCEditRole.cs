@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using System.Collections.Generic;
+using JALNENIA.DMN;
 
 
 namespace JALNENIA.Forms
@@ -106,7 +107,7 @@ namespace JALNENIA.Forms
             }
         }
 
-        public IDMNBase GetData()
+        public IIdentifiedBase GetData()
         {
             JALNENIA.DMN.DMNRole dmn = new JALNENIA.DMN.DMNRole();
             // A role without a key gets a new GUID here, which then also becomes Role_id.
@@ -128,6 +129,7 @@ namespace JALNENIA.Forms
             ucRole_description.Clear();
             ucSort.Clear();
         }
+        public void ClearButFK() { Clear(); }
         #endregion
 
         protected override void ChangedAction(bool readOnly)
@@ -150,7 +152,7 @@ namespace JALNENIA.Forms
         {
             List<IDMNBase> list = new List<IDMNBase>();
             //指定角色对象
-            list.Add(GetData());
+            list.Add(GetData() as IDMNBase);
 
             DMN.DMNRole_Right right_dmn;
             foreach (TreeNode treeNode in rightNodesList)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Base.Enums;
 
 using AldaRia.Forms;
 using ICSharpCode.Core;
@@ -375,7 +374,7 @@ namespace JALNENIA.Forms
         /// 获取当前数据
         /// </summary>
         /// <returns></returns>
-        public IDMNBase GetData()
+        public IIdentifiedBase GetData()
         {
             DMNUser user = new DMNUser();
             ucUser_level.Text = string.IsNullOrEmpty(ucYhjb.Value) ? "0" : ucYhjb.Value;
@@ -446,6 +445,7 @@ namespace JALNENIA.Forms
             ucUser_level.Clear();
             ucYhjb.Clear();
         }
+        public void ClearButFK() { Clear(); }
         /// <summary>
         /// 改变可编辑
         /// </summary>

@@ -10,7 +10,6 @@ using System.Drawing.Design;
 using System.Data;
 using ICSharpCode.Core;
 using AldaRia.Forms;
-using JALNENIA.Facade.Rights;
 namespace JALNENIA.Forms
 {
     /// <summary>

@@ -510,6 +510,16 @@ namespace JALNENIA.SRV
             return DataSetFirstTable(ds);
         }
 
+        public static DataTable ExecuteTable(string tableName)
+        {
+            return ExecuteQuery(string.Format("select * from {0}", tableName));
+        }
+
+        public static DataTable ExecuteTable(string fields, string tableName, string where)
+        {
+            return ExecuteQuery(string.Format("select {0} from {1} {2}", fields, tableName, where));
+        }
+
         public static DataTable ExecuteQuery(string cmdText, params Pair[] pairs)
         {
             DataSet ds = cmd.ExecuteQuery(config, cmdText, pairs);
@@ -1012,6 +1022,11 @@ namespace JALNENIA.SRV
                 throw;
             }
             return num;
+        }
+
+        public static int SaveOrUpdate(List<DMN.IDMNBase> dmnList, List<string> sqlList, string ignoreList)
+        {
+            return SaveOrUpdate(dmnList.ConvertAll<IIdentifiedBase>(dmn => dmn), sqlList, ignoreList);
         }
 
         public static int SaveOrUpdate(List<IIdentifiedBase> dmnList, List<string> sqlList, string ignoreList)
