@@ -136,3 +136,6 @@ insert into dictionary (id, oftype, name, val, sort) values
     ('QXCZ_03', '权限操作', '编辑',         '编辑',         3),
     ('QXCZ_04', '权限操作', '删除',         '删除',         4),
     ('QXCZ_05', '权限操作', '管理',         '管理',         5);
+
+-- 旧版权限（UCEditRights）：选中权限操作时把下拉的值 val 填入“权限排序”（int.Parse），val 取排序号
+update dictionary set val = sort::text where oftype = '权限操作';

@@ -120,6 +120,15 @@ namespace JALNENIA.Forms
         }
 
         /// <summary>
+        /// 初始化数据：各编辑控件先回到没有数据，由随后的 LoadData 重新绑定
+        /// </summary>
+        public override void InitData()
+        {
+            base.InitData();
+            foreach (IUCEdit edit in EditList) edit.HasData = false;
+        }
+
+        /// <summary>
         /// 显示操作结果提示；没有提示时不显示
         /// </summary>
         public void ShowMessage()

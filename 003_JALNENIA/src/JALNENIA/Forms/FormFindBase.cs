@@ -293,7 +293,8 @@ namespace JALNENIA.Forms
             if (hit.RowIndex >= 0 && hit.ColumnIndex >= 0)
                 dgResult.CurrentCell = dgResult[hit.ColumnIndex, hit.RowIndex];
             ContextMenuStrip menu = gridMenu != null ? gridMenu : ContextMenuStrip;
-            if (menu != null) menu.Show(dgResult, e.Location);
+            // 表格自带右键菜单时由表格自己弹出，不再弹第二个
+            if (menu != null && dgResult.ContextMenuStrip == null) menu.Show(dgResult, e.Location);
         }
 
         #endregion

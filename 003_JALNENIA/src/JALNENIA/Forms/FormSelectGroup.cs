@@ -33,7 +33,7 @@ namespace JALNENIA.Forms
 
             if (DialogResult.OK == fu.ShowDialog())
             {
-                KeyValuePair<string, string> kvp = fu.GetSelectedText("role_name", "Id");
+                KeyValuePair<string, string> kvp = fu.GetSelectedText("group_name", "Id");
 
                 // A null Key means nothing was selected, and the link keeps its old text and tag.
                 if (kvp.Key != null)

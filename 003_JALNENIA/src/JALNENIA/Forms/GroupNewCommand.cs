@@ -31,8 +31,8 @@ namespace JALNENIA.Forms
                 f.FK = id;
                 f.InitData();
                 f.CurrentModule = RightInfo;
-                f.LoadData(id, "view", false);
                 f.ShowDoc();
+                f.LoadData(id, "view", false);
                 f.UpdateData();//由第一个标签页编辑视图的数据更新所影响的数据
             }
             else

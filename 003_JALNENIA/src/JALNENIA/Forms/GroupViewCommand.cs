@@ -43,8 +43,8 @@ namespace JALNENIA.Forms
                 string id = list.SelectedPK;
                 f.InitData();
                 f.CurrentModule = RightInfo;
-                f.LoadData(id, "view", true);
                 f.ShowDoc();
+                f.LoadData(id, "view", true);
                 f.UpdateData();
             }
             else

@@ -56,8 +56,8 @@ namespace JALNENIA.Forms
                 // class; the record is then loaded read-only in "view" mode.
                 Doc.InitData();
                 Doc.CurrentModule = RightInfo;
-                Doc.LoadData(pk, "view", true);
                 Doc.ShowDoc();
+                Doc.LoadData(pk, "view", true);
                 Doc.UpdateData();
             }
             else

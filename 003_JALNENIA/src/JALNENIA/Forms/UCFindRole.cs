@@ -138,7 +138,7 @@ namespace JALNENIA.Forms
             this.ucSort.AutoValidated = true;
             this.ucSort.DataSource = null;
             this.ucSort.DefaultText = "";
-            this.ucSort.Empty = false;
+            this.ucSort.Empty = true;
             this.ucSort.LabelText = "排序值";
             this.ucSort.LabelWidth = 42;
             this.ucSort.Location = new System.Drawing.Point(20, 33);

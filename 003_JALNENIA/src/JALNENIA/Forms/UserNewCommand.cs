@@ -43,8 +43,8 @@ namespace JALNENIA.Forms
 
                 Doc.InitData();
                 Doc.CurrentModule = RightInfo;
-                Doc.LoadData(pk, "view", false);
                 Doc.ShowDoc();
+                Doc.LoadData(pk, "view", false);
                 Doc.UpdateData();
             }
             else
