@@ -476,6 +476,14 @@ create table dltz (
     gif  bytea                                    -- 公章图片
 );
 
+-- 节假日与公章备案：公章备案审核（FormGzbaSH）的审核状态，'0' 待审核、'1' 通过、'2' 不通过；上传时回到 '0'
+alter table dltz add column state varchar(1) not null default '0';
+
+-- 工作流（JALNENIA.SRV.SRVWorkflow）：结点的顺序、处理该结点的编辑窗口和处理角色
+alter table nodes add column sort     integer not null default 0;  -- 结点顺序
+alter table nodes add column formname varchar(200);                -- 编辑窗口类全名（SRVWorkflow.CreateForm）
+alter table nodes add column roleid   varchar(50);                 -- 处理角色 lz_roles.id；空为流程发起人
+
 -- =====================================================================================
 -- 三、视图
 -- =====================================================================================

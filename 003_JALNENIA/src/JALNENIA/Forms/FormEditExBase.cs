@@ -90,9 +90,9 @@ namespace JALNENIA.Forms
             // not named in a case stays disabled.
             DisableAllToolButton();
 
-            // In Apply or Audit mode the workflow buttons are set here and the switch below still
-            // runs for the normal buttons. _nodeData must already be loaded, or this throws.
-            if (WorkMode == AppWorkMode.Apply || WorkMode == AppWorkMode.Audit)
+            // In Apply or Audit mode the workflow buttons are set here, once _nodeData is loaded,
+            // and the switch below still runs for the normal buttons.
+            if ((WorkMode == AppWorkMode.Apply || WorkMode == AppWorkMode.Audit) && _nodeData != null)
             {
                 ChangeWorkflowToolbarStates();
             }
@@ -719,6 +719,7 @@ namespace JALNENIA.Forms
 		protected IIdentifiedBase GetData()
 		{
             IIdentifiedBase model = FirstEdit.GetData();
+            JALNENIA.SRV.CommonSrv.GetLoginInfo(model as IDMNOperate, RightInfo.UserId);
 			return model;
 		}
 
@@ -952,6 +953,7 @@ namespace JALNENIA.Forms
                 case 404:
                 case 405:
                 case 406:
+                case 501:
                     Message = JALNENIA.SRV.SRVWorkflow.GetErrorMessage(ret);
                     break;
                 case 0:

@@ -285,6 +285,7 @@ namespace JALNENIA.Forms
             {
                 this.Tag = new DMNGroups();
             }
+            this.State = "0";
             base.AddInit();
         }
         public void BindData(string Id)
@@ -318,6 +319,7 @@ namespace JALNENIA.Forms
                 this.PK = dmn.Id;
                 Groups.HasLoaded = true;
                 this.Tag = Groups;
+                this.State = Groups.State;
 
                 ucCode.Text = Groups.Code;
                 ucName.Text = Groups.Name;
@@ -370,6 +372,8 @@ namespace JALNENIA.Forms
             ucComment.Clear();
             ucParentId.Clear();
             ucParentName.Clear();
+            ucGroupUsers.Clear();
+            this.Tag = null;
         }
 
         /// <summary>
