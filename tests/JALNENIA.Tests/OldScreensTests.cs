@@ -570,7 +570,7 @@ namespace JALNENIA.Tests
         public void ViewedUserIsEditedAndKeepsItsRoles()
         {
             string role = AddRole("甲");
-            string userId = AddUser("甲", null, role);
+            string userId = AddUser("甲", AddGroup("甲", 1), role);
             FormFindUser list = OldMenu<FormFindUser>("UserAll");
             Select(list, "user_id", userId);
             FormEditUser edit = Pop<FormEditUser>(list, "View");
