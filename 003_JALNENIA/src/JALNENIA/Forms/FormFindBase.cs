@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Base;
 using ICSharpCode.Core;
@@ -142,13 +143,22 @@ namespace JALNENIA.Forms
         }
 
         /// <summary>
-        /// 附加条件文本
+        /// 附加条件文本，形如 "and State = '1' "；设置时转为 AddWhereList 中的查询条件
         /// </summary>
         [Browsable(false)]
         public virtual string AddWhere
         {
             get { return _addWhere; }
-            set { _addWhere = value; }
+            set
+            {
+                _addWhere = value ?? "";
+                _addWhereList.Clear();
+                foreach (Match m in Regex.Matches(_addWhere, @"and\s+(\w+)\s*(=|<>)\s*'([^']*)'", RegexOptions.IgnoreCase))
+                {
+                    _addWhereList.Add(new FindEntity(m.Groups[1].Value, m.Groups[3].Value,
+                        m.Groups[2].Value == "=" ? FindEntityAction.Equal : FindEntityAction.NotEqual));
+                }
+            }
         }
 
         /// <summary>
@@ -296,7 +306,8 @@ namespace JALNENIA.Forms
             if (hit.RowIndex >= 0 && hit.ColumnIndex >= 0)
                 dgResult.CurrentCell = dgResult[hit.ColumnIndex, hit.RowIndex];
             ContextMenuStrip menu = gridMenu != null ? gridMenu : ContextMenuStrip;
-            if (menu != null) menu.Show(dgResult, e.Location);
+            // 表格自带右键菜单时由表格自己弹出，不再弹第二个
+            if (menu != null && dgResult.ContextMenuStrip == null) menu.Show(dgResult, e.Location);
         }
 
         #endregion

@@ -10,7 +10,6 @@ using System.Drawing.Design;
 using System.Data;
 using ICSharpCode.Core;
 using AldaRia.Forms;
-using JALNENIA.Facade.Rights;
 namespace JALNENIA.Forms
 {
     /// <summary>
@@ -139,7 +138,7 @@ namespace JALNENIA.Forms
             this.ucSort.AutoValidated = true;
             this.ucSort.DataSource = null;
             this.ucSort.DefaultText = "";
-            this.ucSort.Empty = false;
+            this.ucSort.Empty = true;
             this.ucSort.LabelText = "排序值";
             this.ucSort.LabelWidth = 42;
             this.ucSort.Location = new System.Drawing.Point(20, 33);
