@@ -4,12 +4,7 @@ namespace AldaRia.Rights
 	using System.Windows.Forms;
 	
 	using ICSharpCode.Core;
-	using EvnoLix.Forms;
-	using EvnoLix.Common;
-	using EvnoLix.Common.DAL;
-	using EvnoLix.Common.DMN;
-	using EvnoLix.Common.BLL;
-	using EvnoLix.Common.SRV;
+	using JALNENIA.Forms;
 	#endregion
     /// <summary>
     /// 用户角色选择窗体。

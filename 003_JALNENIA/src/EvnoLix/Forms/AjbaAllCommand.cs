@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using Base;
-using Base.Forms;
-using EvnoLix.Common;
+using JALNENIA;
+using JALNENIA.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace EvnoLix.Forms

@@ -4,11 +4,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Base;
 using Base.Forms;
-using MelreNo.Forms.Common;
+using JALNENIA.Forms;
 using EvnoLix.Common;
-using EvnoLix.Common.BIZ;
 using EvnoLix.Common.SRV;
-using EvnoLix.Forms.UC;
 using ICSharpCode.Core;
 
 namespace EvnoLix.Forms

@@ -1,5 +1,5 @@
 using System;
-using AldaRia;
+using DataAction = JALNENIA.LZDataAction;
 
 namespace JALNENIA.Forms
 {

@@ -18,7 +18,7 @@ namespace EvnoLix.Common.SRV
         static SRVHelper()
         {
             FieldInfo fi = null;
-            Type t = typeof(CommonSrv);
+            Type t = typeof(JALNENIA.SRV.CommonSrv);
              
             // If CommonSrv has no static non-public field with this exact name, fi is null and the
             // static constructor throws, which makes the whole type unusable.

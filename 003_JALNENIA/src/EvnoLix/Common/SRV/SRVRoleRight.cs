@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using EvnoLix.Common.DMN;
+using JALNENIA.DMN;
 using AldaRia.Dal;
-using MelreNo.Forms.Common;
+using JALNENIA.SRV;
 
 namespace EvnoLix.Common.SRV
 {
