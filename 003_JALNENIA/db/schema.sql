@@ -264,6 +264,22 @@ create trigger lz_role_res_mark     after insert or update or delete on lz_role_
 create trigger lz_role_res_dis_mark after insert or update or delete on lz_role_res_dis
     for each row execute function trg_mark_role_needcalres();
 
+-- 用户管理：禁用日期为空时记 1900-01-01（UCEditUsers 的空日期）。NULL 载入后是 DateTime.MinValue，
+-- 修改用户时原样写回，超出 SQL Server datetime 的范围。
+alter table lz_users alter column disabled_date set default '1900-01-01';
+
+-- 角色管理：删除角色（列表的 RolesListDelCommand → SRVRoles.Delete，编辑窗口的删除 → CommonSrv.DelEntity）
+-- 只删 lz_roles 的一行；其授权、禁止与成员随之删除（先删授权，上面的触发器据成员把其实际权限标为需重算）。
+create function trg_lz_roles_delete() returns trigger language plpgsql as $$
+begin
+    delete from lz_role_res     where role_id = old.id;
+    delete from lz_role_res_dis where role_id = old.id;
+    delete from lz_user_role    where role_id = old.id;
+    return null;
+end $$;
+create trigger lz_roles_delete after delete on lz_roles
+    for each row execute function trg_lz_roles_delete();
+
 -- =====================================================================================
 -- 二、只由代码中的 SQL 使用的表
 -- =====================================================================================
@@ -476,6 +492,14 @@ create table dltz (
     gif  bytea                                    -- 公章图片
 );
 
+-- 节假日与公章备案：公章备案审核（FormGzbaSH）的审核状态，'0' 待审核、'1' 通过、'2' 不通过；上传时回到 '0'
+alter table dltz add column state varchar(1) not null default '0';
+
+-- 工作流（JALNENIA.SRV.SRVWorkflow）：结点的顺序、处理该结点的编辑窗口和处理角色
+alter table nodes add column sort     integer not null default 0;  -- 结点顺序
+alter table nodes add column formname varchar(200);                -- 编辑窗口类全名（SRVWorkflow.CreateForm）
+alter table nodes add column roleid   varchar(50);                 -- 处理角色 lz_roles.id；空为流程发起人
+
 -- =====================================================================================
 -- 三、视图
 -- =====================================================================================
@@ -492,10 +516,16 @@ create view lz_v_user_role_res_dis as
 
 -- ConfigHelper.LoadDictionary：where Parent_Name = '<类别>' order by sort；
 -- 调用方还读写 Id、oftype、name、val（UCGUIHelper.BindComboBox、GrantUIHelper.LoadOperates）。
+-- 字段注释：lz_field_note 的注释以分组名称为类别并入，name 为字段编码、val 为注释，sort 为 0 排在字典条目之前；
+-- 分组“字段”的注释即 UCGUIHelper.GetFieldNote 给各列表的表头。
 create view v_dictionary as
     select d.id, d.code, d.name, d.value, d.value as val, d.sort,
            d.parent_code, d.parent_name, d.parent_name as oftype, d.comment, d.state
-      from lz_dictionary d;
+      from lz_dictionary d
+    union all
+    select f.id, f.code, f.code, f.name, f.name, 0,
+           null, f.groupname, f.groupname, f.comment, f.state
+      from lz_field_note f;
 
 -- SRVUsers.GetUserName: select CName from [Users] where Id = …
 create view users as
