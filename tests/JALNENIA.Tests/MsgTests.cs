@@ -345,25 +345,30 @@ namespace JALNENIA.Tests
         }
 
         [Fact]
-        public void NewCommandOnAnEditWindowOpensTheMessageWindowBoundToItsRecord()
+        public void MessageItemOnTheRoleWindowOpensTheMessageWindowBoundToTheRole()
         {
-            string id = Send(userA, userB, "打开的记录");
             LoginAs(userB);
-            // 任一打开了记录的编辑窗口都可作为 Owner，这里用另一个短消息窗口
-            FormEditBLLMessages record = new FormEditBLLMessages();
-            record.LoadDataPK(id, "view");
-            Assert.Equal(id, record.PK);
+            // 像 RolesViewCommand 那样打开测试角色的编辑窗口
+            FormEditRoles roles = new FormEditRoles();
+            roles.ContentMenuPath = "/Workbench/MainPopMenu/Roles/Info";
+            roles.InitData();
+            roles.CurrentModule = new BaseRightInfo("系统管理_角色管理", "查看角色", "1", "查看");
+            roles.ShowDoc();
+            roles.LoadDataPK(tag, "view");
+            roles.UpdateData();
+            Assert.Equal(tag, roles.PK);
 
-            BLLMessagesNewCommandEdit command = new BLLMessagesNewCommandEdit();
-            command.Owner = record;
-            command.Run();
+            ToolStripItem item = null;
+            foreach (ToolStripItem i in roles.ContextMenuStrip.Items)
+                if (i.Text == "短消息") item = i;
+            item.PerformClick();
 
             FormEditBLLMessages edit = Document<FormEditBLLMessages>();
-            Assert.NotSame(record, edit);
-            Assert.Equal(id, edit.FK);
-            Assert.NotEqual(id, edit.PK);
+            Assert.NotNull(edit);
+            Assert.Equal(tag, edit.FK);
+            Assert.NotEqual("", edit.PK);
+            Assert.NotEqual(tag, edit.PK);
             Assert.Equal("", Find<UCDataMemo>(edit, "ucContent").Text);
-            record.Dispose();
         }
 
         [Fact]
