@@ -8,12 +8,11 @@ using System.Windows.Forms;
 using AldaRia.Dal;
 using AldaRia.Forms;
 using Base;
-using ICSharpCode.Core;
 using JALNENIA.DMN;
 using JALNENIA.Forms;
 using JALNENIA.SRV;
-using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
+using static JALNENIA.Tests.TestSupport;
 
 namespace JALNENIA.Tests
 {
@@ -28,19 +27,14 @@ namespace JALNENIA.Tests
 
         public FieldNotesTests()
         {
-            AddInTree.Load(Path.Combine(Path.GetDirectoryName(typeof(Workbench).Assembly.Location), "JALNENIA.addin"));
-            RightManager.RightInfo = new TelveDor();
-            RightManager.RightInfo.Login("admin", "admin", "admin");
-            wb = new Workbench();
-            wb.WindowState = FormWindowState.Normal;
-            wb.Show();
+            LoadAddIn();
+            Login("admin", "admin", "admin");
+            wb = ShowWorkbench();
         }
 
         public void Dispose()
         {
-            foreach (IDockContent content in new List<IDockContent>(wb.DockPanel.Contents))
-                content.DockHandler.Form.Dispose();
-            wb.Dispose();
+            CloseWorkbench(wb);
             CommonSrv.ExecuteNonQuery("delete from LZ_Field_Note where Code like @p", new Pair("@p", tag + "%"));
             CommonSrv.ExecuteNonQuery("delete from Find_Fields where Id like @p", new Pair("@p", tag + "%"));
         }
@@ -62,107 +56,17 @@ namespace JALNENIA.Tests
 
         private DataRow LoadNote(string code)
         {
-            DataTable t = CommonSrv.ExecuteQuery("select * from LZ_Field_Note where Code = @c", new Pair("@c", code));
-            return t.Rows.Count == 0 ? null : t.Rows[0];
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            Control[] found = parent.Controls.Find(name, true);
-            Assert.NotEmpty(found);
-            return (T)found[0];
-        }
-
-        private T Document<T>() where T : DockContent
-        {
-            foreach (IDockContent content in wb.DockPanel.Contents)
-                if (content is T) return (T)content;
-            return null;
-        }
-
-        /// <summary>查询结果中本测试的行的编码</summary>
-        private List<string> ListedCodes(FormFindBase list)
-        {
-            List<string> codes = new List<string>();
-            DataTable t = (DataTable)list.GridView.DataSource;
-            foreach (DataRow row in t.Rows)
-                if (row["Code"].ToString().StartsWith(tag)) codes.Add(row["Code"].ToString());
-            codes.Sort();
-            return codes;
+            return FirstRow("select * from LZ_Field_Note where Code = @c", new Pair("@c", code));
         }
 
         /// <summary>打开全部字段注释列表，只查本测试的行</summary>
         private FormFindFieldNote OpenList()
         {
             new FieldNoteAllCommand().Run();
-            FormFindFieldNote list = Document<FormFindFieldNote>();
+            FormFindFieldNote list = Document<FormFindFieldNote>(wb);
             Find<UCDataItem>(list, "ucCode").Text = tag;
             list.UpdateData();
             return list;
-        }
-
-        private static void SelectRow(FormFindBase list, string code)
-        {
-            DataGridView grid = list.GridView;
-            foreach (DataGridViewRow row in grid.Rows)
-            {
-                if (row.Cells["code"].Value.ToString() != code) continue;
-                foreach (DataGridViewCell cell in row.Cells)
-                    if (cell.Visible) { grid.CurrentCell = cell; return; }
-            }
-            throw new InvalidOperationException(code);
-        }
-
-        /// <summary>运行 action；其间弹出的每个模态窗口交给 onModal 处理（消息框记下文字后按确定/是关闭）</summary>
-        private static List<string> RunWithModals(Action action, Action<Form> onModal)
-        {
-            List<string> texts = new List<string>();
-            HashSet<Form> seen = new HashSet<Form>();
-            Timer timer = new Timer();
-            timer.Interval = 200;
-            timer.Tick += delegate
-            {
-                foreach (Form form in new List<Form>(OpenForms()))
-                {
-                    if (!form.Modal || !form.Visible || seen.Contains(form)) continue;
-                    seen.Add(form);
-                    if (form.GetType().Name == "MessageBoxForm")
-                    {
-                        // Mono 的消息框把提示文字放在私有字段 msgbox_text 中
-                        FieldInfo field = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                        string text = field == null ? form.Text : (string)field.GetValue(form);
-                        texts.Add(text);
-                        form.DialogResult = text.Contains("确定要删除") ? DialogResult.Yes : DialogResult.OK;
-                    }
-                    else if (onModal != null)
-                    {
-                        onModal(form);
-                    }
-                }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
-            return texts;
-        }
-
-        private static IEnumerable<Form> OpenForms()
-        {
-            foreach (Form form in Application.OpenForms) yield return form;
-        }
-
-        private static void Click(Control parent, string buttonName)
-        {
-            Button button = Find<Button>(parent, buttonName);
-            Assert.True(button.Enabled, buttonName);
-            button.PerformClick();
         }
 
         /// <summary>编辑窗口打开时可能已自动进入新增或编辑状态：按钮可用时才按</summary>
@@ -181,13 +85,13 @@ namespace JALNENIA.Tests
             AddNote("_b", "已审定的注释", "1");
 
             FormFindFieldNote list = OpenList();
-            Assert.Equal(new List<string> { tag + "_a", tag + "_b" }, ListedCodes(list));
+            Assert.Equal(new List<string> { tag + "_a", tag + "_b" }, Listed(list, "Code", tag));
 
             new FieldNoteWshCommand().Run();
-            Assert.Equal(new List<string> { tag + "_a" }, ListedCodes(list));
+            Assert.Equal(new List<string> { tag + "_a" }, Listed(list, "Code", tag));
 
             new FieldNoteYshCommand().Run();
-            Assert.Equal(new List<string> { tag + "_b" }, ListedCodes(list));
+            Assert.Equal(new List<string> { tag + "_b" }, Listed(list, "Code", tag));
         }
 
         [Fact]
@@ -196,13 +100,13 @@ namespace JALNENIA.Tests
             AddNote("_a", "甲", "0");
             AddNote("_b", "乙", "0");
             FormFindFieldNote list = OpenList();
-            SelectRow(list, tag + "_b");
+            SelectRow(list, "code", tag + "_b");
 
             FieldNoteViewCommand view = new FieldNoteViewCommand();
             view.Owner = list;
             view.Run();
 
-            FormEditFieldNote edit = Document<FormEditFieldNote>();
+            FormEditFieldNote edit = Document<FormEditFieldNote>(wb);
             Assert.Equal("乙", Find<UCDataItem>(edit, "ucName").Text);
             ClickIfEnabled(edit, "btnEdit");
             Find<UCDataItem>(edit, "ucName").Text = "乙（改）";
@@ -217,7 +121,7 @@ namespace JALNENIA.Tests
         public void NewCommandAddsANoteAndRefusesOneWithoutGroup()
         {
             new FieldNoteNewCommand().Run();
-            FormEditFieldNote edit = Document<FormEditFieldNote>();
+            FormEditFieldNote edit = Document<FormEditFieldNote>(wb);
             ClickIfEnabled(edit, "btnNew");
             Find<UCDataItem>(edit, "ucCode").Text = tag + "_n";
             Find<UCDataItem>(edit, "ucName").Text = "新注释";
@@ -241,7 +145,7 @@ namespace JALNENIA.Tests
             AddNote("_a", "甲", "0");
             AddNote("_b", "乙", "0");
             FormFindFieldNote list = OpenList();
-            SelectRow(list, tag + "_a");
+            SelectRow(list, "code", tag + "_a");
 
             FieldNoteListDelCommand delete = new FieldNoteListDelCommand();
             delete.Owner = list;
@@ -250,7 +154,7 @@ namespace JALNENIA.Tests
             Assert.Contains(messages, m => m.Contains("删除成功"));
             Assert.Null(LoadNote(tag + "_a"));
             Assert.NotNull(LoadNote(tag + "_b"));
-            Assert.Equal(new List<string> { tag + "_b" }, ListedCodes(list));
+            Assert.Equal(new List<string> { tag + "_b" }, Listed(list, "Code", tag));
         }
 
         [Fact]
@@ -325,7 +229,7 @@ namespace JALNENIA.Tests
             command.Run();
 
             // 预览：显示保存的定义，编辑按钮不可用
-            FormEditFindFields view = Document<FormEditFindFields>();
+            FormEditFindFields view = Document<FormEditFindFields>(wb);
             Assert.Equal(tag + "_cmd", Find<UCDataItem>(view, "ucCommandId").Text);
             Assert.Equal("LZ_Field_Note", Find<UCDataItem>(view, "ucTableName").Text);
             Assert.Equal("|code|name|", Find<UCDataItem>(view, "ucFields").Text);

@@ -1,23 +1,21 @@
 using System;
 using System.Data;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AldaRia.Dal;
 using AldaRia.Forms;
 using Base;
-using ICSharpCode.Core;
 using JALNENIA.Forms;
 using JALNENIA.SRV;
 using Xunit;
+using static JALNENIA.Tests.TestSupport;
 
 namespace JALNENIA.Tests
 {
     /// <summary>列表窗口框架（FormFindBase、UCFindBase）的规则，以角色列表为例；测试角色以唯一编码建立，结束时删除。</summary>
     public class FrameworkTests : IDisposable
     {
-        private static readonly string ExeDir = Path.GetDirectoryName(typeof(Workbench).Assembly.Location);
         private readonly string tag = "F" + Guid.NewGuid().ToString("N").Substring(0, 10);
         private readonly Workbench wb;
         private readonly MessageBoxAnswerer boxes;
@@ -25,16 +23,14 @@ namespace JALNENIA.Tests
 
         public FrameworkTests()
         {
-            AddInTree.Load(Path.Combine(ExeDir, "JALNENIA.addin"));
+            LoadAddIn();
             wb = new Workbench();
             wb.Show();
             boxes = new MessageBoxAnswerer();
-            RightManager.RightInfo = new TelveDor();
-            RightManager.RightInfo.Login("admin", "", "");
+            Login("admin");
             for (int i = 1; i <= 3; i++)
                 CommonSrv.ExecuteNonQuery("insert into LZ_Roles (Id, Code, Name, State) values (@id, @id, @id, '0')", new Pair("@id", tag + i));
-            ToolStripMenuItem rights = (ToolStripMenuItem)wb.MainMenuStrip.Items["Rights"];
-            ((ToolStripMenuItem)rights.DropDownItems["Roles"]).DropDownItems["RolesAll"].PerformClick();
+            MainMenuItem(wb, "Rights", "Roles", "RolesAll").PerformClick();
             list = wb.DockPanel.Documents.OfType<FormFindRoles>().Single();
         }
 
@@ -45,15 +41,10 @@ namespace JALNENIA.Tests
             CommonSrv.ExecuteNonQuery("delete from LZ_Roles where Code like @tag", new Pair("@tag", tag + "%"));
         }
 
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
-
         private int Search()
         {
-            Find<UCDataItem>(list, "ucCode").Text = tag;
-            Find<Button>(list, "btnFind").PerformClick();
+            FindSingle<UCDataItem>(list, "ucCode").Text = tag;
+            FindSingle<Button>(list, "btnFind").PerformClick();
             return ((DataTable)list.GridView.DataSource).Rows.Count;
         }
 
@@ -71,7 +62,7 @@ namespace JALNENIA.Tests
             FormEditRoles edit = wb.DockPanel.Documents.OfType<FormEditRoles>().Single();
             Assert.Same(list, edit.Owner);
             Assert.Equal(tag + "2", edit.PK);
-            Assert.Equal(tag + "2", Find<UCDataItem>(edit, "ucName").Text);
+            Assert.Equal(tag + "2", FindSingle<UCDataItem>(edit, "ucName").Text);
         }
 
         [Fact]

@@ -1,18 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using AldaRia.Dal;
 using AldaRia.Forms;
 using Base;
-using ICSharpCode.Core;
 using JALNENIA.DMN;
 using JALNENIA.Forms;
 using JALNENIA.SRV;
-using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
+using static JALNENIA.Tests.TestSupport;
 
 namespace JALNENIA.Tests
 {
@@ -27,108 +25,18 @@ namespace JALNENIA.Tests
 
         protected GrpScreenTests()
         {
-            AddInTree.Load(Path.Combine(Path.GetDirectoryName(typeof(Workbench).Assembly.Location), "JALNENIA.addin"));
-            RightManager.RightInfo = new TelveDor();
-            RightManager.RightInfo.Login("admin", "admin", "admin");
-            wb = new Workbench();
-            wb.WindowState = FormWindowState.Normal;
-            wb.Show();
+            LoadAddIn();
+            Login("admin", "admin", "admin");
+            wb = ShowWorkbench();
         }
 
         public void Dispose()
         {
-            foreach (IDockContent content in new List<IDockContent>(wb.DockPanel.Contents))
-                content.DockHandler.Form.Dispose();
-            wb.Dispose();
+            CloseWorkbench(wb);
             CleanUp();
         }
 
         protected abstract void CleanUp();
-
-        protected static T Find<T>(Control parent, string name) where T : Control
-        {
-            Control[] found = parent.Controls.Find(name, true);
-            Assert.NotEmpty(found);
-            return (T)found[0];
-        }
-
-        protected T Document<T>() where T : DockContent
-        {
-            foreach (IDockContent content in wb.DockPanel.Contents)
-                if (content is T) return (T)content;
-            return null;
-        }
-
-        /// <summary>查询结果中本测试的行在 column 列的值</summary>
-        protected List<string> Listed(FormFindBase list, string column)
-        {
-            List<string> values = new List<string>();
-            foreach (DataRow row in ((DataTable)list.GridView.DataSource).Rows)
-                if (row[column].ToString().StartsWith(tag)) values.Add(row[column].ToString());
-            values.Sort();
-            return values;
-        }
-
-        protected static void SelectRow(FormFindBase list, string column, string value)
-        {
-            DataGridView grid = list.GridView;
-            foreach (DataGridViewRow row in grid.Rows)
-            {
-                if (row.Cells[column].Value.ToString() != value) continue;
-                foreach (DataGridViewCell cell in row.Cells)
-                    if (cell.Visible) { grid.CurrentCell = cell; return; }
-            }
-            throw new InvalidOperationException(value);
-        }
-
-        /// <summary>运行 action；其间弹出的模态窗口交给 onModal，消息框记下文字后按“是/确定”关闭</summary>
-        protected static List<string> RunWithModals(Action action, Action<Form> onModal)
-        {
-            List<string> texts = new List<string>();
-            HashSet<Form> seen = new HashSet<Form>();
-            Timer timer = new Timer();
-            timer.Interval = 200;
-            timer.Tick += delegate
-            {
-                List<Form> forms = new List<Form>();
-                foreach (Form form in Application.OpenForms) forms.Add(form);
-                foreach (Form form in forms)
-                {
-                    if (!form.Modal || !form.Visible || seen.Contains(form)) continue;
-                    seen.Add(form);
-                    if (form.GetType().Name == "MessageBoxForm")
-                    {
-                        // Mono 的消息框把提示文字放在私有字段 msgbox_text 中
-                        FieldInfo field = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                        string text = field == null ? form.Text : (string)field.GetValue(form);
-                        texts.Add(text);
-                        form.DialogResult = text.Contains("确定要删除") ? DialogResult.Yes : DialogResult.OK;
-                    }
-                    else if (onModal != null)
-                    {
-                        onModal(form);
-                    }
-                }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
-            return texts;
-        }
-
-        protected static void Click(Control parent, string buttonName)
-        {
-            Button button = Find<Button>(parent, buttonName);
-            Assert.True(button.Enabled, buttonName);
-            button.PerformClick();
-        }
 
         /// <summary>像用户一样单击选择链接（链接须可用）</summary>
         protected static void ClickLink(UCDataLink link)
@@ -145,8 +53,7 @@ namespace JALNENIA.Tests
 
         protected static DataRow LoadRow(string sql, string value)
         {
-            DataTable t = CommonSrv.ExecuteQuery(sql, new Pair("@v", value));
-            return t.Rows.Count == 0 ? null : t.Rows[0];
+            return FirstRow(sql, new Pair("@v", value));
         }
     }
 
@@ -198,7 +105,7 @@ namespace JALNENIA.Tests
         private FormFindGroups OpenList()
         {
             new GroupsAllCommand().Run();
-            FormFindGroups list = Document<FormFindGroups>();
+            FormFindGroups list = Document<FormFindGroups>(wb);
             Find<UCDataItem>(list, "ucCode").Text = tag;
             list.UpdateData();
             return list;
@@ -210,7 +117,7 @@ namespace JALNENIA.Tests
             GroupsViewCommand view = new GroupsViewCommand();
             view.Owner = list;
             view.Run();
-            return Document<FormEditGroups>();
+            return Document<FormEditGroups>(wb);
         }
 
         [Fact]
@@ -221,11 +128,11 @@ namespace JALNENIA.Tests
 
             FormFindGroups list = OpenList();
             Assert.Equal("LZ_Groups", list.FindName);
-            Assert.Equal(new List<string> { tag + "_a", tag + "_b" }, Listed(list, "code"));
+            Assert.Equal(new List<string> { tag + "_a", tag + "_b" }, Listed(list, "code", tag));
 
             Find<UCDataItem>(list, "ucName").Text = "组乙";
             list.UpdateData();
-            Assert.Equal(new List<string> { tag + "_b" }, Listed(list, "code"));
+            Assert.Equal(new List<string> { tag + "_b" }, Listed(list, "code", tag));
         }
 
         [Fact]
@@ -265,7 +172,7 @@ namespace JALNENIA.Tests
         public void NewCommandAddsAGroupAndRefusesOneWithoutCode()
         {
             new GroupsNewCommand().Run();
-            FormEditGroups edit = Document<FormEditGroups>();
+            FormEditGroups edit = Document<FormEditGroups>(wb);
             Find<UCDataItem>(edit, "ucName").Text = "新分组";
 
             List<string> messages = Save(edit);
@@ -305,7 +212,7 @@ namespace JALNENIA.Tests
             messages = RunWithModals(() => Click(edit, "btnDel"), null);
             Assert.Contains(messages, m => m.Contains("删除数据成功"));
             Assert.Null(LoadRow("select * from LZ_Groups where Id = @v", a));
-            Assert.Equal(new List<string> { tag + "_b" }, Listed(list, "code"));
+            Assert.Equal(new List<string> { tag + "_b" }, Listed(list, "code", tag));
         }
     }
 
@@ -333,7 +240,7 @@ namespace JALNENIA.Tests
         private FormFindResources OpenList()
         {
             new ResourcesAllCommand().Run();
-            FormFindResources list = Document<FormFindResources>();
+            FormFindResources list = Document<FormFindResources>(wb);
             Find<UCDataItem>(list, "ucCode").Text = tag;
             list.UpdateData();
             return list;
@@ -354,11 +261,11 @@ namespace JALNENIA.Tests
             AddResource("_b", "模块乙", 1, "1");
 
             FormFindResources list = OpenList();
-            Assert.Equal(new List<string> { tag + "_a", tag + "_b" }, Listed(list, "code"));
+            Assert.Equal(new List<string> { tag + "_a", tag + "_b" }, Listed(list, "code", tag));
             new ResourcesWshCommand().Run();
-            Assert.Equal(new List<string> { tag + "_a" }, Listed(list, "code"));
+            Assert.Equal(new List<string> { tag + "_a" }, Listed(list, "code", tag));
             new ResourcesYshCommand().Run();
-            Assert.Equal(new List<string> { tag + "_b" }, Listed(list, "code"));
+            Assert.Equal(new List<string> { tag + "_b" }, Listed(list, "code", tag));
         }
 
         [Fact]
@@ -372,7 +279,7 @@ namespace JALNENIA.Tests
             view.Owner = list;
             view.Run();
 
-            FormEditResources edit = Document<FormEditResources>();
+            FormEditResources edit = Document<FormEditResources>(wb);
             Dictionary<string, CheckBox> boxes = OperateBoxes(edit);
             // 操作复选框来自字典 LZ权限操作
             foreach (DataRow op in ConfigHelper.LoadDictionary("LZ权限操作").Rows)
@@ -397,7 +304,7 @@ namespace JALNENIA.Tests
             ResourcesNewCommandList fromList = new ResourcesNewCommandList();
             fromList.Owner = list;
             fromList.Run();
-            FormEditResources edit = Document<FormEditResources>();
+            FormEditResources edit = Document<FormEditResources>(wb);
             Assert.Equal("上级模块", Find<UCDataLink>(edit, "ucParentName").Text);
             Find<UCDataItem>(edit, "ucCode").Text = tag + "_c";
             // 名称必填：没有填时不保存
@@ -435,14 +342,14 @@ namespace JALNENIA.Tests
 
             Assert.Contains(messages, m => m.Contains("删除成功"));
             Assert.Null(LoadRow("select * from LZ_Resources where Id = @v", a));
-            Assert.Equal(new List<string> { tag + "_b" }, Listed(list, "code"));
+            Assert.Equal(new List<string> { tag + "_b" }, Listed(list, "code", tag));
         }
 
         [Fact]
         public void RightOperateCommandsListAndShowOnlyTheOperationCodes()
         {
             new RightOperateMgrCommand().Run();
-            FormFindDictionary list = Document<FormFindDictionary>();
+            FormFindDictionary list = Document<FormFindDictionary>(wb);
             Assert.Equal("权限操作管理", list.Title);
             DataTable rows = (DataTable)list.GridView.DataSource;
             Assert.True(rows.Rows.Count >= 7);
@@ -453,7 +360,7 @@ namespace JALNENIA.Tests
             SelectRow(list, "code", "TELVEDOR_0002");
             list.ViewCommand.Owner = list;
             list.ViewCommand.Run();
-            FormEditDictionary edit = Document<FormEditDictionary>();
+            FormEditDictionary edit = Document<FormEditDictionary>(wb);
             Assert.Equal("权限操作信息", edit.Title);
             Assert.Equal("添加", Find<UCDataItem>(edit, "ucName").Text);
             Assert.False(Find<LinkLabel>(Find<UCDataLink>(edit, "ucParentName"), "lnkData").Enabled);
@@ -500,7 +407,7 @@ namespace JALNENIA.Tests
         private FormFindDictionary OpenList()
         {
             new DictionaryAllCommand().Run();
-            FormFindDictionary list = Document<FormFindDictionary>();
+            FormFindDictionary list = Document<FormFindDictionary>(wb);
             Find<UCDataItem>(list, "ucParentCode").Text = tag;
             list.UpdateData();
             return list;
@@ -512,7 +419,7 @@ namespace JALNENIA.Tests
             DictionaryViewCommand view = new DictionaryViewCommand();
             view.Owner = list;
             view.Run();
-            return Document<FormEditDictionary>();
+            return Document<FormEditDictionary>(wb);
         }
 
         [Fact]
@@ -523,11 +430,11 @@ namespace JALNENIA.Tests
             AddEntry("_b", "乙", "B", 2, "_0", "1");
 
             FormFindDictionary list = OpenList();
-            Assert.Equal(new List<string> { tag + "_a", tag + "_b" }, Listed(list, "code"));
+            Assert.Equal(new List<string> { tag + "_a", tag + "_b" }, Listed(list, "code", tag));
             new DictionaryWshCommand().Run();
-            Assert.Equal(new List<string> { tag + "_a" }, Listed(list, "code"));
+            Assert.Equal(new List<string> { tag + "_a" }, Listed(list, "code", tag));
             new DictionaryYshCommand().Run();
-            Assert.Equal(new List<string> { tag + "_b" }, Listed(list, "code"));
+            Assert.Equal(new List<string> { tag + "_b" }, Listed(list, "code", tag));
         }
 
         [Fact]
@@ -563,7 +470,7 @@ namespace JALNENIA.Tests
             DictionaryNewCommandList fromList = new DictionaryNewCommandList();
             fromList.Owner = list;
             fromList.Run();
-            FormEditDictionary edit = Document<FormEditDictionary>();
+            FormEditDictionary edit = Document<FormEditDictionary>(wb);
             Assert.Equal(tag + "_0", Find<UCDataItem>(edit, "ucParentCode").Text);
             Assert.Equal(tag + "类别", Find<UCDataLink>(edit, "ucParentName").Text);
             Find<UCDataItem>(edit, "ucCode").Text = tag + "_a";
@@ -608,7 +515,7 @@ namespace JALNENIA.Tests
 
             Assert.Contains(messages, m => m.Contains("删除成功"));
             Assert.Null(Load("_a"));
-            Assert.Equal(new List<string> { tag + "_b" }, Listed(list, "code"));
+            Assert.Equal(new List<string> { tag + "_b" }, Listed(list, "code", tag));
         }
 
         [Fact]

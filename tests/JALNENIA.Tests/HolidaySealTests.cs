@@ -6,17 +6,16 @@ using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using AldaRia.Dal;
 using AldaRia.Rights.Forms.History;
 using Base;
 using BL.DMN;
-using ICSharpCode.Core;
 using JALNENIA.Forms;
 using JALNENIA.SRV;
 using Xunit;
+using static JALNENIA.Tests.TestSupport;
 
 namespace JALNENIA.Tests
 {
@@ -30,12 +29,11 @@ namespace JALNENIA.Tests
         {
             timer.Tick += delegate
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                foreach (Form f in OpenForms())
                 {
                     if (f.GetType().Name != "MessageBoxForm")
                         continue;
-                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    Texts.Add(text == null ? f.Text : (string)text.GetValue(f));
+                    Texts.Add(MessageBoxText(f));
                     f.Close();
                 }
             };
@@ -52,7 +50,6 @@ namespace JALNENIA.Tests
     /// <summary>节假日管理、公章备案上传与审核；测试数据以唯一编号建立，结束时删除。</summary>
     public class HolidaySealTests : IDisposable
     {
-        private static readonly string ExeDir = Path.GetDirectoryName(typeof(Workbench).Assembly.Location);
         private readonly string tag = "H" + Guid.NewGuid().ToString("N").Substring(0, 10);
         private readonly List<string> files = new List<string>();
         private readonly Workbench wb;
@@ -60,7 +57,7 @@ namespace JALNENIA.Tests
 
         public HolidaySealTests()
         {
-            AddInTree.Load(Path.Combine(ExeDir, "JALNENIA.addin"));
+            LoadAddIn();
             wb = new Workbench();
             wb.Show();
             closer = new MessageBoxCloser();
@@ -77,13 +74,6 @@ namespace JALNENIA.Tests
             CommonSrv.ExecuteNonQuery("delete from LZ_Log where Loginid like @tag", new Pair("@tag", tag + "%"));
             foreach (string f in files)
                 File.Delete(f);
-        }
-
-        /// <summary>以指定用户登录（TelveDor 从 lz_user_vres 读其模块权限）</summary>
-        private static void Login(string userId)
-        {
-            RightManager.RightInfo = new TelveDor();
-            RightManager.RightInfo.Login(userId, "", "");
         }
 
         /// <summary>模态窗口出现后在测试线程的消息循环中对其执行 action，然后关闭它</summary>
@@ -112,12 +102,7 @@ namespace JALNENIA.Tests
         /// <summary>点击主菜单“系统管理”下的菜单项</summary>
         private void ClickSystemMenu(string id)
         {
-            ((ToolStripMenuItem)wb.MainMenuStrip.Items["System"]).DropDownItems[id].PerformClick();
-        }
-
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
+            MainMenuItem(wb, "System", id).PerformClick();
         }
 
         private static DataGridViewRow RowOf(DataGridView grid, string column, string value)
@@ -166,14 +151,14 @@ namespace JALNENIA.Tests
             Login("admin");
             ClickSystemMenu("JJRGL");
             HistorySetting form = wb.DockPanel.Documents.OfType<HistorySetting>().Single();
-            DataGridView grid = Find<DataGridView>(form, "gvRecord");
+            DataGridView grid = FindSingle<DataGridView>(form, "gvRecord");
 
-            Find<DateTimePicker>(form, "PubDate").Value = new DateTime(year, 10, 1);
-            Find<TextBox>(form, "txtRemark").Text = tag + "国庆";
-            Find<Button>(form, "btnAdd").PerformClick();
-            Find<DateTimePicker>(form, "PubDate").Value = new DateTime(year, 10, 2);
-            Find<TextBox>(form, "txtRemark").Text = tag + "国庆二";
-            Find<Button>(form, "btnAdd").PerformClick();
+            FindSingle<DateTimePicker>(form, "PubDate").Value = new DateTime(year, 10, 1);
+            FindSingle<TextBox>(form, "txtRemark").Text = tag + "国庆";
+            FindSingle<Button>(form, "btnAdd").PerformClick();
+            FindSingle<DateTimePicker>(form, "PubDate").Value = new DateTime(year, 10, 2);
+            FindSingle<TextBox>(form, "txtRemark").Text = tag + "国庆二";
+            FindSingle<Button>(form, "btnAdd").PerformClick();
 
             DataTable first = Holidays(tag + "国庆");
             Assert.Single(first.Rows);
@@ -186,7 +171,7 @@ namespace JALNENIA.Tests
             Assert.NotNull(RowOf(grid, "备注", tag + "国庆二"));
 
             grid.CurrentCell = row.Cells[0];
-            Find<Button>(form, "btnDel").PerformClick();
+            FindSingle<Button>(form, "btnDel").PerformClick();
 
             Assert.Empty(Holidays(tag + "国庆").Rows);
             Assert.Single(Holidays(tag + "国庆二").Rows);
@@ -207,7 +192,7 @@ namespace JALNENIA.Tests
                 HistorySetting form = new HistorySetting();
                 form.ShowDoc();
                 CommonSrv.ExecuteNonQuery("delete from HolidaySetting");
-                Find<Button>(form, "btnAdd20").PerformClick();
+                FindSingle<Button>(form, "btnAdd20").PerformClick();
 
                 DataTable all = CommonSrv.ExecuteQuery("select * from HolidaySetting");
                 List<DateTime> dates = new List<DateTime>();
@@ -232,13 +217,13 @@ namespace JALNENIA.Tests
                 Assert.Equal(expected, dates.OrderBy(d => d).ToList());
 
                 // 列表只列今年的记录
-                DataGridView grid = Find<DataGridView>(form, "gvRecord");
+                DataGridView grid = FindSingle<DataGridView>(form, "gvRecord");
                 int shown = grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow);
                 Assert.Equal(dates.Count(d => d.Year == year), shown);
                 Assert.True(grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
                     .All(r => year.ToString().Equals(r.Cells["年"].Value)));
 
-                Find<Button>(form, "button2").PerformClick();
+                FindSingle<Button>(form, "button2").PerformClick();
                 Assert.Equal(0, CommonSrv.ExecuteScalarInt("select count(*) from HolidaySetting"));
                 Assert.Equal(0, grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
                 Assert.Equal(new[] { "添加成功！", "删除成功！" }, closer.Texts);
@@ -264,13 +249,13 @@ namespace JALNENIA.Tests
             {
                 qybh = form.Qybh;
                 // 未选文件就上传：什么也不做
-                Find<Button>(form, "btnDo").PerformClick();
+                FindSingle<Button>(form, "btnDo").PerformClick();
                 beforeUpload = new DLTZBLL().CheckDLTZPic(user);
                 beforeTexts = closer.Texts.ToList();
 
-                Find<TextBox>(form, "txtpath").Text = gif;
-                Find<Button>(form, "btnDo").PerformClick();
-                shown = Find<PictureBox>(form, "picboxShow").Image.Size;
+                FindSingle<TextBox>(form, "txtpath").Text = gif;
+                FindSingle<Button>(form, "btnDo").PerformClick();
+                shown = FindSingle<PictureBox>(form, "picboxShow").Image.Size;
             });
             ClickSystemMenu("Gzba");
 
@@ -286,7 +271,7 @@ namespace JALNENIA.Tests
 
             // 再次打开时显示已备案的图片
             FormGzbaSC again = new FormGzbaSC(user);
-            Assert.Equal(new Size(40, 40), Find<PictureBox>(again, "picboxShow").Image.Size);
+            Assert.Equal(new Size(40, 40), FindSingle<PictureBox>(again, "picboxShow").Image.Size);
             again.Dispose();
         }
 
@@ -297,8 +282,8 @@ namespace JALNENIA.Tests
             CommonSrv.ExecuteNonQuery("insert into LZ_Users (Id, Code, Name, State) values (@id, @id, '无企业', '1')", new Pair("@id", user));
             FormGzbaSC form = new FormGzbaSC(user);
             form.Show();
-            Find<TextBox>(form, "txtpath").Text = Gif(Color.Blue, 20);
-            Find<Button>(form, "btnDo").PerformClick();
+            FindSingle<TextBox>(form, "txtpath").Text = Gif(Color.Blue, 20);
+            FindSingle<Button>(form, "btnDo").PerformClick();
 
             Assert.Equal("", form.Qybh);
             Assert.Empty(closer.Texts);
@@ -338,17 +323,17 @@ namespace JALNENIA.Tests
             string[] after = null;
             WhenShown<FormGzbaSH>(form =>
             {
-                DataGridView grid = Find<DataGridView>(form, "gvRecord");
+                DataGridView grid = FindSingle<DataGridView>(form, "gvRecord");
                 DataGridViewRow rowA = RowOf(grid, "企业编号", a);
                 DataGridViewRow rowB = RowOf(grid, "企业编号", b);
                 listed = new[] { rowA.Cells["企业名称"].Value, rowA.Cells["上传人"].Value, rowB.Cells["审核状态"].Value };
 
                 grid.CurrentCell = rowB.Cells[0];
-                imageB = Find<PictureBox>(form, "picboxShow").Image.Size;
-                Find<Button>(form, "btnNoPass").PerformClick();
+                imageB = FindSingle<PictureBox>(form, "picboxShow").Image.Size;
+                FindSingle<Button>(form, "btnNoPass").PerformClick();
                 grid.CurrentCell = RowOf(grid, "企业编号", a).Cells[0];
-                imageA = Find<PictureBox>(form, "picboxShow").Image.Size;
-                Find<Button>(form, "btnPass").PerformClick();
+                imageA = FindSingle<PictureBox>(form, "picboxShow").Image.Size;
+                FindSingle<Button>(form, "btnPass").PerformClick();
                 after = new[] { (string)RowOf(grid, "企业编号", a).Cells["审核状态"].Value,
                     (string)RowOf(grid, "企业编号", b).Cells["审核状态"].Value };
             });
@@ -373,9 +358,9 @@ namespace JALNENIA.Tests
 
             FormGzbaSH form = new FormGzbaSH();
             form.ShowDoc();
-            DataGridView grid = Find<DataGridView>(form, "gvRecord");
+            DataGridView grid = FindSingle<DataGridView>(form, "gvRecord");
             grid.CurrentCell = RowOf(grid, "企业编号", a).Cells[0];
-            Find<Button>(form, "btnPass").PerformClick();
+            FindSingle<Button>(form, "btnPass").PerformClick();
 
             Assert.Equal("0", State(a));
             Assert.Equal(new[] { "您没有该模块的权限" }, closer.Texts);

@@ -4,11 +4,10 @@ using System.IO;
 using System.Windows.Forms;
 using AldaRia.Dal;
 using Base;
-using ICSharpCode.Core;
 using JALNENIA.Forms;
 using JALNENIA.SRV;
-using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
+using static JALNENIA.Tests.TestSupport;
 
 namespace JALNENIA.Tests
 {
@@ -23,18 +22,14 @@ namespace JALNENIA.Tests
 
         public LoginTests()
         {
-            AddInTree.Load(Path.Combine(Path.GetDirectoryName(typeof(Workbench).Assembly.Location), "JALNENIA.addin"));
+            LoadAddIn();
             RightManager.RightInfo = new TelveDor();
-            wb = new Workbench();
-            wb.WindowState = FormWindowState.Normal;
-            wb.Show();
+            wb = ShowWorkbench();
         }
 
         public void Dispose()
         {
-            foreach (IDockContent content in new List<IDockContent>(wb.DockPanel.Contents))
-                content.DockHandler.Form.Dispose();
-            wb.Dispose();
+            CloseWorkbench(wb);
             CommonSrv.ExecuteNonQuery("delete from LZ_User_Role where User_Id like @p", new Pair("@p", tag + "%"));
             CommonSrv.ExecuteNonQuery("delete from LZ_User_VRes where User_Id like @p", new Pair("@p", tag + "%"));
             CommonSrv.ExecuteNonQuery("delete from LZ_Users where Id like @p", new Pair("@p", tag + "%"));
@@ -53,31 +48,16 @@ namespace JALNENIA.Tests
             CommonSrv.ExecuteNonQuery(
                 "insert into LZ_Users (Id, Code, Name, Password, CName, Type, Disabled, State) values (@id, @id, '办事员', @pwd, '办事员', '', '否', '1')",
                 new Pair("@id", code), new Pair("@pwd", SRVUsers.EncryptPwd("pw")));
-            CommonSrv.ExecuteNonQuery("insert into LZ_User_Role (Role_Id, User_Id) values (@r, @u)", new Pair("@r", role), new Pair("@u", code));
+            AddRoleMember(role, code);
             return code;
-        }
-
-        private ToolStripItem MenuItem(string area, params string[] ids)
-        {
-            ToolStripMenuItem item = (ToolStripMenuItem)wb.MainMenuStrip.Items[area];
-            for (int i = 0; i < ids.Length - 1; i++)
-                item = (ToolStripMenuItem)item.DropDownItems[ids[i]];
-            return item.DropDownItems[ids[ids.Length - 1]];
-        }
-
-        private T Document<T>() where T : DockContent
-        {
-            foreach (IDockContent content in wb.DockPanel.Contents)
-                if (content is T) return (T)content;
-            return null;
         }
 
         /// <summary>在登录窗口中输入帐号、密码并按“登录”，返回弹出的提示和窗口结果</summary>
         private static List<string> TryLogin(FormLogin form, string userId, string password)
         {
-            UsersUi.Find<TextBox>(form, "txtUserId").Text = userId;
-            UsersUi.Find<TextBox>(form, "txtPassword").Text = password;
-            return UsersUi.RunWithModals(() => UsersUi.Click(form, "btnOk"), null);
+            Find<TextBox>(form, "txtUserId").Text = userId;
+            Find<TextBox>(form, "txtPassword").Text = password;
+            return UsersUi.RunWithModals(() => Click(form, "btnOk"), null);
         }
 
         [Fact]
@@ -86,9 +66,9 @@ namespace JALNENIA.Tests
             bool loggedIn = false;
             UsersUi.RunWithModals(() => loggedIn = wb.Login(), form =>
             {
-                UsersUi.Find<TextBox>(form, "txtUserId").Text = "admin";
-                UsersUi.Find<TextBox>(form, "txtPassword").Text = "admin";
-                UsersUi.Click(form, "btnOk");
+                Find<TextBox>(form, "txtUserId").Text = "admin";
+                Find<TextBox>(form, "txtPassword").Text = "admin";
+                Click(form, "btnOk");
             });
 
             Assert.True(loggedIn);
@@ -115,12 +95,12 @@ namespace JALNENIA.Tests
             string clerk = AddClerk();
             RightManager.RightInfo.Login(clerk, clerk, "pw");
 
-            List<string> messages = UsersUi.RunWithModals(() => MenuItem("Rights", "Roles", "RolesAll").PerformClick(), null);
+            List<string> messages = UsersUi.RunWithModals(() => MainMenuItem(wb, "Rights", "Roles", "RolesAll").PerformClick(), null);
             Assert.Contains("您没有该模块的权限", messages);
-            Assert.Null(Document<FormFindRoles>());
+            Assert.Null(Document<FormFindRoles>(wb));
 
-            MenuItem("Rights", "Users").PerformClick();
-            Assert.NotNull(Document<FormFindUsers>());
+            MainMenuItem(wb, "Rights", "Users").PerformClick();
+            Assert.NotNull(Document<FormFindUsers>(wb));
             Assert.NotEqual("", wb.RightInfo.HasRight("系统管理_用户管理", "用户管理", "2", "添加"));
         }
 
@@ -131,14 +111,14 @@ namespace JALNENIA.Tests
             RightManager.RightInfo.Login(clerk, clerk, "pw");
             List<string> messages = new List<string>();
 
-            messages.AddRange(UsersUi.RunWithModals(() => MenuItem("System", "ChangePass").PerformClick(), form =>
+            messages.AddRange(UsersUi.RunWithModals(() => MainMenuItem(wb, "System", "ChangePass").PerformClick(), form =>
             {
-                UsersUi.Find<TextBox>(form, "txtOldPass").Text = "wrong";
-                UsersUi.Find<TextBox>(form, "txtNewPass1").Text = "pw2";
-                UsersUi.Find<TextBox>(form, "txtNewPass2").Text = "pw2";
-                UsersUi.Click(form, "btnOk");
-                UsersUi.Find<TextBox>(form, "txtOldPass").Text = "pw";
-                UsersUi.Click(form, "btnOk");
+                Find<TextBox>(form, "txtOldPass").Text = "wrong";
+                Find<TextBox>(form, "txtNewPass1").Text = "pw2";
+                Find<TextBox>(form, "txtNewPass2").Text = "pw2";
+                Click(form, "btnOk");
+                Find<TextBox>(form, "txtOldPass").Text = "pw";
+                Click(form, "btnOk");
             }));
 
             Assert.Contains("原密码输入错误！", messages);
@@ -256,7 +236,7 @@ static class SettingsDriver
         [Fact]
         public void ExceptionTestCommandThrowsItsMessage()
         {
-            Exception e = Assert.Throws<Exception>(() => MenuItem("System", "ExceptionTest").PerformClick());
+            Exception e = Assert.Throws<Exception>(() => MainMenuItem(wb, "System", "ExceptionTest").PerformClick());
             Assert.Equal("异常测试命令！", e.Message);
         }
     }

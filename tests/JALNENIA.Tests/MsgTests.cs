@@ -1,17 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using AldaRia.Dal;
 using AldaRia.Forms;
 using Base;
-using ICSharpCode.Core;
 using JALNENIA.Forms;
 using JALNENIA.SRV;
-using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
+using static JALNENIA.Tests.TestSupport;
 
 namespace JALNENIA.Tests
 {
@@ -44,7 +42,7 @@ namespace JALNENIA.Tests
                 Exec("insert into lz_user_role (role_id, user_id) values (@r, @u)", new Pair("@r", tag), new Pair("@u", user[0]));
                 Exec("insert into lz_user_group (user_id, group_id) values (@u, @g)", new Pair("@u", user[0]), new Pair("@g", tag));
             }
-            AddInTree.Load(Path.Combine(Path.GetDirectoryName(typeof(Workbench).Assembly.Location), "JALNENIA.addin"));
+            LoadAddIn();
         }
 
         public void Dispose()
@@ -64,28 +62,18 @@ namespace JALNENIA.Tests
 
         #region 工具
 
-        private static void Exec(string sql, params Pair[] pairs)
-        {
-            CommonSrv.ExecuteNonQuery(sql, pairs);
-        }
-
         /// <summary>以 userId 登录并打开主窗口</summary>
         private void LoginAs(string userId)
         {
             CloseWorkbench();
-            RightManager.RightInfo = new TelveDor();
-            RightManager.RightInfo.Login(userId, userId, "");
-            wb = new Workbench();
-            wb.WindowState = FormWindowState.Normal;
-            wb.Show();
+            Login(userId);
+            wb = ShowWorkbench();
         }
 
         private void CloseWorkbench()
         {
             if (wb == null) return;
-            foreach (IDockContent content in new List<IDockContent>(wb.DockPanel.Contents))
-                content.DockHandler.Form.Dispose();
-            wb.Dispose();
+            TestSupport.CloseWorkbench(wb);
             wb = null;
         }
 
@@ -102,20 +90,6 @@ namespace JALNENIA.Tests
             return CommonSrv.ExecuteQuery("select * from bllmessages where receiver = @r order by content", new Pair("@r", receiver));
         }
 
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            Control[] found = parent.Controls.Find(name, true);
-            Assert.NotEmpty(found);
-            return (T)found[0];
-        }
-
-        private T Document<T>() where T : DockContent
-        {
-            foreach (IDockContent content in wb.DockPanel.Contents)
-                if (content is T && !((T)content).IsDisposed) return (T)content;
-            return null;
-        }
-
         /// <summary>收件列表中各行的内容</summary>
         private static List<string> Listed(FormFindBase list)
         {
@@ -124,17 +98,6 @@ namespace JALNENIA.Tests
             foreach (DataRow row in t.Rows) contents.Add(row["content"].ToString());
             contents.Sort();
             return contents;
-        }
-
-        private static void SelectRow(FormFindBase list, string content)
-        {
-            foreach (DataGridViewRow row in list.GridView.Rows)
-            {
-                if (row.Cells["content"].Value.ToString() != content) continue;
-                foreach (DataGridViewCell cell in row.Cells)
-                    if (cell.Visible) { list.GridView.CurrentCell = cell; return; }
-            }
-            throw new InvalidOperationException(content);
         }
 
         /// <summary>
@@ -146,23 +109,14 @@ namespace JALNENIA.Tests
             List<string> texts = new List<string>();
             List<Form> handled = new List<Form>();
             Exception failure = null;
-            Timer timer = new Timer();
-            timer.Interval = 150;
-            timer.Tick += delegate
+            RunWithTimer(action, 150, delegate
             {
-                List<Form> forms = new List<Form>();
-                foreach (Form f in Application.OpenForms) forms.Add(f);
-                foreach (Form form in forms)
+                foreach (Form form in OpenForms())
                 {
-                    if (!form.Modal || !form.Visible || handled.Contains(form)) continue;
-                    handled.Add(form);
+                    if (!IsNewModal(form, handled)) continue;
                     if (form.GetType().Name.Contains("MessageBox"))
                     {
-                        // Mono 的消息框把文字存在私有字段 msgbox_text 中
-                        FieldInfo field = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                        string text = field == null ? form.Text : (string)field.GetValue(form);
-                        texts.Add(text);
-                        form.DialogResult = text.Contains("确定要删除") ? DialogResult.Yes : DialogResult.OK;
+                        texts.Add(AnswerMessageBox(form));
                     }
                     else if (onModal != null)
                     {
@@ -175,17 +129,7 @@ namespace JALNENIA.Tests
                         });
                     }
                 }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
+            });
             if (failure != null) throw failure;
             return texts;
         }
@@ -251,7 +195,7 @@ namespace JALNENIA.Tests
             LoginAs(userB);
 
             new BLLMessagesAllCommand().Run();
-            FormFindBLLMessages list = Document<FormFindBLLMessages>();
+            FormFindBLLMessages list = Document<FormFindBLLMessages>(wb);
             Assert.Equal(new List<string> { "第一条" }, Listed(list));
             Assert.Equal("发送时间", list.GridView.Columns[9].HeaderText);
             Assert.False(list.GridView.Columns[5].Visible);
@@ -273,14 +217,14 @@ namespace JALNENIA.Tests
             Send(userA, userB, "第二条");
             LoginAs(userB);
             new BLLMessagesAllCommand().Run();
-            FormFindBLLMessages list = Document<FormFindBLLMessages>();
-            SelectRow(list, "第二条");
+            FormFindBLLMessages list = Document<FormFindBLLMessages>(wb);
+            SelectRow(list, "content", "第二条");
 
             BLLMessagesViewCommand view = new BLLMessagesViewCommand();
             view.Owner = list;
             view.Run();
 
-            FormEditBLLMessages edit = Document<FormEditBLLMessages>();
+            FormEditBLLMessages edit = Document<FormEditBLLMessages>(wb);
             Assert.Equal("第二条", Find<UCDataMemo>(edit, "ucContent").Text);
             Assert.Equal(nameA, Find<UCDataItem>(edit, "ucSender").Text);
             Assert.Equal(nameB, Find<UCDataItem>(edit, "ucReceiver").Text);
@@ -299,12 +243,12 @@ namespace JALNENIA.Tests
             Send(userA, userB, "请回复");
             LoginAs(userB);
             new BLLMessagesAllCommand().Run();
-            FormFindBLLMessages list = Document<FormFindBLLMessages>();
-            SelectRow(list, "请回复");
+            FormFindBLLMessages list = Document<FormFindBLLMessages>(wb);
+            SelectRow(list, "content", "请回复");
             BLLMessagesViewCommand view = new BLLMessagesViewCommand();
             view.Owner = list;
             view.Run();
-            FormEditBLLMessages edit = Document<FormEditBLLMessages>();
+            FormEditBLLMessages edit = Document<FormEditBLLMessages>(wb);
 
             List<string> recipients = new List<string>();
             WithModals(delegate { Find<Button>(edit, "btnReplay").PerformClick(); }, delegate (Form form)
@@ -328,12 +272,12 @@ namespace JALNENIA.Tests
             Send(userA, userB, "留下的");
             LoginAs(userB);
             new BLLMessagesAllCommand().Run();
-            FormFindBLLMessages list = Document<FormFindBLLMessages>();
-            SelectRow(list, "要删除的");
+            FormFindBLLMessages list = Document<FormFindBLLMessages>(wb);
+            SelectRow(list, "content", "要删除的");
             BLLMessagesViewCommand view = new BLLMessagesViewCommand();
             view.Owner = list;
             view.Run();
-            FormEditBLLMessages edit = Document<FormEditBLLMessages>();
+            FormEditBLLMessages edit = Document<FormEditBLLMessages>(wb);
 
             List<string> texts = WithModals(delegate { Find<Button>(edit, "btnDel").PerformClick(); }, null);
 
@@ -363,7 +307,7 @@ namespace JALNENIA.Tests
                 if (i.Text == "短消息") item = i;
             item.PerformClick();
 
-            FormEditBLLMessages edit = Document<FormEditBLLMessages>();
+            FormEditBLLMessages edit = Document<FormEditBLLMessages>(wb);
             Assert.NotNull(edit);
             Assert.Equal(tag, edit.FK);
             Assert.NotEqual("", edit.PK);
@@ -406,14 +350,13 @@ namespace JALNENIA.Tests
             Send(userA, userB, "未授权");
             LoginAs(userB);
             new BLLMessagesAllCommand().Run();
-            FormFindBLLMessages list = Document<FormFindBLLMessages>();
-            SelectRow(list, "未授权");
+            FormFindBLLMessages list = Document<FormFindBLLMessages>(wb);
+            SelectRow(list, "content", "未授权");
             // 收回角色的“收件(待处理)”模块，重新登录时重算用户权限
             Exec("delete from lz_role_res where role_id = @r and res_id in (select id from lz_resources where code = '我的文件夹_收件(待处理)')",
                 new Pair("@r", tag));
             Exec("update lz_users set needcalres = '1' where id = @u", new Pair("@u", userB));
-            RightManager.RightInfo = new TelveDor();
-            RightManager.RightInfo.Login(userB, userB, "");
+            Login(userB);
 
             BLLMessagesViewCommand view = new BLLMessagesViewCommand();
             view.Owner = list;
@@ -431,7 +374,7 @@ namespace JALNENIA.Tests
             Send(userB, userA, "关于开会的回复");
             LoginAs(userB);
             new BLLMessagesAllCommand().Run();
-            FormFindBLLMessages list = Document<FormFindBLLMessages>();
+            FormFindBLLMessages list = Document<FormFindBLLMessages>(wb);
 
             Find<UCDataItem>(list, "ucContent").Text = "开会";
             list.UpdateData();

@@ -1,19 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using AldaRia.Dal;
 using AldaRia.Forms;
 using Base;
-using ICSharpCode.Core;
 using JALNENIA.DMN;
 using JALNENIA.Forms;
 using JALNENIA.SRV;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
+using static JALNENIA.Tests.TestSupport;
 
 namespace JALNENIA.Tests
 {
@@ -31,12 +29,11 @@ namespace JALNENIA.Tests
             {
                 timer.Tick += delegate
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    foreach (Form f in OpenForms())
                     {
                         if (f.GetType().Name != "MessageBoxForm")
                             continue;
-                        FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                        Texts.Add(text == null ? f.Text : (string)text.GetValue(f));
+                        Texts.Add(MessageBoxText(f));
                         // Mono 的提示框按钮不带 DialogResult：直接给出“是”或“确定”
                         bool yesNo = f.Controls.OfType<Button>().Any(b => b.Text == "Yes");
                         f.DialogResult = yesNo ? DialogResult.Yes : DialogResult.OK;
@@ -52,7 +49,6 @@ namespace JALNENIA.Tests
             }
         }
 
-        private static readonly string ExeDir = Path.GetDirectoryName(typeof(Workbench).Assembly.Location);
         private readonly string tag = "O" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly int rightBase = new Random().Next(100000, 900000) * 10;
         private readonly Workbench wb;
@@ -60,9 +56,8 @@ namespace JALNENIA.Tests
 
         public OldScreensTests()
         {
-            AddInTree.Load(Path.Combine(ExeDir, "JALNENIA.addin"));
-            RightManager.RightInfo = new TelveDor();
-            RightManager.RightInfo.Login("admin", "", "admin");
+            LoadAddIn();
+            Login("admin", "", "admin");
             wb = new Workbench();
             wb.Show();
             answer = new Answerer();
@@ -86,8 +81,7 @@ namespace JALNENIA.Tests
         /// <summary>点击主菜单 权限管理 / 旧版权限 下的菜单项，返回打开的文档</summary>
         private T OldMenu<T>(string id) where T : DockContent
         {
-            ToolStripMenuItem old = (ToolStripMenuItem)((ToolStripMenuItem)wb.MainMenuStrip.Items["Rights"]).DropDownItems["Old"];
-            old.DropDownItems[id].PerformClick();
+            MainMenuItem(wb, "Rights", "Old", id).PerformClick();
             return Doc<T>();
         }
 
@@ -104,19 +98,14 @@ namespace JALNENIA.Tests
             return wb.DockPanel.Documents.OfType<T>().Single();
         }
 
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
-
         private static void Set(Control form, string name, string text)
         {
-            Find<Control>(form, name).Text = text;
+            FindSingle<Control>(form, name).Text = text;
         }
 
         private static void Click(Control form, string name)
         {
-            Find<Button>(form, name).PerformClick();
+            FindSingle<Button>(form, name).PerformClick();
             Application.DoEvents();
         }
 
@@ -124,12 +113,6 @@ namespace JALNENIA.Tests
         private static void Search(FormFindBase list)
         {
             Click(list, "btnFind");
-        }
-
-        private static List<string> Column(FormFindBase list, string column)
-        {
-            DataTable dt = (DataTable)list.GridView.DataSource;
-            return dt.Rows.Cast<DataRow>().Select(r => r[column].ToString()).ToList();
         }
 
         /// <summary>选中结果表格中 column 列等于 value 的行</summary>
@@ -252,7 +235,7 @@ namespace JALNENIA.Tests
             FormFindGroup list = OldMenu<FormFindGroup>("GroupAll");
             Select(list, "id", id);
             FormEditGroup edit = Pop<FormEditGroup>(list, "View");
-            Assert.Equal(tag + "甲", Find<Control>(edit, "ucGroup_name").Text);
+            Assert.Equal(tag + "甲", FindSingle<Control>(edit, "ucGroup_name").Text);
             Set(edit, "ucBz", "备注一");
             Click(edit, "btnSave");
             Assert.Equal("备注一", Scalar("select bz from [group] where id = @id", new Pair("@id", id)));
@@ -284,10 +267,10 @@ namespace JALNENIA.Tests
                 if (f == null) return;
                 pick.Stop();
                 f.UCFind.DoSearch();
-                DataGridView grid = Find<DataGridView>(f, "dgResult");
+                DataGridView grid = FindSingle<DataGridView>(f, "dgResult");
                 DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => id.Equals(r.Cells["id"].Value));
                 grid.CurrentCell = row.Cells[grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index];
-                Find<Button>(f, "btnOk").PerformClick();
+                FindSingle<Button>(f, "btnOk").PerformClick();
             };
             pick.Start();
             FormSelectGroup.DoOnLinkClick(link, EventArgs.Empty);
@@ -309,7 +292,7 @@ namespace JALNENIA.Tests
             Set(edit, "ucRight_name", tag + "1");
             Set(edit, "ucRight_group", "系统模块");
             Set(edit, "ucGroup_sort", "3");
-            ComboBox op = Find<UCDataComboBox>(edit, "ucRight_operator").CBData;
+            ComboBox op = FindSingle<UCDataComboBox>(edit, "ucRight_operator").CBData;
             op.SelectedIndex = op.FindStringExact("删除");
             Click(edit, "btnSave");
             Assert.Equal("保存数据成功！", answer.Texts.Single());
@@ -355,7 +338,7 @@ namespace JALNENIA.Tests
             Search(list);
             Select(list, "right_id", id.ToString());
             FormEditRights edit = Pop<FormEditRights>(list, "View");
-            Assert.Equal(tag + "1", Find<Control>(edit, "ucRight_name").Text);
+            Assert.Equal(tag + "1", FindSingle<Control>(edit, "ucRight_name").Text);
             Set(edit, "ucRight_description", "说明一");
             Click(edit, "btnSave");
             Assert.Equal("说明一", Scalar("select right_description from Rights where Right_id = @id", new Pair("@id", id)));
@@ -383,7 +366,7 @@ namespace JALNENIA.Tests
         /// <summary>角色窗口“用户模块”树中权限 right 的结点</summary>
         private static TreeNode ModuleNode(FormEditRole edit, int right)
         {
-            TreeView tree = Find<TreeView>(edit, "tvModules");
+            TreeView tree = FindSingle<TreeView>(edit, "tvModules");
             Func<TreeNodeCollection, IEnumerable<TreeNode>> all = null;
             all = nodes => nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(all(n.Nodes)));
             return all(tree.Nodes).Single(n => n.Tag is int && (int)n.Tag == right);
@@ -391,7 +374,7 @@ namespace JALNENIA.Tests
 
         private static void Tick(FormEditRole edit, int right, string item)
         {
-            TreeView tree = Find<TreeView>(edit, "tvModules");
+            TreeView tree = FindSingle<TreeView>(edit, "tvModules");
             tree.SelectedNode = ModuleNode(edit, right);
             tree.ContextMenuStrip.Items[item].PerformClick();
         }
@@ -413,7 +396,7 @@ namespace JALNENIA.Tests
             Search(list);
             Select(list, "id", template);
             FormEditRole edit = Pop<FormEditRole>(list, "New");
-            Assert.Equal("", Find<Control>(edit, "ucRole_name").Text);
+            Assert.Equal("", FindSingle<Control>(edit, "ucRole_name").Text);
             Assert.Equal(12, ModuleNode(edit, r1).StateImageIndex);
             Set(edit, "ucRole_name", tag + "乙");
             Set(edit, "ucSort", "1");
@@ -485,7 +468,7 @@ namespace JALNENIA.Tests
                 f.UCFind.DoSearch();
                 foreach (DataRow row in ((DataTable)f.GridView.DataSource).Rows)
                     row["colCheck"] = roleIds.Contains(row["id"].ToString());
-                Find<Button>(f, "btnOk").PerformClick();
+                FindSingle<Button>(f, "btnOk").PerformClick();
             };
             pick.Start();
             return pick;
@@ -507,9 +490,9 @@ namespace JALNENIA.Tests
             FormEditUser edit = Pop<FormEditUser>(list, "New");
             Set(edit, "ucUser_name", tag + "甲");
             Set(edit, "ucCn_name", "张三");
-            Find<UCDataComboBox>(edit, "ucGroup_id").Value = group;
-            Find<UCDataComboBox>(edit, "ucYhjb").Value = "2";
-            UCDataLink link = Find<UCDataLink>(edit, "ucUserRole");
+            FindSingle<UCDataComboBox>(edit, "ucGroup_id").Value = group;
+            FindSingle<UCDataComboBox>(edit, "ucYhjb").Value = "2";
+            UCDataLink link = FindSingle<UCDataLink>(edit, "ucUserRole");
             using (PickRoles(roleB))
                 FormSelectRole.DoOnLinkClick(link, EventArgs.Empty);
             Assert.Equal(tag + "乙", link.Text);
@@ -574,7 +557,7 @@ namespace JALNENIA.Tests
             FormFindUser list = OldMenu<FormFindUser>("UserAll");
             Select(list, "user_id", userId);
             FormEditUser edit = Pop<FormEditUser>(list, "View");
-            Assert.Equal(tag + "甲", Find<UCDataLink>(edit, "ucUserRole").Text);
+            Assert.Equal(tag + "甲", FindSingle<UCDataLink>(edit, "ucUserRole").Text);
             Set(edit, "ucCn_name", "李四");
             Click(edit, "btnSave");
             Assert.Equal("李四", Scalar("select cn_name from [User] where user_id = @id", new Pair("@id", userId)));

@@ -1,17 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AldaRia.Dal;
 using AldaRia.Forms;
 using Base;
-using ICSharpCode.Core;
 using JALNENIA.Forms;
 using JALNENIA.SRV;
 using Xunit;
+using static JALNENIA.Tests.TestSupport;
 
 namespace JALNENIA.Tests
 {
@@ -26,12 +25,11 @@ namespace JALNENIA.Tests
         {
             timer.Tick += delegate
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                foreach (Form f in OpenForms())
                 {
                     if (f.GetType().Name != "MessageBoxForm" || !f.Visible)
                         continue;
-                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    Texts.Add(text == null ? f.Text : (string)text.GetValue(f));
+                    Texts.Add(MessageBoxText(f));
                     f.DialogResult = Answer;
                     f.Close();
                 }
@@ -50,14 +48,13 @@ namespace JALNENIA.Tests
     public class RolesTests : IDisposable
     {
         private const string NoRight = "您没有该模块的权限";
-        private static readonly string ExeDir = Path.GetDirectoryName(typeof(Workbench).Assembly.Location);
         private readonly string tag = "R" + Guid.NewGuid().ToString("N").Substring(0, 10);
         private readonly Workbench wb;
         private readonly MessageBoxAnswerer boxes;
 
         public RolesTests()
         {
-            AddInTree.Load(Path.Combine(ExeDir, "JALNENIA.addin"));
+            LoadAddIn();
             wb = new Workbench();
             wb.Show();
             boxes = new MessageBoxAnswerer();
@@ -79,17 +76,10 @@ namespace JALNENIA.Tests
             CommonSrv.ExecuteNonQuery("delete from LZ_Log where Loginid like @tag", like);
         }
 
-        private static void Login(string userId)
-        {
-            RightManager.RightInfo = new TelveDor();
-            RightManager.RightInfo.Login(userId, "", "");
-        }
-
         /// <summary>点击主菜单“权限管理 / 角色管理”下的菜单项</summary>
         private void ClickRolesMenu(string id)
         {
-            ToolStripMenuItem rights = (ToolStripMenuItem)wb.MainMenuStrip.Items["Rights"];
-            ((ToolStripMenuItem)rights.DropDownItems["Roles"]).DropDownItems[id].PerformClick();
+            MainMenuItem(wb, "Rights", "Roles", id).PerformClick();
         }
 
         private T Doc<T>() where T : Form
@@ -97,26 +87,15 @@ namespace JALNENIA.Tests
             return wb.DockPanel.Documents.OfType<T>().Single();
         }
 
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
-
         private static void Click(Control form, string button)
         {
-            Find<Button>(form, button).PerformClick();
+            FindSingle<Button>(form, button).PerformClick();
         }
 
         /// <summary>右键菜单（窗口的 ContentMenuPath）中的菜单项</summary>
         private static void ClickPopMenu(Form form, string id)
         {
             form.ContextMenuStrip.Items[id].PerformClick();
-        }
-
-        private static List<string> Listed(FormFindBase list, string column)
-        {
-            DataTable dt = (DataTable)list.GridView.DataSource;
-            return dt.Rows.Cast<DataRow>().Select(r => r[column].ToString()).ToList();
         }
 
         private static void Select(FormFindBase list, string id)
@@ -142,15 +121,9 @@ namespace JALNENIA.Tests
             return id;
         }
 
-        private static void AddMember(string role, string user)
-        {
-            CommonSrv.ExecuteNonQuery("insert into LZ_User_Role (Role_Id, User_Id) values (@r, @u)", new Pair("@r", role), new Pair("@u", user));
-        }
-
         private static DataRow RoleRow(string column, string value)
         {
-            DataTable dt = CommonSrv.ExecuteQuery("select * from LZ_Roles where " + column + " = @v", new Pair("@v", value));
-            return dt.Rows.Count == 0 ? null : dt.Rows[0];
+            return FirstRow("select * from LZ_Roles where " + column + " = @v", new Pair("@v", value));
         }
 
         private static Dictionary<string, int> Grants(string table, string role)
@@ -201,29 +174,29 @@ namespace JALNENIA.Tests
 
             ClickRolesMenu("RolesAll");
             FormFindRoles list = Doc<FormFindRoles>();
-            Assert.Contains(a, Listed(list, "Id"));
-            Assert.Contains(b, Listed(list, "Id"));
-            Assert.Contains("ROLE_ADMIN", Listed(list, "Id"));
+            Assert.Contains(a, Column(list, "Id"));
+            Assert.Contains(b, Column(list, "Id"));
+            Assert.Contains("ROLE_ADMIN", Column(list, "Id"));
 
             ClickRolesMenu("RolesWsh");
             Assert.Same(list, Doc<FormFindRoles>());
-            Assert.Contains(a, Listed(list, "Id"));
-            Assert.DoesNotContain(b, Listed(list, "Id"));
-            Assert.All(Listed(list, "State"), s => Assert.Equal("0", s));
+            Assert.Contains(a, Column(list, "Id"));
+            Assert.DoesNotContain(b, Column(list, "Id"));
+            Assert.All(Column(list, "State"), s => Assert.Equal("0", s));
 
             ClickRolesMenu("RolesYsh");
-            Assert.DoesNotContain(a, Listed(list, "Id"));
-            Assert.Contains(b, Listed(list, "Id"));
-            Assert.All(Listed(list, "State"), s => Assert.Equal("1", s));
+            Assert.DoesNotContain(a, Column(list, "Id"));
+            Assert.Contains(b, Column(list, "Id"));
+            Assert.All(Column(list, "State"), s => Assert.Equal("1", s));
 
             // 查询条件：编码包含 tag 的只有两个测试角色，名称再限定为 A
             ClickRolesMenu("RolesAll");
-            Find<UCDataItem>(list, "ucCode").Text = tag;
+            FindSingle<UCDataItem>(list, "ucCode").Text = tag;
             Click(list, "btnFind");
-            Assert.Equal(new[] { a, b }, Listed(list, "Id").OrderBy(s => s));
-            Find<UCDataItem>(list, "ucName").Text = a + "角色";
+            Assert.Equal(new[] { a, b }, Column(list, "Id").OrderBy(s => s));
+            FindSingle<UCDataItem>(list, "ucName").Text = a + "角色";
             Click(list, "btnFind");
-            Assert.Equal(new[] { a }, Listed(list, "Id"));
+            Assert.Equal(new[] { a }, Column(list, "Id"));
             Assert.Empty(boxes.Texts);
         }
 
@@ -236,11 +209,11 @@ namespace JALNENIA.Tests
             Assert.Same(list, edit.Owner);
             Assert.Equal(a, edit.PK);
 
-            UCDataItem name = Find<UCDataItem>(edit, "ucName");
+            UCDataItem name = FindSingle<UCDataItem>(edit, "ucName");
             Assert.Equal(a + "角色", name.Text);
             Assert.False(name.ReadOnly);
             name.Text = a + "改名";
-            Find<UCDataItem>(edit, "ucComment").Text = "说明" + a;
+            FindSingle<UCDataItem>(edit, "ucComment").Text = "说明" + a;
             Click(edit, "btnSave");
 
             DataRow row = RoleRow("Id", a);
@@ -258,10 +231,10 @@ namespace JALNENIA.Tests
         {
             ClickRolesMenu("RolesNew");
             FormEditRoles edit = Doc<FormEditRoles>();
-            Assert.Equal(LZDataAction.Add, Find<UCEditRoles>(edit, "uCEditRoles1").Action);
+            Assert.Equal(LZDataAction.Add, FindSingle<UCEditRoles>(edit, "uCEditRoles1").Action);
             string id = edit.PK;
-            Find<UCDataItem>(edit, "ucCode").Text = tag + "N";
-            Find<UCDataItem>(edit, "ucName").Text = tag + "新角色";
+            FindSingle<UCDataItem>(edit, "ucCode").Text = tag + "N";
+            FindSingle<UCDataItem>(edit, "ucName").Text = tag + "新角色";
             Click(edit, "btnSave");
 
             DataRow row = RoleRow("Code", tag + "N");
@@ -278,13 +251,13 @@ namespace JALNENIA.Tests
         {
             ClickRolesMenu("RolesNew");
             FormEditRoles edit = Doc<FormEditRoles>();
-            Find<UCDataItem>(edit, "ucCode").Text = tag + "E";
+            FindSingle<UCDataItem>(edit, "ucCode").Text = tag + "E";
             Click(edit, "btnSave");
 
             Assert.Null(RoleRow("Code", tag + "E"));
             Assert.Single(boxes.Texts);
             Assert.StartsWith("名称输入无效，请重新输入！", boxes.Texts[0]);
-            Assert.Equal(LZDataAction.Add, Find<UCEditRoles>(edit, "uCEditRoles1").Action);
+            Assert.Equal(LZDataAction.Add, FindSingle<UCEditRoles>(edit, "uCEditRoles1").Action);
         }
 
         [Fact]
@@ -296,7 +269,7 @@ namespace JALNENIA.Tests
             Select(list, a);
             ClickPopMenu(list, "View");
             FormEditRoles edit = Doc<FormEditRoles>();
-            Button audit = Find<Button>(edit, "btnAudit");
+            Button audit = FindSingle<Button>(edit, "btnAudit");
             Assert.Equal("审定", audit.Text);
 
             // 打开时处于编辑状态，审定按钮不可用；取消编辑后可用
@@ -307,15 +280,15 @@ namespace JALNENIA.Tests
             audit.PerformClick();
             Assert.Equal("1", RoleRow("Id", a)["State"]);
             Assert.Equal("解审", audit.Text);
-            Assert.False(Find<Button>(edit, "btnEdit").Enabled);
+            Assert.False(FindSingle<Button>(edit, "btnEdit").Enabled);
             // 未审定列表随之刷新，不再列出该角色
-            Assert.DoesNotContain(a, Listed(list, "Id"));
+            Assert.DoesNotContain(a, Column(list, "Id"));
 
             audit.PerformClick();
             Assert.Equal("0", RoleRow("Id", a)["State"]);
             Assert.Equal("审定", audit.Text);
-            Assert.True(Find<Button>(edit, "btnEdit").Enabled);
-            Assert.Contains(a, Listed(list, "Id"));
+            Assert.True(FindSingle<Button>(edit, "btnEdit").Enabled);
+            Assert.Contains(a, Column(list, "Id"));
             Assert.Equal(new[] { "数据审核成功！", "数据取消审核！" }, boxes.Texts);
         }
 
@@ -325,11 +298,11 @@ namespace JALNENIA.Tests
             string b = AddRole("B", "1");
             FormEditRoles edit = OpenRole(b);
 
-            Assert.True(Find<UCDataItem>(edit, "ucName").ReadOnly);
-            Assert.False(Find<Button>(edit, "btnEdit").Enabled);
-            Assert.False(Find<Button>(edit, "btnDel").Enabled);
-            Assert.False(Find<Button>(edit, "btnSave").Enabled);
-            Button audit = Find<Button>(edit, "btnAudit");
+            Assert.True(FindSingle<UCDataItem>(edit, "ucName").ReadOnly);
+            Assert.False(FindSingle<Button>(edit, "btnEdit").Enabled);
+            Assert.False(FindSingle<Button>(edit, "btnDel").Enabled);
+            Assert.False(FindSingle<Button>(edit, "btnSave").Enabled);
+            Button audit = FindSingle<Button>(edit, "btnAudit");
             Assert.True(audit.Enabled);
             Assert.Equal("解审", audit.Text);
         }
@@ -349,14 +322,14 @@ namespace JALNENIA.Tests
         {
             string a = AddRole("A", "0");
             string m = AddUser("M");
-            AddMember(a, m);
+            AddRoleMember(a, m);
             FormEditRoles edit = OpenRole(a);
             ClickPopMenu(edit, "Grant");
             FormRoleGrant grant = Doc<FormRoleGrant>();
             Assert.Equal(a, grant.FK);
 
-            TreeView tv = Find<TreeView>(grant, "tv");
-            TreeView tvDis = Find<TreeView>(grant, "tvDis");
+            TreeView tv = FindSingle<TreeView>(grant, "tv");
+            TreeView tvDis = FindSingle<TreeView>(grant, "tvDis");
             // 允许：节假日管理的全部操作、公章备案管理的“查看”；禁止：节假日管理的“添加”
             SetRight(tv, tv.Nodes.Find("RES_4005", true)[0], "pmSetChilds");
             SetRight(tv, tv.Nodes.Find("RES_4006", true)[0].Nodes["1"], "pmSet");
@@ -396,7 +369,7 @@ namespace JALNENIA.Tests
             ClickPopMenu(list, "Delete");
 
             Assert.Null(RoleRow("Id", a));
-            Assert.DoesNotContain(a, Listed(list, "Id"));
+            Assert.DoesNotContain(a, Column(list, "Id"));
             Assert.Equal(new[] { "删除以后无法恢复，您确定要删除吗？", "删除成功！" }, boxes.Texts);
         }
 
@@ -405,7 +378,7 @@ namespace JALNENIA.Tests
         {
             string a = AddRole("A", "0");
             string m = AddUser("M");
-            AddMember(a, m);
+            AddRoleMember(a, m);
             CommonSrv.ExecuteNonQuery("insert into LZ_Role_Res (Role_Id, Res_Id, Res_Operate) values (@r, 'RES_4005', 1)", new Pair("@r", a));
             Login(m);
             Assert.Equal("", RightManager.RightInfo.HasRight("系统管理_节假日管理", "节假日管理", "1", "查看"));
@@ -428,16 +401,16 @@ namespace JALNENIA.Tests
         {
             string a = AddRole("A", "0");
             string m1 = AddUser("M1"), m2 = AddUser("M2"), m3 = AddUser("M3");
-            AddMember(a, m1);
-            AddMember(a, m2);
+            AddRoleMember(a, m1);
+            AddRoleMember(a, m2);
             FormEditRoles edit = OpenRole(a);
-            UCDataLink users = Find<UCDataLink>(edit, "ucRoleUsers");
+            UCDataLink users = FindSingle<UCDataLink>(edit, "ucRoleUsers");
             Assert.Equal(m1 + "姓名," + m2 + "姓名", users.Text);
 
             List<string> preselected = null;
             WhenShown<FormMSelUsers>(f =>
             {
-                Find<UCDataItem>(f, "ucCode").Text = tag;
+                FindSingle<UCDataItem>(f, "ucCode").Text = tag;
                 Click(f, "btnFind");
                 DataTable dt = (DataTable)f.GridView.DataSource;
                 preselected = dt.Rows.Cast<DataRow>().Where(r => (bool)r["colCheck"]).Select(r => r["Id"].ToString()).OrderBy(s => s).ToList();
@@ -445,7 +418,7 @@ namespace JALNENIA.Tests
                 dt.Rows.Cast<DataRow>().Single(r => m3.Equals(r["Id"]))["colCheck"] = true;
                 Click(f, "btnOk");
             });
-            LinkLabel link = Find<LinkLabel>(users, "lnkData");
+            LinkLabel link = FindSingle<LinkLabel>(users, "lnkData");
             Assert.True(link.Enabled);
             typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links.Count > 0 ? link.Links[0] : null) });

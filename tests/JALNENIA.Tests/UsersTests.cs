@@ -1,18 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using AldaRia.Dal;
 using AldaRia.Forms;
 using Base;
 using BL.DMN;
-using ICSharpCode.Core;
 using JALNENIA.Forms;
 using JALNENIA.SRV;
-using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
+using static JALNENIA.Tests.TestSupport;
 
 namespace JALNENIA.Tests
 {
@@ -25,20 +23,14 @@ namespace JALNENIA.Tests
         {
             List<string> texts = new List<string>();
             HashSet<Form> seen = new HashSet<Form>();
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
+            RunWithTimer(action, 100, delegate
             {
-                List<Form> forms = new List<Form>();
-                foreach (Form form in Application.OpenForms) forms.Add(form);
-                foreach (Form form in forms)
+                foreach (Form form in OpenForms())
                 {
-                    if (!form.Modal || !form.Visible || seen.Contains(form)) continue;
-                    seen.Add(form);
+                    if (!IsNewModal(form, seen)) continue;
                     if (form.GetType().Name == "MessageBoxForm")
                     {
-                        FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                        texts.Add(text == null ? form.Text : (string)text.GetValue(form));
+                        texts.Add(MessageBoxText(form));
                         FieldInfo buttons = form.GetType().GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance);
                         MessageBoxButtons kind = buttons == null ? MessageBoxButtons.OK : (MessageBoxButtons)buttons.GetValue(form);
                         form.DialogResult = kind == MessageBoxButtons.YesNo || kind == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK;
@@ -54,32 +46,8 @@ namespace JALNENIA.Tests
                         form.DialogResult = DialogResult.Cancel;
                     }
                 }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
+            });
             return texts;
-        }
-
-        public static T Find<T>(Control parent, string name) where T : Control
-        {
-            Control[] found = parent.Controls.Find(name, true);
-            Assert.NotEmpty(found);
-            return (T)found[0];
-        }
-
-        public static void Click(Control parent, string buttonName)
-        {
-            Button button = Find<Button>(parent, buttonName);
-            Assert.True(button.Enabled, buttonName);
-            button.PerformClick();
         }
 
         /// <summary>点选择链接（UCDataLink 中的 LinkLabel）</summary>
@@ -126,18 +94,14 @@ namespace JALNENIA.Tests
 
         public UsersTests()
         {
-            AddInTree.Load(Path.Combine(Path.GetDirectoryName(typeof(Workbench).Assembly.Location), "JALNENIA.addin"));
+            LoadAddIn();
             Login("admin");
-            wb = new Workbench();
-            wb.WindowState = FormWindowState.Normal;
-            wb.Show();
+            wb = ShowWorkbench();
         }
 
         public void Dispose()
         {
-            foreach (IDockContent content in new List<IDockContent>(wb.DockPanel.Contents))
-                content.DockHandler.Form.Dispose();
-            wb.Dispose();
+            CloseWorkbench(wb);
             DataTable users = CommonSrv.ExecuteQuery("select Code from LZ_Users where Code like @p", new Pair("@p", tag + "%"));
             foreach (DataRow row in users.Rows) createdCodes.Add(row[0].ToString());
             foreach (string code in createdCodes)
@@ -150,12 +114,6 @@ namespace JALNENIA.Tests
 
         #region 工具
 
-        private static void Login(string userId)
-        {
-            RightManager.RightInfo = new TelveDor();
-            RightManager.RightInfo.Login(userId, userId, "");
-        }
-
         /// <summary>建一个招标办负责人类型的用户（Id = Code），可带角色</summary>
         private string AddUser(string suffix, string cname, params string[] roleIds)
         {
@@ -165,7 +123,7 @@ namespace JALNENIA.Tests
                 "values (@id, @id, @name, '', @pwd, @name, '', '', '', '', '', '否', '0', 'admin', @now)",
                 new Pair("@id", code), new Pair("@name", cname), new Pair("@pwd", SRVUsers.EncryptPwd("pw")), new Pair("@now", DateTime.Now));
             foreach (string roleId in roleIds)
-                CommonSrv.ExecuteNonQuery("insert into LZ_User_Role (Role_Id, User_Id) values (@r, @u)", new Pair("@r", roleId), new Pair("@u", code));
+                AddRoleMember(roleId, code);
             return code;
         }
 
@@ -191,8 +149,7 @@ namespace JALNENIA.Tests
 
         private static DataRow LoadUser(string code)
         {
-            DataTable t = CommonSrv.ExecuteQuery("select * from LZ_Users where Code = @c", new Pair("@c", code));
-            return t.Rows.Count == 0 ? null : t.Rows[0];
+            return FirstRow("select * from LZ_Users where Code = @c", new Pair("@c", code));
         }
 
         private static int Count(string sql, string value)
@@ -200,55 +157,26 @@ namespace JALNENIA.Tests
             return CommonSrv.ExecuteQuery(sql, new Pair("@v", value)).Rows.Count;
         }
 
-        private T Document<T>() where T : DockContent
-        {
-            foreach (IDockContent content in wb.DockPanel.Contents)
-                if (content is T && !((T)content).IsDisposed) return (T)content;
-            return null;
-        }
-
         /// <summary>从主菜单“权限管理/用户管理”打开用户列表，只查本测试的用户</summary>
         private FormFindUsers OpenList()
         {
-            ToolStripMenuItem rights = (ToolStripMenuItem)wb.MainMenuStrip.Items["Rights"];
-            rights.DropDownItems["Users"].PerformClick();
-            FormFindUsers list = Document<FormFindUsers>();
+            MainMenuItem(wb, "Rights", "Users").PerformClick();
+            FormFindUsers list = Document<FormFindUsers>(wb);
             Assert.NotNull(list);
-            UsersUi.Find<UCDataItem>(list, "ucCode").Text = tag;
+            Find<UCDataItem>(list, "ucCode").Text = tag;
             list.UpdateData();
             return list;
-        }
-
-        private List<string> ListedCodes(FormFindBase list)
-        {
-            List<string> codes = new List<string>();
-            foreach (DataRow row in ((DataTable)list.GridView.DataSource).Rows)
-                if (row["Code"].ToString().StartsWith(tag)) codes.Add(row["Code"].ToString());
-            codes.Sort();
-            return codes;
-        }
-
-        private static void SelectRow(FormFindBase list, string code)
-        {
-            DataGridView grid = list.GridView;
-            foreach (DataGridViewRow row in grid.Rows)
-            {
-                if (row.Cells["code"].Value.ToString() != code) continue;
-                foreach (DataGridViewCell cell in row.Cells)
-                    if (cell.Visible) { grid.CurrentCell = cell; return; }
-            }
-            throw new InvalidOperationException(code);
         }
 
         /// <summary>列表中选中用户后运行查看命令（双击行的命令），返回用户编辑窗口</summary>
         private FormEditUsers OpenUser(string code)
         {
             FormFindUsers list = OpenList();
-            SelectRow(list, code);
+            SelectRow(list, "code", code);
             list.ViewCommand.Owner = list;
             list.ViewCommand.Run();
-            FormEditUsers edit = Document<FormEditUsers>();
-            Assert.Equal(code, UsersUi.Find<UCDataItem>(edit, "ucCode").Text);
+            FormEditUsers edit = Document<FormEditUsers>(wb);
+            Assert.Equal(code, Find<UCDataItem>(edit, "ucCode").Text);
             return edit;
         }
 
@@ -276,30 +204,30 @@ namespace JALNENIA.Tests
             AddUser("_b", "乙");
 
             FormFindUsers list = OpenList();
-            Assert.Equal(new List<string> { tag + "_a", tag + "_b" }, ListedCodes(list));
+            Assert.Equal(new List<string> { tag + "_a", tag + "_b" }, Listed(list, "Code", tag));
 
-            UsersUi.Find<UCDataItem>(list, "ucCode").Text = tag + "_b";
-            UsersUi.Click(list, "btnFind");
-            Assert.Equal(new List<string> { tag + "_b" }, ListedCodes(list));
+            Find<UCDataItem>(list, "ucCode").Text = tag + "_b";
+            Click(list, "btnFind");
+            Assert.Equal(new List<string> { tag + "_b" }, Listed(list, "Code", tag));
         }
 
         [Fact]
         public void NewButtonSavesAnAgencyUserWithTheGeneratedCodeAndItsCopy()
         {
             FormFindUsers list = OpenList();
-            UsersUi.Click(list, "btnNew");
-            FormEditUsers edit = Document<FormEditUsers>();
+            Click(list, "btnNew");
+            FormEditUsers edit = Document<FormEditUsers>(wb);
 
             UsersUi.Choose(edit, "ucYhlx", "代理机构");
-            string code = UsersUi.Find<UCDataItem>(edit, "ucCode").Text;
+            string code = Find<UCDataItem>(edit, "ucCode").Text;
             Assert.Equal(BL.DMN.JZXFBGLBLL.GetYhbh("代理机构"), code);
             createdCodes.Add(code);
 
             UsersUi.Choose(edit, "ucSzdw", "示例企业");
-            UsersUi.Find<UCDataItem>(edit, "ucCName").Text = "代理甲";
-            UsersUi.Find<UCDataItem>(edit, "ucSfzhm").Text = "110101199001011234";
-            UsersUi.Find<UCDataItem>(edit, "ucDwdh").Text = "13800000001";
-            List<string> messages = UsersUi.RunWithModals(() => UsersUi.Click(edit, "btnSave"), null);
+            Find<UCDataItem>(edit, "ucCName").Text = "代理甲";
+            Find<UCDataItem>(edit, "ucSfzhm").Text = "110101199001011234";
+            Find<UCDataItem>(edit, "ucDwdh").Text = "13800000001";
+            List<string> messages = UsersUi.RunWithModals(() => Click(edit, "btnSave"), null);
 
             Assert.Contains(messages, m => m.Contains("保存数据成功"));
             DataRow row = LoadUser(code);
@@ -319,21 +247,21 @@ namespace JALNENIA.Tests
         {
             string code = AddUser("_a", "甲");
             FormFindUsers list = OpenList();
-            SelectRow(list, code);
+            SelectRow(list, "code", code);
             list.ContextMenuStrip.Items["New"].PerformClick();
-            FormEditUsers edit = Document<FormEditUsers>();
+            FormEditUsers edit = Document<FormEditUsers>(wb);
 
             // 代理机构：身份证号码必须是 15 或 18 位
             UsersUi.Choose(edit, "ucYhlx", "代理机构");
             UsersUi.Choose(edit, "ucSzdw", "示例企业");
-            List<string> messages = UsersUi.RunWithModals(() => UsersUi.Click(edit, "btnSave"), null);
+            List<string> messages = UsersUi.RunWithModals(() => Click(edit, "btnSave"), null);
             Assert.Contains(messages, m => m.Contains("身份证号码输入无效"));
-            Assert.Null(LoadUser(UsersUi.Find<UCDataItem>(edit, "ucCode").Text));
+            Assert.Null(LoadUser(Find<UCDataItem>(edit, "ucCode").Text));
 
             // 招标办负责人：帐号由操作员输入，不能为空
             UsersUi.Choose(edit, "ucYhlx", "招标办负责人");
-            Assert.Equal("", UsersUi.Find<UCDataItem>(edit, "ucCode").Text);
-            messages = UsersUi.RunWithModals(() => UsersUi.Click(edit, "btnSave"), null);
+            Assert.Equal("", Find<UCDataItem>(edit, "ucCode").Text);
+            messages = UsersUi.RunWithModals(() => Click(edit, "btnSave"), null);
             Assert.Contains(messages, m => m.Contains("用户账户输入无效"));
         }
 
@@ -358,12 +286,12 @@ namespace JALNENIA.Tests
             BaseBLL.Save(new DMNJZXFBMMGL { Id = CommonSrv.GetID(), Yhbh = code, Yhxm = "甲", Blrq = DateTime.Now, Createdate = DateTime.Now });
 
             FormEditUsers edit = OpenUser(code);
-            Assert.Equal("甲", UsersUi.Find<UCDataItem>(edit, "ucCName").Text);
+            Assert.Equal("甲", Find<UCDataItem>(edit, "ucCName").Text);
             UsersUi.RunWithModals(() => UsersUi.ClickLink(edit, "ucUserRoles"), form => UsersUi.SelectAllByCode(form, role));
             UsersUi.RunWithModals(() => UsersUi.ClickLink(edit, "ucUserGroups"), form => UsersUi.SelectAllByCode(form, group));
-            Assert.Equal("角色" + role, UsersUi.Find<UCDataItem>(edit, "ucUserRoles").Text);
-            UsersUi.Find<UCDataItem>(edit, "ucCName").Text = "甲（改）";
-            List<string> messages = UsersUi.RunWithModals(() => UsersUi.Click(edit, "btnSave"), null);
+            Assert.Equal("角色" + role, Find<UCDataItem>(edit, "ucUserRoles").Text);
+            Find<UCDataItem>(edit, "ucCName").Text = "甲（改）";
+            List<string> messages = UsersUi.RunWithModals(() => Click(edit, "btnSave"), null);
 
             Assert.Contains(messages, m => m.Contains("保存数据成功"));
             Assert.Equal("甲（改）", LoadUser(code)["CName"]);
@@ -379,7 +307,7 @@ namespace JALNENIA.Tests
             string code = AddUser("_a", "甲");
             FormEditUsers edit = OpenUser(code);
 
-            List<string> messages = UsersUi.RunWithModals(() => UsersUi.Click(edit, "button1"), null);
+            List<string> messages = UsersUi.RunWithModals(() => Click(edit, "button1"), null);
 
             Assert.Contains(messages, m => m.Contains("密码初始化成功"));
             Assert.Equal(1, SRVUsers.CheckUser(code, "123123"));
@@ -395,7 +323,7 @@ namespace JALNENIA.Tests
 
             FormEditUsers edit = OpenUser(code);
 
-            Assert.False(UsersUi.Find<Button>(edit, "button1").Enabled);
+            Assert.False(Find<Button>(edit, "button1").Enabled);
         }
 
         [Fact]
@@ -403,15 +331,15 @@ namespace JALNENIA.Tests
         {
             string code = AddUser("_a", "甲");
             FormEditUsers edit = OpenUser(code);
-            UsersUi.Click(edit, "btnCancel");
+            Click(edit, "btnCancel");
 
-            List<string> messages = UsersUi.RunWithModals(() => UsersUi.Click(edit, "btnAudit"), null);
+            List<string> messages = UsersUi.RunWithModals(() => Click(edit, "btnAudit"), null);
             Assert.Contains("审核成功！", messages);
             Assert.Equal("1", LoadUser(code)["State"]);
 
             edit = OpenUser(code);
-            UsersUi.Click(edit, "btnCancel");
-            messages = UsersUi.RunWithModals(() => UsersUi.Click(edit, "btnAudit"), null);
+            Click(edit, "btnCancel");
+            messages = UsersUi.RunWithModals(() => Click(edit, "btnAudit"), null);
             Assert.Contains("取消审核！", messages);
             Assert.Equal("0", LoadUser(code)["State"]);
         }
@@ -424,19 +352,19 @@ namespace JALNENIA.Tests
             string b = AddUser("_b", "乙", role);
 
             FormFindUsers list = OpenList();
-            SelectRow(list, a);
+            SelectRow(list, "code", a);
             List<string> messages = UsersUi.RunWithModals(() => list.ContextMenuStrip.Items["Delete"].PerformClick(), null);
             Assert.Contains(messages, m => m.Contains("删除成功"));
             Assert.Null(LoadUser(a));
             Assert.Equal(0, Count("select * from LZ_User_Role where User_Id = @v", a));
-            Assert.Equal(new List<string> { b }, ListedCodes(list));
+            Assert.Equal(new List<string> { b }, Listed(list, "Code", tag));
 
             FormEditUsers edit = OpenUser(b);
-            UsersUi.Click(edit, "btnCancel");
-            UsersUi.RunWithModals(() => UsersUi.Click(edit, "btnDel"), null);
+            Click(edit, "btnCancel");
+            UsersUi.RunWithModals(() => Click(edit, "btnDel"), null);
             Assert.Null(LoadUser(b));
             Assert.Equal(0, Count("select * from LZ_User_Role where User_Id = @v", b));
-            Assert.Empty(ListedCodes(list));
+            Assert.Empty(Listed(list, "Code", tag));
         }
 
         [Fact]
@@ -448,8 +376,8 @@ namespace JALNENIA.Tests
 
             FormEditUsers edit = OpenUser(code);
             RunEditMenu(edit, "VGrant");
-            FormUserVGrant vgrant = Document<FormUserVGrant>();
-            TreeView tv = UsersUi.Find<TreeView>(vgrant, "tv");
+            FormUserVGrant vgrant = Document<FormUserVGrant>(wb);
+            TreeView tv = Find<TreeView>(vgrant, "tv");
 
             Assert.Equal(GrantUIHelperSel, OperateNode(tv, "RES_4001", 1).StateImageIndex);
             Assert.NotEqual(GrantUIHelperSel, OperateNode(tv, "RES_4001", 2).StateImageIndex);
@@ -465,12 +393,12 @@ namespace JALNENIA.Tests
             string code = AddUser("_a", "甲");
             FormEditUsers edit = OpenUser(code);
             RunEditMenu(edit, "Grant");
-            FormUserGrant grant = Document<FormUserGrant>();
-            OperateNode(UsersUi.Find<TreeView>(grant, "tv"), "RES_1002", 1).StateImageIndex = GrantUIHelperSel;
-            OperateNode(UsersUi.Find<TreeView>(grant, "tv"), "RES_1002", 2).StateImageIndex = GrantUIHelperSel;
-            OperateNode(UsersUi.Find<TreeView>(grant, "tvDis"), "RES_1002", 2).StateImageIndex = GrantUIHelperSel;
+            FormUserGrant grant = Document<FormUserGrant>(wb);
+            OperateNode(Find<TreeView>(grant, "tv"), "RES_1002", 1).StateImageIndex = GrantUIHelperSel;
+            OperateNode(Find<TreeView>(grant, "tv"), "RES_1002", 2).StateImageIndex = GrantUIHelperSel;
+            OperateNode(Find<TreeView>(grant, "tvDis"), "RES_1002", 2).StateImageIndex = GrantUIHelperSel;
 
-            List<string> messages = UsersUi.RunWithModals(() => UsersUi.Click(grant, "btnSave"), null);
+            List<string> messages = UsersUi.RunWithModals(() => Click(grant, "btnSave"), null);
 
             Assert.Contains(messages, m => m.Contains("保存数据成功"));
             Assert.Equal("3", CommonSrv.ExecuteScalarStr(string.Format("select Res_Operate from LZ_User_Res where User_Id = '{0}' and Res_Id = 'RES_1002'", code)));
@@ -487,15 +415,15 @@ namespace JALNENIA.Tests
             FormEditUsers edit = OpenUser(code);
             string enrolled = null;
 
-            UsersUi.RunWithModals(() => UsersUi.Click(edit, "button2"), form =>
+            UsersUi.RunWithModals(() => Click(edit, "button2"), form =>
             {
                 enrolled = ((BLBiokey.FormCj)form).UserName;
                 form.DialogResult = DialogResult.Cancel;
             });
             Assert.Equal(code, enrolled);
 
-            UsersUi.Find<UCDataItem>(edit, "ucCode").Text = tag + "_none";
-            List<string> messages = UsersUi.RunWithModals(() => UsersUi.Click(edit, "button2"), null);
+            Find<UCDataItem>(edit, "ucCode").Text = tag + "_none";
+            List<string> messages = UsersUi.RunWithModals(() => Click(edit, "button2"), null);
             Assert.Contains("请选择保存该用户！", messages);
         }
     }

@@ -5,6 +5,7 @@ using System.Xml;
 using Base;
 using ICSharpCode.Core;
 using Xunit;
+using static JALNENIA.Tests.TestSupport;
 
 namespace JALNENIA.Tests
 {
@@ -21,8 +22,6 @@ namespace JALNENIA.Tests
 
     public class WorkbenchTests
     {
-        private static readonly string ExeDir = Path.GetDirectoryName(typeof(Workbench).Assembly.Location);
-
         [Fact]
         public void MainMenuIsBuiltFromTheAddInFile()
         {

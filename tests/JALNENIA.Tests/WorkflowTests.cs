@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -13,8 +12,8 @@ using BL_ZBTB_BJ.Forms.Controls;
 using ICSharpCode.Core;
 using JALNENIA.Forms;
 using JALNENIA.SRV;
-using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
+using static JALNENIA.Tests.TestSupport;
 
 namespace JALNENIA.Tests
 {
@@ -40,69 +39,54 @@ namespace JALNENIA.Tests
             string role = tag + "R";
             AddUser(userA, "发起人" + tag);
             AddUser(userB, "审核人" + tag);
-            Sql("insert into lz_roles (id, code, name, state) values (@id, @id, @id, '1')", new Pair("@id", role));
-            Sql("insert into lz_role_res (role_id, res_id, res_operate) select @role, id, 1 from lz_resources " +
+            Exec("insert into lz_roles (id, code, name, state) values (@id, @id, @id, '1')", new Pair("@id", role));
+            Exec("insert into lz_role_res (role_id, res_id, res_operate) select @role, id, 1 from lz_resources " +
                 "where code like '我的文件夹%' or code = '权限管理_角色管理'", new Pair("@role", role));
-            Sql("insert into lz_user_role (role_id, user_id) values ('ROLE_ADMIN', @u)", new Pair("@u", userA));
-            Sql("insert into lz_user_role (role_id, user_id) values (@role, @u)", new Pair("@role", role), new Pair("@u", userB));
+            Exec("insert into lz_user_role (role_id, user_id) values ('ROLE_ADMIN', @u)", new Pair("@u", userA));
+            Exec("insert into lz_user_role (role_id, user_id) values (@role, @u)", new Pair("@role", role), new Pair("@u", userB));
             CommonSrv.ExecuteQuery("select refresh_user_vres(@u)", new Pair("@u", userA));
             CommonSrv.ExecuteQuery("select refresh_user_vres(@u)", new Pair("@u", userB));
 
-            Sql("insert into messages (id, name, initnode, istemplate, wftype, currentnode, status) " +
+            Exec("insert into messages (id, name, initnode, istemplate, wftype, currentnode, status) " +
                 "values (@id, @name, 'CreateUser', 1, '权限管理_角色管理', 'CreateUser', 0)",
                 new Pair("@id", template), new Pair("@name", tag + "审批"));
             AddNode("CreateUser", "起草", 1, null);
             AddNode("Audit", "审核", 2, role);
             AddNode("Approve", "审定", 3, role);
 
-            AddInTree.Load(Path.Combine(Path.GetDirectoryName(typeof(Workbench).Assembly.Location), "JALNENIA.addin"));
-            wb = new Workbench();
-            wb.WindowState = FormWindowState.Normal;
-            wb.Show();
+            LoadAddIn();
+            wb = ShowWorkbench();
         }
 
         public void Dispose()
         {
-            foreach (IDockContent content in new List<IDockContent>(wb.DockPanel.Contents))
-                content.DockHandler.Form.Dispose();
-            wb.Dispose();
+            CloseWorkbench(wb);
             Pair p = new Pair("@p", tag + "%");
-            Sql("delete from workflowhistory where messageid like @p", p);
-            Sql("delete from nodes where messageid like @p", p);
-            Sql("delete from messages where id like @p", p);
+            Exec("delete from workflowhistory where messageid like @p", p);
+            Exec("delete from nodes where messageid like @p", p);
+            Exec("delete from messages where id like @p", p);
             foreach (string table in new string[] { "zbgg", "zbgg_bd", "bj", "fbfa", "bdzf", "lz_roles" })
-                Sql("delete from " + table + " where id like @p", p);
-            Sql("delete from lz_user_role where user_id like @p or role_id like @p", p);
-            Sql("delete from lz_role_res where role_id like @p", p);
-            Sql("delete from lz_user_vres where user_id like @p", p);
-            Sql("delete from lz_log where loginid like @p", p);
-            Sql("delete from lz_users where id like @p", p);
+                Exec("delete from " + table + " where id like @p", p);
+            Exec("delete from lz_user_role where user_id like @p or role_id like @p", p);
+            Exec("delete from lz_role_res where role_id like @p", p);
+            Exec("delete from lz_user_vres where user_id like @p", p);
+            Exec("delete from lz_log where loginid like @p", p);
+            Exec("delete from lz_users where id like @p", p);
         }
 
         #region 工具
 
-        private static void Sql(string sql, params Pair[] pairs)
-        {
-            CommonSrv.ExecuteNonQuery(sql, pairs);
-        }
-
         private void AddUser(string id, string cname)
         {
-            Sql("insert into lz_users (id, code, name, cname, password, disabled, needcalres, state) " +
+            Exec("insert into lz_users (id, code, name, cname, password, disabled, needcalres, state) " +
                 "values (@id, @id, @name, @name, '', '否', '1', '1')", new Pair("@id", id), new Pair("@name", cname));
         }
 
         private void AddNode(string code, string name, int sort, string role)
         {
-            Sql("insert into nodes (messageid, code, name, sort, formname, roleid) values (@m, @c, @n, @s, @f, @r)",
+            Exec("insert into nodes (messageid, code, name, sort, formname, roleid) values (@m, @c, @n, @s, @f, @r)",
                 new Pair("@m", template), new Pair("@c", code), new Pair("@n", name), new Pair("@s", sort),
                 new Pair("@f", FORM), new Pair("@r", (object)role ?? DBNull.Value));
-        }
-
-        private static void Login(string userId)
-        {
-            RightManager.RightInfo = new TelveDor();
-            RightManager.RightInfo.Login(userId, "", "");
         }
 
         /// <summary>以 A 按测试模板新建一个流程</summary>
@@ -141,26 +125,12 @@ namespace JALNENIA.Tests
             return names;
         }
 
-        private T Document<T>() where T : DockContent
-        {
-            foreach (IDockContent content in wb.DockPanel.Contents)
-                if (content is T && !((T)content).IsDisposed) return (T)content;
-            return null;
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            Control[] found = parent.Controls.Find(name, true);
-            Assert.NotEmpty(found);
-            return (T)found[0];
-        }
-
         /// <summary>运行列表命令，返回列表窗口</summary>
         private FormFindWorkflow OpenList(ICommand command)
         {
             command.Owner = wb;
             command.Run();
-            return Document<FormFindWorkflow>();
+            return Document<FormFindWorkflow>(wb);
         }
 
         /// <summary>列表中某流程的行，没有时为 null</summary>
@@ -171,25 +141,13 @@ namespace JALNENIA.Tests
             return null;
         }
 
-        private static void SelectRow(FormFindBase list, string id)
-        {
-            DataGridView grid = list.GridView;
-            foreach (DataGridViewRow row in grid.Rows)
-            {
-                if (row.Cells["id"].Value.ToString() != id) continue;
-                foreach (DataGridViewCell cell in row.Cells)
-                    if (cell.Visible) { grid.CurrentCell = cell; return; }
-            }
-            throw new InvalidOperationException(id);
-        }
-
         /// <summary>从列表打开选中的流程，返回打开的编辑窗口</summary>
         private FormEditRoles Open(FormFindBase list, string id)
         {
-            SelectRow(list, id);
+            SelectRow(list, "id", id);
             list.ViewCommand.Owner = list;
             list.ViewCommand.Run();
-            return Document<FormEditRoles>();
+            return Document<FormEditRoles>(wb);
         }
 
         /// <summary>运行 action；其间弹出的模态窗口交给 onModal，消息框记下文字后关闭</summary>
@@ -197,16 +155,11 @@ namespace JALNENIA.Tests
         {
             List<string> texts = new List<string>();
             HashSet<Form> seen = new HashSet<Form>();
-            Timer timer = new Timer();
-            timer.Interval = 200;
-            timer.Tick += delegate
+            RunWithTimer(action, 200, delegate
             {
-                List<Form> forms = new List<Form>();
-                foreach (Form form in Application.OpenForms) forms.Add(form);
-                foreach (Form form in forms)
+                foreach (Form form in OpenForms())
                 {
-                    if (!form.Modal || !form.Visible || seen.Contains(form)) continue;
-                    seen.Add(form);
+                    if (!IsNewModal(form, seen)) continue;
                     if (form.GetType().Name.Contains("MessageBox"))
                     {
                         // 消息框的正文不在子控件中，取其字符串字段
@@ -221,17 +174,7 @@ namespace JALNENIA.Tests
                         onModal(form);
                     }
                 }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
+            });
             return texts;
         }
 
@@ -314,7 +257,7 @@ namespace JALNENIA.Tests
             WorkflowFindCommand command = new WorkflowFindCommand();
             command.Owner = wb;
             command.Run();
-            FormFindWorkflowExpert search = Document<FormFindWorkflowExpert>();
+            FormFindWorkflowExpert search = Document<FormFindWorkflowExpert>(wb);
             Assert.Contains("审核", (List<string>)Find<ComboBox>(search, "ucCurrentNode").DataSource);
             Find<UCDataItem>(search, "ucKey").Text = id;
             search.UpdateData();
@@ -334,7 +277,7 @@ namespace JALNENIA.Tests
             WorkflowHistoryAllCommand command = new WorkflowHistoryAllCommand();
             command.Owner = wb;
             command.Run();
-            FormFindWorkflowHistory history = Document<FormFindWorkflowHistory>();
+            FormFindWorkflowHistory history = Document<FormFindWorkflowHistory>(wb);
             DataView view = ((DataTable)history.GridView.DataSource).DefaultView;
             view.RowFilter = "MessageId = '" + id + "'";
             Assert.Equal(1, view.Count);
@@ -356,7 +299,7 @@ namespace JALNENIA.Tests
             edit.ContextMenuStrip.Items["HistoryMsg"].PerformClick();
             for (int i = 0; i < 5; i++) Application.DoEvents();
 
-            FormFindWorkflowHistory history = Document<FormFindWorkflowHistory>();
+            FormFindWorkflowHistory history = Document<FormFindWorkflowHistory>(wb);
             DataView view = ((DataTable)history.GridView.DataSource).DefaultView;
             Assert.Equal(1, view.Count);
             Assert.Equal(id, view[0]["MessageId"]);
@@ -378,18 +321,18 @@ namespace JALNENIA.Tests
         {
             Login(userA);
             string id = NewItem("_1");
-            Sql("insert into lz_roles (id, code, name, state) values (@id, @id, '信息角色', '0')", new Pair("@id", id));
-            Sql("insert into zbgg (id, messageid, fbfs, bjbh) values (@id, @m, '公开招标', @bj)",
+            Exec("insert into lz_roles (id, code, name, state) values (@id, @id, '信息角色', '0')", new Pair("@id", id));
+            Exec("insert into zbgg (id, messageid, fbfs, bjbh) values (@id, @m, '公开招标', @bj)",
                 new Pair("@id", tag + "gg"), new Pair("@m", id), new Pair("@bj", tag + "bjbh"));
-            Sql("insert into bj (id, bjbh) values (@id, @bj)", new Pair("@id", tag + "bj"), new Pair("@bj", tag + "bjbh"));
-            Sql("insert into fbfa (id, bjbh) values (@id, @bj)", new Pair("@id", tag + "fa"), new Pair("@bj", tag + "bjbh"));
-            Sql("insert into bdzf (id, messageid, zfyy, operater, createdate) values (@id, @m, '测试作废', '管理员', localtimestamp)",
+            Exec("insert into bj (id, bjbh) values (@id, @bj)", new Pair("@id", tag + "bj"), new Pair("@bj", tag + "bjbh"));
+            Exec("insert into fbfa (id, bjbh) values (@id, @bj)", new Pair("@id", tag + "fa"), new Pair("@bj", tag + "bjbh"));
+            Exec("insert into bdzf (id, messageid, zfyy, operater, createdate) values (@id, @m, '测试作废', '管理员', localtimestamp)",
                 new Pair("@id", tag + "zf"), new Pair("@m", id));
             SRVWorkflow.Commit(Step(id, "CreateUser", userA));
 
             new WorkflowInfo(id).Run();
             Application.DoEvents();
-            FormWorkFlowInfo info = Document<FormWorkFlowInfo>();
+            FormWorkFlowInfo info = Document<FormWorkFlowInfo>(wb);
             Assert.Equal(tag + "bjbh", Find<UCEditBJ>(info, "ucEditBJ1").ucBjbh.Text);
             Assert.Equal(tag + "bjbh", Find<BL.Forms.Controls.UCEditFBFA>(info, "ucEditFBFA1").ucBjbh.Text);
             Assert.Contains("测试作废", Find<Label>(info, "lblGGZFMessage").Text);
@@ -455,9 +398,9 @@ namespace JALNENIA.Tests
         public void TestCommandsTempSaveAndCommitTheFixedItemOfTheSeededTemplate()
         {
             Pair aaa = new Pair("@id", "aaa");
-            Sql("delete from workflowhistory where messageid = @id", aaa);
-            Sql("delete from nodes where messageid = @id", aaa);
-            Sql("delete from messages where id = @id", aaa);
+            Exec("delete from workflowhistory where messageid = @id", aaa);
+            Exec("delete from nodes where messageid = @id", aaa);
+            Exec("delete from messages where id = @id", aaa);
             try
             {
                 new TempSaveCommand().Run();
@@ -471,9 +414,9 @@ namespace JALNENIA.Tests
             }
             finally
             {
-                Sql("delete from workflowhistory where messageid = @id", aaa);
-                Sql("delete from nodes where messageid = @id", aaa);
-                Sql("delete from messages where id = @id", aaa);
+                Exec("delete from workflowhistory where messageid = @id", aaa);
+                Exec("delete from nodes where messageid = @id", aaa);
+                Exec("delete from messages where id = @id", aaa);
             }
         }
 
