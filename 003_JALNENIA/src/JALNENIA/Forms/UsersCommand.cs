@@ -136,8 +136,9 @@ namespace JALNENIA.Forms
 
     /// <summary>
     /// 用户有效授权：Owner 为用户编辑窗口，显示该用户经角色与个人授权合并后的权限
+    /// （按上级用户的主键载入，与角色授权同一流程）
     /// </summary>
-    public class UserVGrantCommand : TetherFormShowCommand
+    public class UserVGrantCommand : RoleGrantCommand
     {
         private static FormUserVGrant m_instance = null;
         protected override RightInfo RightInfo
@@ -145,37 +146,6 @@ namespace JALNENIA.Forms
             get { return rightInfo; }
         }
         private static RightInfo rightInfo = new BaseRightInfo("系统管理_用户管理", "用户有效授权", "1", "查看");
-
-        /// <summary>
-        /// 本动作要求父对象是一个IFormEdit类的对象，Owner为命令编辑对象
-        /// </summary>
-        public override void Run()
-        {
-            IFormEdit parentEdit = Owner as IFormEdit;
-            IFormEdit docEdit = Instance as IFormEdit;
-            if (null == docEdit || null == parentEdit)
-                return;
-
-            string msg = docEdit.RightInfo.HasRight(
-                RightInfo.ModuleCode,
-                RightInfo.ModuleName);
-            if ("" == msg)  // 权限允许执行操作
-            {
-                string myDataId = parentEdit.PK;
-
-                // 按上级用户（外键）载入
-                docEdit.FK = parentEdit.PK;
-                docEdit.InitData();
-                docEdit.CurrentModule = RightInfo;
-                docEdit.ShowDoc();
-                docEdit.LoadDataFK(myDataId, "view");
-                docEdit.UpdateData();
-            }
-            else
-            {
-                UCGUIHelper.MessageToUserError(msg);
-            }
-        }
 
         protected override DockContent Instance
         {
@@ -194,8 +164,9 @@ namespace JALNENIA.Forms
 
     /// <summary>
     /// 用户授权：Owner 为用户编辑窗口，直接给该用户允许或禁止模块操作
+    /// （按上级用户的主键载入，与角色授权同一流程）
     /// </summary>
-    public class UserGrantCommand : TetherFormShowCommand
+    public class UserGrantCommand : RoleGrantCommand
     {
         private static FormUserGrant m_instance = null;
         protected override RightInfo RightInfo
@@ -203,36 +174,6 @@ namespace JALNENIA.Forms
             get { return rightInfo; }
         }
         private static RightInfo rightInfo = new BaseRightInfo("系统管理_用户管理", "用户授权", "32", "管理");
-
-        /// <summary>
-        /// 本动作要求父对象是一个IFormEdit类的对象，Owner为命令编辑对象
-        /// </summary>
-        public override void Run()
-        {
-            IFormEdit parentEdit = Owner as IFormEdit;
-            IFormEdit docEdit = Instance as IFormEdit;
-            if (null == docEdit || null == parentEdit)
-                return;
-
-            string msg = docEdit.RightInfo.HasRight(
-                RightInfo.ModuleCode,
-                RightInfo.ModuleName);
-            if ("" == msg)  // 权限允许执行操作
-            {
-                string myDataId = parentEdit.PK;
-
-                docEdit.FK = parentEdit.PK;
-                docEdit.InitData();
-                docEdit.CurrentModule = RightInfo;
-                docEdit.ShowDoc();
-                docEdit.LoadDataFK(myDataId, "view");
-                docEdit.UpdateData();
-            }
-            else
-            {
-                UCGUIHelper.MessageToUserError(msg);
-            }
-        }
 
         protected override DockContent Instance
         {
