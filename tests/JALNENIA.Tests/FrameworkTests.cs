@@ -66,6 +66,23 @@ namespace JALNENIA.Tests
         }
 
         [Fact]
+        public void PickerReturnsTheTickOnTheCurrentRow()
+        {
+            FormMSelRoles picker = new FormMSelRoles();
+            picker.Show();
+            FindSingle<UCDataItem>(picker, "ucCode").Text = tag + "1";
+            Click(picker, "btnFind");
+            DataGridView grid = picker.GridView;
+            grid.CurrentCell = grid.CurrentRow.Cells["colCheck"];
+            grid.BeginEdit(false);
+            ((IDataGridViewEditingCell)grid.CurrentCell).EditingCellFormattedValue = true;
+            grid.NotifyCurrentCellDirty(true);
+            Click(picker, "btnOk");
+            Assert.Equal("|" + tag + "1|", picker.SelectedText("Id"));
+            picker.Dispose();
+        }
+
+        [Fact]
         public void FullPageAsksBeforeTheNextPage()
         {
             int pageSize = CommonSrv.AppPageSize;

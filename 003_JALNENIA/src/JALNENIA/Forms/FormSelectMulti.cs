@@ -87,6 +87,8 @@ namespace JALNENIA.Forms
             DataTable dt = dgResult.DataSource as DataTable;
             if (dt == null || !dt.Columns.Contains(CHECK_COLUMN)) return new DataRow[0];
             dgResult.EndEdit();
+            // 当前行的勾选在行编辑结束后才进入 DataRow，Select 才看得到
+            dgResult.BindingContext[dt].EndCurrentEdit();
             return dt.Select(CHECK_COLUMN + " = true");
         }
 
