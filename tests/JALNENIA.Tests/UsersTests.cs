@@ -209,6 +209,40 @@ namespace JALNENIA.Tests
             Find<UCDataItem>(list, "ucCode").Text = tag + "_b";
             Click(list, "btnFind");
             Assert.Equal(new List<string> { tag + "_b" }, Listed(list, "Code", tag));
+            List<string> shown = new List<string>();
+            foreach (DataGridViewColumn column in list.GridView.Columns)
+                if (column.Visible) shown.Add(column.HeaderText);
+            shown.Sort();
+            Assert.Equal(new List<string> { "企业名称", "企业编号", "姓名", "账户" }, shown);
+        }
+
+        [Fact]
+        public void NewUserAfterASavedOneStartsEmpty()
+        {
+            string role = AddRole("_r", "RES_4001", 1);
+            FormFindUsers list = OpenList();
+            Click(list, "btnNew");
+            FormEditUsers edit = Document<FormEditUsers>(wb);
+            UsersUi.Choose(edit, "ucYhlx", "招标办负责人");
+            Find<UCDataItem>(edit, "ucCode").Text = tag + "_a";
+            Find<UCDataItem>(edit, "ucCName").Text = "甲";
+            Find<UCDataItem>(edit, "ucSfzhm").Text = "110101199001011234";
+            UsersUi.RunWithModals(() => UsersUi.ClickLink(edit, "ucUserRoles"), form => UsersUi.SelectAllByCode(form, role));
+            UsersUi.RunWithModals(() => Click(edit, "btnSave"), null);
+            Assert.Equal(1, Count("select * from LZ_User_Role where User_Id = @v", tag + "_a"));
+
+            list.Activate();
+            Click(list, "btnNew");
+            Assert.Same(edit, Document<FormEditUsers>(wb));
+            Assert.Equal("", Find<UCDataItem>(edit, "ucSfzhm").Text);
+            Assert.Equal("", Find<UCDataItem>(edit, "ucUserRoles").Text);
+            UsersUi.Choose(edit, "ucYhlx", "招标办负责人");
+            Find<UCDataItem>(edit, "ucCode").Text = tag + "_b";
+            Find<UCDataItem>(edit, "ucCName").Text = "乙";
+            List<string> messages = UsersUi.RunWithModals(() => Click(edit, "btnSave"), null);
+            Assert.Contains(messages, m => m.Contains("保存数据成功"));
+            Assert.Equal(0, Count("select * from LZ_User_Role where User_Id = @v", tag + "_b"));
+            Assert.NotEqual(LoadUser(tag + "_a")["Create_Date"], LoadUser(tag + "_b")["Create_Date"]);
         }
 
         [Fact]
@@ -311,6 +345,8 @@ namespace JALNENIA.Tests
 
             Assert.Contains(messages, m => m.Contains("密码初始化成功"));
             Assert.Equal(1, SRVUsers.CheckUser(code, "123123"));
+            UsersUi.RunWithModals(() => Click(edit, "btnSave"), null);
+            Assert.Equal(1, SRVUsers.CheckUser(code, "123123"));
         }
 
         [Fact]
@@ -327,7 +363,7 @@ namespace JALNENIA.Tests
         }
 
         [Fact]
-        public void AuditButtonAuditsAndReopenedUserIsUnaudited()
+        public void AuditButtonFlipsTheStateAndAReopenedUserShowsIt()
         {
             string code = AddUser("_a", "甲");
             FormEditUsers edit = OpenUser(code);
@@ -336,12 +372,15 @@ namespace JALNENIA.Tests
             List<string> messages = UsersUi.RunWithModals(() => Click(edit, "btnAudit"), null);
             Assert.Contains("审核成功！", messages);
             Assert.Equal("1", LoadUser(code)["State"]);
-
-            edit = OpenUser(code);
-            Click(edit, "btnCancel");
+            Assert.Equal("解审", Find<Button>(edit, "btnAudit").Text);
             messages = UsersUi.RunWithModals(() => Click(edit, "btnAudit"), null);
             Assert.Contains("取消审核！", messages);
             Assert.Equal("0", LoadUser(code)["State"]);
+
+            Exec("update LZ_Users set State = '1' where Code = @c", new Pair("@c", code));
+            edit = OpenUser(code);
+            Assert.Equal("解审", Find<Button>(edit, "btnAudit").Text);
+            Assert.False(Find<Button>(edit, "btnEdit").Enabled);
         }
 
         [Fact]

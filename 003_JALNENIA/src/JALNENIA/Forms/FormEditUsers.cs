@@ -249,6 +249,8 @@ namespace JALNENIA.Forms
             {
                 // The dialog closes with OK only when the state change succeeds.
                 DialogResult = DialogResult.OK;
+                users.State = i;
+                DoAuditStateChanged(this, new AuditEventArgs(i));
                 return true;
             }
             Message = "审核失败！";

@@ -620,6 +620,7 @@ namespace JALNENIA.Forms
                 ucComment.Text = data.Comment;
                 ucDisabled.Text = data.Disabled;
                 ucDisabledDate.Text = data.DisabledDate.ToString("yyyy-MM-dd HH:mm:ss");
+                State = data.State;
 
                 //加载用户组
                 data.Groups.AddRange(SRVUsers.LoadUserGroup(PK));
@@ -686,6 +687,13 @@ namespace JALNENIA.Forms
             ucDisabled.Clear();
             this.ucDisabledDate.Clear();
             ucDwdh.Clear();
+            ucSfzhm.Clear();
+            ucUserRoles.Clear();
+            ucUserGroups.Clear();
+            ucSzdw.Clear();
+            ucYhlx.Clear();
+            ucDwbh.Clear();
+            this.Tag = null;
         }
 
         public void ClearButFK()
@@ -787,7 +795,10 @@ namespace JALNENIA.Forms
             {
                 int i = JALNENIA.SRV.SRVUsers.ChangePassword(this.ucCode.Text, "123123");
                 if (i > 0)
+                {
+                    ucPassword.Text = JALNENIA.SRV.SRVUsers.EncryptPwd("123123");
                     UCGUIHelper.MessageToUser("密码初始化成功！您的密码为 123123 请牢记您的密码。");
+                }
                 else
                     UCGUIHelper.MessageToUser("密码初始化失败！");
             }

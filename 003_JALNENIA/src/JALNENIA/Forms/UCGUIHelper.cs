@@ -396,7 +396,7 @@ namespace JALNENIA.Forms
                 // value must be a boxed int, or the cast below throws.
                 if (hash.Contains(dc.HeaderText))
                 {
-                    dc.Visible = !hash[dc.HeaderText].Equals(0);
+                    dc.Visible = dc.Visible && !hash[dc.HeaderText].Equals(0);
                     if (dc.Visible)
                         dc.Width = (int)hash[dc.HeaderText];
                 }
