@@ -247,6 +247,49 @@ namespace JALNENIA.Tests
         }
 
         [Fact]
+        public void NewRoleFromAnOpenRoleIsItsChild()
+        {
+            string a = AddRole("A", "0");
+            FormEditRoles edit = OpenRole(a);
+            ClickPopMenu(edit, "New");
+            Assert.Same(edit, Doc<FormEditRoles>());
+            Assert.Equal(a, FindSingle<UCDataItem>(edit, "ucParentId").Text);
+            Assert.Equal(a + "角色", FindSingle<UCDataItem>(edit, "ucParentName").Text);
+            FindSingle<UCDataItem>(edit, "ucCode").Text = tag + "C";
+            FindSingle<UCDataItem>(edit, "ucName").Text = tag + "子角色";
+            Click(edit, "btnSave");
+
+            Assert.Equal(a, RoleRow("Code", tag + "C")["Parent_Id"]);
+        }
+
+        [Fact]
+        public void NewRoleAfterAMemberedOrDeletedOneStartsEmpty()
+        {
+            string a = AddRole("A", "0");
+            string b = AddRole("B", "0");
+            AddRoleMember(a, AddUser("M"));
+            FormEditRoles edit = OpenRole(a);
+            ClickPopMenu(edit, "New");
+            Assert.Equal("", FindSingle<UCDataLink>(edit, "ucRoleUsers").Text);
+            FindSingle<UCDataItem>(edit, "ucCode").Text = tag + "N";
+            FindSingle<UCDataItem>(edit, "ucName").Text = tag + "新角色";
+            Click(edit, "btnSave");
+            string n = RoleRow("Code", tag + "N")["Id"].ToString();
+            Assert.Equal(0, CommonSrv.ExecuteScalarInt("select count(*) from LZ_User_Role where Role_Id = '" + n + "'"));
+
+            edit = OpenRole(b);
+            Click(edit, "btnCancel");
+            boxes.Answer = DialogResult.Yes;
+            Click(edit, "btnDel");
+            Assert.Null(RoleRow("Id", b));
+            Click(edit, "btnNew");
+            FindSingle<UCDataItem>(edit, "ucCode").Text = tag + "D";
+            FindSingle<UCDataItem>(edit, "ucName").Text = tag + "又一角色";
+            Click(edit, "btnSave");
+            Assert.NotEqual(b, RoleRow("Code", tag + "D")["Id"]);
+        }
+
+        [Fact]
         public void NewRoleWithoutNameIsNotSaved()
         {
             ClickRolesMenu("RolesNew");

@@ -332,6 +332,13 @@ namespace JALNENIA.Forms
 			{
 				Tag = new DMNRoles();
 			}
+			// 上级取自打开本窗口的角色：FK 为上级角色Id
+			DMNRoles parent = string.IsNullOrEmpty(FK) ? null : SRVRoles.Load(FK);
+			if (parent != null)
+			{
+				ucParentId.Text = parent.Id;
+				ucParentName.Text = parent.Name;
+			}
 			base.AddInit();
 		}
 
@@ -419,6 +426,10 @@ namespace JALNENIA.Forms
 			ucComment.Clear();
 			ucParentId.Clear();
 			ucParentName.Clear();
+			ucRoleUsers.Clear();
+			// 清空后新增的角色取新的模型和主键
+			Tag = null;
+			PK = "";
 		}
 
 		/// <summary>
