@@ -327,6 +327,32 @@ namespace JALNENIA.Tests
             Assert.Equal(new[] { tag + "1" }, Column(list, "right_name"));
             OldMenu<FormFindRights>("RightsYsh");
             Assert.Equal(new[] { tag + "2" }, Column(list, "right_name"));
+            OldMenu<FormFindRights>("RightsAll");
+            Assert.Equal(new[] { tag + "1", tag + "2" }, Column(list, "right_name").OrderBy(n => n));
+        }
+
+        [Fact]
+        public void AuditButtonFlipsTheRightsStateAndAnAuditedRightOpensWithIt()
+        {
+            int id = AddRight(1, "系统模块", "查看", "0");
+            AddRight(2, "系统模块", "编辑", "1");
+            FormFindRights list = OldMenu<FormFindRights>("RightsAll");
+            Set(list, "ucRight_name", tag);
+            Search(list);
+            Select(list, "right_id", id.ToString());
+            FormEditRights edit = Pop<FormEditRights>(list, "View");
+            Click(edit, "btnCancel");
+            Button audit = FindSingle<Button>(edit, "btnAudit");
+            Click(edit, "btnAudit");
+            Assert.Equal("1", Scalar("select state from Rights where Right_id = @id", new Pair("@id", id)));
+            Assert.Equal("解审", audit.Text);
+            Click(edit, "btnAudit");
+            Assert.Equal("0", Scalar("select state from Rights where Right_id = @id", new Pair("@id", id)));
+            Assert.Equal(new[] { "数据审核成功！", "数据取消审核！" }, answer.Texts);
+
+            Select(list, "right_id", (id + 1).ToString());
+            Pop<FormEditRights>(list, "View");
+            Assert.Equal("解审", audit.Text);
         }
 
         [Fact]

@@ -18,6 +18,7 @@ namespace JALNENIA.DMN
         private int _group_sort;
         private string _module_Id;
         private string _right_url;
+        private string _state;
 
         public DMNRights()
         {
@@ -149,6 +150,22 @@ namespace JALNENIA.DMN
             set
             {
                 _right_url = value;
+            }
+        }
+
+        /// <summary>
+        /// 审核状态：'0' 未审核，'1' 已审核
+        /// </summary>
+        [Property("State")]
+        public override string State
+        {
+            get
+            {
+                return _state;
+            }
+            set
+            {
+                _state = value;
             }
         }
 

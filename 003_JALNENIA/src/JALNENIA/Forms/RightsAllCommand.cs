@@ -31,9 +31,10 @@ namespace JALNENIA.Forms
                 // existing one is kept.
                 if (m_instance.ViewCommand as RightsViewCommand == null)
                     m_instance.ViewCommand = new RightsViewCommand();
-                // The find name and menu path are set again on every access, so they apply to a
+                // The find name, filter and menu path are set again on every access, so they apply to a
                 // reused form as well.
                 m_instance.FindName = "Rights";
+                m_instance.AddWhere = "";
                 m_instance.ContentMenuPath = "/Workbench/MainPopMenu/Right";
                 return m_instance;
             }

@@ -14,8 +14,8 @@ namespace JALNENIA.Forms
         {
             get
             {
-                // The base getter may hand back the existing shared form, so this filter also
-                // stays on it when other commands open that form later.
+                // The base getter may hand back the existing shared form and clears its filter;
+                // this one is set after it.
                 m_instance = base.Instance as FormFindRights;
                 m_instance.AddWhere = "and State = '0' ";
 

@@ -355,6 +355,7 @@ namespace JALNENIA.Forms
             dmn.Group_sort = System.Int32.Parse(ucGroup_sort.Text);
             dmn.Module_Id = ucModule_Id.Text;
             dmn.Right_Url = ucRight_url.Text;
+            dmn.State = State;
 
             return dmn;
         }
