@@ -36,7 +36,8 @@ namespace JALNENIA.Tests
         {
             CloseWorkbench(wb);
             CommonSrv.ExecuteNonQuery("delete from LZ_Field_Note where Code like @p", new Pair("@p", tag + "%"));
-            CommonSrv.ExecuteNonQuery("delete from Find_Fields where Id like @p", new Pair("@p", tag + "%"));
+            CommonSrv.ExecuteNonQuery("delete from Find_Fields where Id like @p or Id = 'LZ_Field_Note'", new Pair("@p", tag + "%"));
+            SRVFindFields.InitData(true);
         }
 
         #region 工具
@@ -183,11 +184,10 @@ namespace JALNENIA.Tests
         }
 
         [Fact]
-        public void SetFieldsSaveCommandQueriesAndSavesTheChosenFields()
+        public void SetFieldsSaveCommandSavesTheListsFieldsAndTheReopenedListUsesThem()
         {
             AddNote("_a", "甲", "0");
             FormFindFieldNote list = OpenList();
-            list.UCFind.CommandId = tag + "_cmd";
 
             SetFieldsSaveCommand command = new SetFieldsSaveCommand();
             command.Owner = list;
@@ -202,14 +202,20 @@ namespace JALNENIA.Tests
 
             Assert.Contains(messages, m => m.Contains("保存成功"));
             Assert.Equal("|code|name|", list.UCFind.FindFields);
-            DMNFindFields saved = SRVFindFields.Load(tag + "_cmd");
+            DMNFindFields saved = SRVFindFields.Load("LZ_Field_Note");
             Assert.Equal("|code|name|", saved.Fields);
             Assert.Equal("LZ_Field_Note", saved.TableName);
 
-            list.UpdateData();
+            list.Close();
+            list = OpenList();
             DataTable t = (DataTable)list.GridView.DataSource;
             Assert.Equal(2, t.Columns.Count);
             Assert.Equal(tag + "_a", t.Rows[0]["Code"]);
+
+            FindFieldsViewCommand view = new FindFieldsViewCommand();
+            view.Owner = list;
+            view.Run();
+            Assert.Equal("|code|name|", Find<UCDataItem>(Document<FormEditFindFields>(wb), "ucFields").Text);
         }
 
         [Fact]

@@ -114,6 +114,8 @@ namespace JALNENIA.Forms
                     model.Fields = str;
                     if (SRVFindFields.SaveOrUpdate(model) > 0)
                     {
+                        // 重新读入缓存，再打开的列表取到刚保存的字段
+                        SRVFindFields.InitData(true);
                         UCGUIHelper.MessageToUser("保存成功！");
                     }
                     else

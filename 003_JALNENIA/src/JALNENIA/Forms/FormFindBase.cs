@@ -55,7 +55,8 @@ namespace JALNENIA.Forms
         }
 
         /// <summary>
-        /// 查询对象（表名或视图名），设置时一并交给查询面板
+        /// 查询对象（表名或视图名），设置时一并交给查询面板；
+        /// 设计器没有给出功能代码时，命令设置的查询对象即为本列表的功能代码
         /// </summary>
         [Description("查询对象名称(一般为表名或视图名称)")]
         public string FindName
@@ -64,7 +65,9 @@ namespace JALNENIA.Forms
             set
             {
                 _findName = value;
-                if (UCFind != null) UCFind.FindName = value;
+                if (UCFind == null) return;
+                UCFind.FindName = value;
+                if (string.IsNullOrEmpty(UCFind.CommandId)) UCFind.CommandId = value;
             }
         }
 
