@@ -349,6 +349,23 @@ namespace JALNENIA.Tests
             Assert.Equal(16 * 2 + 66 * 2 + 30, Find<PictureBox>(chart, "picChart").Height);
         }
 
+        [Fact]
+        public void InformationWindowOfACompetitiveLotShowsThatMethodsStageTabs()
+        {
+            Login(userA);
+            string first = NewItem("_1");
+            string lot = NewItem("_2");
+            Exec("insert into zbgg (id, messageid, fbfs, bjbh) values (@id, @m, '竞争性发包', @bj)",
+                new Pair("@id", tag + "gg"), new Pair("@m", first), new Pair("@bj", tag + "bjbh"));
+            Exec("insert into zbgg_bd (id, ggbh) values (@id, @gg)", new Pair("@id", lot), new Pair("@gg", tag + "gg"));
+
+            new WorkflowInfo(lot).Run();
+            Application.DoEvents();
+            TabControl tabs = Find<TabControl>(Document<FormWorkFlowInfo>(wb), "tbInfo");
+            Assert.True(tabs.TabPages.ContainsKey("jzxfbzbwjxz"));
+            Assert.False(tabs.TabPages.ContainsKey("zgsc"));
+        }
+
         #endregion
 
         #region 编辑窗口中的处理

@@ -570,6 +570,7 @@ namespace JALNENIA.Forms
                 messageId_first = gg[0].ToString();
 
                 messageId_Second = messageId;
+                gs = JALNENIA.SRV.SRVWorkFlowInfo.GetFbfsByGgbh(gh);
 
                 switch (gs)
                 {
