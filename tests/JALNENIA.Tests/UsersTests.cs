@@ -242,6 +242,7 @@ namespace JALNENIA.Tests
             List<string> messages = UsersUi.RunWithModals(() => Click(edit, "btnSave"), null);
             Assert.Contains(messages, m => m.Contains("保存数据成功"));
             Assert.Equal(0, Count("select * from LZ_User_Role where User_Id = @v", tag + "_b"));
+            Assert.Equal("", LoadUser(tag + "_b")["Company"]);
             Assert.NotEqual(LoadUser(tag + "_a")["Create_Date"], LoadUser(tag + "_b")["Create_Date"]);
         }
 

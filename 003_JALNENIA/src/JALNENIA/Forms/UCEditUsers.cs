@@ -567,6 +567,7 @@ namespace JALNENIA.Forms
             }
             
             this.ucPassword.Text = "LZ_USER_INIT_PASSWORD";
+            this.ucSzdw.Clear();
             this.ucDisabled.Text = "否";
             this.button1.Enabled = false;
             this.ucPassword.Enabled = true;
