@@ -247,37 +247,30 @@ namespace JALNENIA.Tests
         }
 
         [Fact]
-        public void NewRoleFromAnOpenRoleIsItsChild()
+        public void NewRoleFromAnOpenRoleIsItsChildWithoutItsMembers()
         {
             string a = AddRole("A", "0");
+            AddRoleMember(a, AddUser("M"));
             FormEditRoles edit = OpenRole(a);
             ClickPopMenu(edit, "New");
             Assert.Same(edit, Doc<FormEditRoles>());
             Assert.Equal(a, FindSingle<UCDataItem>(edit, "ucParentId").Text);
             Assert.Equal(a + "角色", FindSingle<UCDataItem>(edit, "ucParentName").Text);
+            Assert.Equal("", FindSingle<UCDataLink>(edit, "ucRoleUsers").Text);
             FindSingle<UCDataItem>(edit, "ucCode").Text = tag + "C";
             FindSingle<UCDataItem>(edit, "ucName").Text = tag + "子角色";
             Click(edit, "btnSave");
 
-            Assert.Equal(a, RoleRow("Code", tag + "C")["Parent_Id"]);
+            DataRow row = RoleRow("Code", tag + "C");
+            Assert.Equal(a, row["Parent_Id"]);
+            Assert.Equal(0, CommonSrv.ExecuteScalarInt("select count(*) from LZ_User_Role where Role_Id = '" + row["Id"] + "'"));
         }
 
         [Fact]
-        public void NewRoleAfterAMemberedOrDeletedOneStartsEmpty()
+        public void NewRoleAfterADeleteGetsANewKey()
         {
-            string a = AddRole("A", "0");
             string b = AddRole("B", "0");
-            AddRoleMember(a, AddUser("M"));
-            FormEditRoles edit = OpenRole(a);
-            ClickPopMenu(edit, "New");
-            Assert.Equal("", FindSingle<UCDataLink>(edit, "ucRoleUsers").Text);
-            FindSingle<UCDataItem>(edit, "ucCode").Text = tag + "N";
-            FindSingle<UCDataItem>(edit, "ucName").Text = tag + "新角色";
-            Click(edit, "btnSave");
-            string n = RoleRow("Code", tag + "N")["Id"].ToString();
-            Assert.Equal(0, CommonSrv.ExecuteScalarInt("select count(*) from LZ_User_Role where Role_Id = '" + n + "'"));
-
-            edit = OpenRole(b);
+            FormEditRoles edit = OpenRole(b);
             Click(edit, "btnCancel");
             boxes.Answer = DialogResult.Yes;
             Click(edit, "btnDel");
