@@ -264,6 +264,9 @@ namespace JALNENIA.Tests
             DataRow row = RoleRow("Code", tag + "C");
             Assert.Equal(a, row["Parent_Id"]);
             Assert.Equal(0, CommonSrv.ExecuteScalarInt("select count(*) from LZ_User_Role where Role_Id = '" + row["Id"] + "'"));
+            // 主菜单新增的角色不沿用上次的上级
+            ClickRolesMenu("RolesNew");
+            Assert.Equal("", FindSingle<UCDataItem>(edit, "ucParentId").Text);
         }
 
         [Fact]

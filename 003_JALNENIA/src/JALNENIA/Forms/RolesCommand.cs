@@ -215,6 +215,8 @@ namespace JALNENIA.Forms
                 // in view mode, which yields an empty record.
                 string myDataId = CommonSrv.GetID();
                 
+                // 从主菜单新增的角色没有上级：不沿用共用窗口上次的外键
+                docEdit.FK = "";
                 docEdit.InitData();
                 docEdit.CurrentModule = RightInfo;
                 docEdit.ShowDoc();
