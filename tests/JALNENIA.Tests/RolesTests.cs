@@ -347,6 +347,23 @@ namespace JALNENIA.Tests
         }
 
         [Fact]
+        public void NewRoleAfterAnAuditedOneStartsUnaudited()
+        {
+            FormEditRoles edit = OpenRole(AddRole("B", "1"));
+            ClickPopMenu(edit, "New");
+            FindSingle<UCDataItem>(edit, "ucCode").Text = tag + "F";
+            FindSingle<UCDataItem>(edit, "ucName").Text = tag + "新角色";
+            Click(edit, "btnSave");
+
+            Button audit = FindSingle<Button>(edit, "btnAudit");
+            Assert.Equal("审定", audit.Text);
+            Assert.True(FindSingle<Button>(edit, "btnEdit").Enabled);
+            audit.PerformClick();
+            Assert.Equal("1", RoleRow("Code", tag + "F")["State"]);
+            Assert.Equal("解审", audit.Text);
+        }
+
+        [Fact]
         public void UserWithoutTheModuleIsRefused()
         {
             Login(AddUser("U"));

@@ -18,6 +18,7 @@ namespace JALNENIA.Forms
             EditList.Add(uCEditFieldNote1);
 
             uCEditFieldNote1.ActionChanged += new DataActionChangedHandler(FirstEdit_ActionChanged);
+            uCEditFieldNote1.AuditStateChanged += new AuditChangedHandler(DoAuditStateChanged);
         }
         public FormEditFieldNote(string id)
             : this()

@@ -25,6 +25,7 @@ namespace JALNENIA.Forms
             // Forwards the editor's action changes to the base form so it can react to a switch
             // between adding and editing.
             uCEditRights1.ActionChanged += new DataActionChangedHandler(FirstEdit_ActionChanged);
+            uCEditRights1.AuditStateChanged += new AuditChangedHandler(DoAuditStateChanged);
         }
 
         /// <summary>

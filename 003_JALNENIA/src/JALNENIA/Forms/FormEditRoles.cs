@@ -27,9 +27,10 @@ namespace JALNENIA.Forms
         public FormEditRoles()
         {
             InitializeComponent();
-            // Only this constructor registers uCEditRoles1 in EditList and hooks ActionChanged.
+            // Only this constructor registers uCEditRoles1 in EditList and hooks its ActionChanged and AuditStateChanged.
             EditList.Add(uCEditRoles1);
             uCEditRoles1.ActionChanged += new DataActionChangedHandler(FirstEdit_ActionChanged);
+            uCEditRoles1.AuditStateChanged += new AuditChangedHandler(DoAuditStateChanged);
 
         }
 

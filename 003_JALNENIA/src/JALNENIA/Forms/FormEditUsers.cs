@@ -23,6 +23,7 @@ namespace JALNENIA.Forms
             // handler; the constructor taking an id does neither.
             this.EditList.Add(uCEditUsers1);
             uCEditUsers1.ActionChanged += new DataActionChangedHandler(FirstEdit_ActionChanged);
+            uCEditUsers1.AuditStateChanged += new AuditChangedHandler(DoAuditStateChanged);
         }
 
         public FormEditUsers(string id)

@@ -279,6 +279,7 @@ namespace JALNENIA.Forms
 
         public override void AddInit()
         {
+            this.State = "0";
             base.AddInit();
         }
 

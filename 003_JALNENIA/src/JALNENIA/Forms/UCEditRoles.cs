@@ -339,6 +339,7 @@ namespace JALNENIA.Forms
 				ucParentId.Text = parent.Id;
 				ucParentName.Text = parent.Name;
 			}
+			this.State = "0";
 			base.AddInit();
 		}
 

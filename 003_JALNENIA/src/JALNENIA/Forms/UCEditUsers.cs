@@ -574,6 +574,7 @@ namespace JALNENIA.Forms
             ucCode.Enabled = true;
             this.ucYhlx.Enabled = true;
            
+            this.State = "0";
             base.AddInit();
         }
 
