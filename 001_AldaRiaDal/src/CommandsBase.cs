@@ -109,12 +109,30 @@ namespace AldaRia.Dal
 			// CloseConnection ties the connection's lifetime to the reader. The caller must close
 			// or dispose the reader, or the connection stays open.
 			if(resultType == ReturnType.DataReader)
-				return command.ExecuteReader(CommandBehavior.CloseConnection);
+			{
+				try
+				{
+					return command.ExecuteReader(CommandBehavior.CloseConnection);
+				}
+				catch
+				{
+					conn.Close();
+					throw;
+				}
+			}
 			else
 			{
 				IDbDataAdapter ada = CreateAdapter(command);
 				DataSet ds = new DataSet();
-				ada.Fill(ds);
+				try
+				{
+					ada.Fill(ds);
+				}
+				catch
+				{
+					conn.Close();
+					throw;
+				}
 				// Fill has already buffered every row, so the connection can be closed before the
 				// result is built.
 				conn.Close();
@@ -141,9 +159,15 @@ namespace AldaRia.Dal
 			command.Connection = conn;
 			// Output and return-value parameters are populated only after execution. Callers read
 			// them from the command after this returns.
-			int result = command.ExecuteNonQuery();
-
-			conn.Close();
+			int result;
+			try
+			{
+				result = command.ExecuteNonQuery();
+			}
+			finally
+			{
+				conn.Close();
+			}
 
 			return result;
 		}
@@ -280,9 +304,15 @@ namespace AldaRia.Dal
 			IDbCommand command = CreateCommand(config,commandText,commandType,paramArray);
 
 			command.Connection = conn;
-			object result = command.ExecuteScalar();
-
-			conn.Close();
+			object result;
+			try
+			{
+				result = command.ExecuteScalar();
+			}
+			finally
+			{
+				conn.Close();
+			}
 
 			return result;
 		}
@@ -292,7 +322,7 @@ namespace AldaRia.Dal
 			object result = ExecuteScalar(config,commandText,commandType);
 			// Null means the query returned no rows, and -1 stands for that case. Otherwise the
 			// first column of the first row is parsed from its string form.
-			if(result==null)
+			if(result==null || result is System.DBNull)
 				return -1;
 			else
 				return int.Parse(result.ToString());
@@ -301,7 +331,7 @@ namespace AldaRia.Dal
 		public int ExecuteScalarInt(ConfigSet config, string commandText, CommandType commandType, Pair[] pairArray)
 		{
 			object result = ExecuteScalar(config,commandText,commandType,pairArray);
-			if(result==null)
+			if(result==null || result is System.DBNull)
 				return -1;
 			else
 				return int.Parse(result.ToString());

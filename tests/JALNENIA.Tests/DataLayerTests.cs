@@ -51,6 +51,15 @@ namespace JALNENIA.Tests
         }
 
         [Fact]
+        public void IntScalarOfNoValueIsMinusOne()
+        {
+            string sql = "select max(1) from LZ_Roles where Id like @p";
+            Assert.Equal(-1, cmd.ExecuteScalarInt(config, sql, CommandType.Text, new Pair[] { new Pair("@p", tag + "%") }));
+            Insert(tag + "_1", "a");
+            Assert.Equal(1, cmd.ExecuteScalarInt(config, sql, CommandType.Text, new Pair[] { new Pair("@p", tag + "%") }));
+        }
+
+        [Fact]
         public void NonQueryReportsRowsAffected()
         {
             Assert.Equal(1, Insert(tag + "_1", "a"));
