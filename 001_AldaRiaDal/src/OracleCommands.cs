@@ -43,8 +43,10 @@ namespace AldaRia.Dal
             foreach (Pair pair in paramArray)
             {
                 // Null becomes DBNull so Oracle receives NULL; Direct and Size from the Pair are
-                // not applied, so output parameters are not set up.
+                // applied, so output parameters are set up.
                 param = new OracleParameter(pair.Name, (pair.Value == null) ? DBNull.Value : pair.Value);
+                param.Direction = pair.Direct;
+                if (pair.Direct != ParameterDirection.Input) param.Size = pair.Size;
                 // Lets an adapter update map the parameter to the same-named column.
                 param.SourceColumn = pair.Name;
                 command.Parameters.Add(param);
