@@ -59,6 +59,9 @@ namespace JALNENIA.Tests
             string xml = cmd.ExecuteXml(wsdl, new PagedInfo(10, 0), "select code from lz_users where code = 'admin'");
             Assert.Contains("<code>admin</code>", xml);
             Assert.Equal(1, cmd.ExecuteScalarInt(wsdl, "select count(*) from lz_users where code = 'admin'", CommandType.Text));
+            // 带参数的字符串标量：参数随查询送到服务
+            Assert.Equal("系统管理员", cmd.ExecuteScalarStr(wsdl, "select name from lz_users where code = @code", CommandType.Text,
+                new Pair[] { new Pair("@code", "admin") }));
         }
 
         [Fact]
