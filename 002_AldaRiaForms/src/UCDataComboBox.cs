@@ -101,8 +101,8 @@ namespace AldaRia.Forms
 			if(this.Text != cbData.Text)
 			{
 				this.Text  = cbData.Text;
-				// Value is null when the selected value is not a string.
-				this.Value = cbData.SelectedValue as string;
+				// Value is null when nothing is selected.
+				this.Value = cbData.SelectedValue == null ? null : cbData.SelectedValue.ToString();
 			}
 			//触发索引改变事件
 			if(this.SelectedIndexChanged != null)
@@ -116,8 +116,8 @@ namespace AldaRia.Forms
 
 		{
 			// Selecting by value needs a bound DataSource. A null value is ignored instead of
-			// clearing the selection.
-			if(cbData.DataSource == null || this.cbData.ValueMember == null || svalue == null)
+			// clearing the selection, and so is the value of the item already selected.
+			if(cbData.DataSource == null || string.IsNullOrEmpty(this.cbData.ValueMember) || svalue == null || svalue == Convert.ToString(cbData.SelectedValue))
 				return;
 			
 			//找出适当的项，使其与集合元素相匹配（如果有）。
