@@ -210,9 +210,8 @@ namespace EvnoLix.Forms.Controls
             // are added here.
             height = Math.Max(AddRight(ucList, con, list, left, top, right, conTmpWidth), height);
             ChangeWidth(ucList, height) ;
-            // Only an even count adds the last row's height; with an odd count the lone group on
-            // the final row is not counted in the returned height.
-            int result = top + (listCount % 2 == 0 ? height : 0 );
+            // The last row's height is always added, whether it holds one group or two.
+            int result = top + height;
 
             BindRightData(con, roleId);
 
