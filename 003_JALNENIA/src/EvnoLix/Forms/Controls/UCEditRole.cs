@@ -266,6 +266,7 @@ namespace EvnoLix.Forms.Controls
                 {
                     str2 = row["right_group"] as string;
                     node = this.tvRights.Nodes.Add(str2, str2);
+                    strA = null;
                     node.Tag = row;
                     node.StateImageIndex = 1;
                 }
