@@ -384,6 +384,7 @@ namespace EvnoLix.Forms.Controls
 			ucUser_pwd.Text = "INITIAL_PASSWORD_PLACEHOLDER";
 			ucLast_login.Text = "1900-01-01";
 			ucUser_level.Text = "0";
+			ucSzdq.Text = "|";
 			// An empty Tag makes GetList produce no role rows for the new user.
 			ucUserRole.Tag = "";
 		}
