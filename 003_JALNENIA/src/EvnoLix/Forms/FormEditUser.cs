@@ -39,6 +39,9 @@ namespace EvnoLix.Forms
 		public FormEditUser(string id)
 		{
 			InitializeComponent();		
+            base.EditList.Add(uCEditUser1);
+            uCEditUser1.ActionChanged += new UCEditBase.DataActionChanged(FirstEdit_ActionChanged);
+            SaveDataIsList = true;
 			uCEditUser1.PK = id;
 		}
 
