@@ -20,7 +20,7 @@ namespace EvnoLix.Forms
         /// </summary>
         protected override bool DoDelete(string id)
         {
-            string sql = string.Format("delete from {0} where Id = '{1}'", "group", (id ?? string.Empty).Replace("'", "''"));
+            string sql = string.Format("delete from {0} where Id = '{1}'", "[group]", (id ?? string.Empty).Replace("'", "''"));
             List<string> list = new List<string>();
             list.Add(sql);
             int Ret = CommonSrv.ExecuteNonQuery(list);
