@@ -44,6 +44,7 @@ namespace EvnoLix.Forms
                 // uses this menu.
                 m_instance.FindName = "Rights";
                 m_instance.ContentMenuPath = "/Workbench/MainPopMenu/Right";
+                m_instance.AddWhere = "";
                 return m_instance;
             }
         }
@@ -55,11 +56,11 @@ namespace EvnoLix.Forms
         {
             get
             {
-                // The filter is set on the shared form and stays there. The base getter never
-                // clears AddWhere.
+                // The filter is set on the shared form and stays there. The base getter clears
+                // AddWhere on each access.
                 m_instance = base.Instance as FormFindRights;
                 // The filter is appended to the search conditions, so it must begin with "and".
-                m_instance.AddWhere = "and State = '1' ";
+                m_instance.AddWhere = "and State = '0' ";
                 return m_instance;
             }
         }
