@@ -89,18 +89,17 @@ namespace JALNENIA.DMN
             }
             DMNRoleRes objSBRN = (DMNRoleRes)obj;
 
-            // Compares the stored _id against the other object's recomputed Id, so equality holds
-            // only once this object's Id has been read or set.
-            return (objSBRN != null) && this._id == objSBRN.Id;
+            // Compares the recomputed Id of both objects.
+            return (objSBRN != null) && this.Id == objSBRN.Id;
 
         }
 
         public override int GetHashCode()
         {
             int hash = 57;
-            // Depends on _id alone; 27 ^ 57 is a constant, so the hash is _id's hash with a fixed
+            // Depends on Id alone; 27 ^ 57 is a constant, so the hash is Id's hash with a fixed
             // XOR.
-            hash = 27 ^ hash ^ _id.GetHashCode();
+            hash = 27 ^ hash ^ Id.GetHashCode();
             return hash;
         }
 
@@ -113,7 +112,7 @@ namespace JALNENIA.DMN
             if (other == this) return true;
             // Unlike Equals(object), this overload does not check the exact type, so a derived
             // instance can compare equal.
-            return other != null && this._id == other.Id;
+            return other != null && this.Id == other.Id;
         }
         #endregion
     }
