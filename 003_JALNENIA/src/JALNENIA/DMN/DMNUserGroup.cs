@@ -58,14 +58,14 @@ namespace JALNENIA.DMN
                 return false;
             }
             DMNUserGroup other = (DMNUserGroup)obj;
-            return other != null && _id == other.Id;
+            return other != null && Id == other.Id;
         }
 
         public override int GetHashCode()
         {
             int hash = 57;
-            // 27 ^ 57 is a fixed value, so the hash depends only on the hash of _id.
-            hash = 27 ^ hash ^ _id.GetHashCode();
+            // 27 ^ 57 is a fixed value, so the hash depends only on the hash of Id.
+            hash = 27 ^ hash ^ Id.GetHashCode();
             return hash;
         }
 
@@ -75,7 +75,7 @@ namespace JALNENIA.DMN
             {
                 return true;
             }
-            return other != null && _id == other.Id;
+            return other != null && Id == other.Id;
         }
     }
 }
