@@ -69,21 +69,21 @@ namespace JALNENIA.DMN
         /// <returns>如果当前对象等于 obj 参数，则为 true；否则为 false。</returns>
         public override bool Equals(object obj)
 		{
-			// Compares the stored _id with the other object's Id property, which rebuilds that
+			// Compares the Id property of both objects, each of which rebuilds that
 			// side from its own keys.
 			if (this == obj) return true;
 			if ((obj == null) || !(obj.GetType().Equals(this.GetType()))) return false;
 			DMNUserRole dmn = (DMNUserRole)obj;
-			return (dmn != null) && (this._id == dmn.Id) ;
+			return (dmn != null) && (this.Id == dmn.Id) ;
 		}
 
 		
 		public override int GetHashCode()
 		{
 			int result = 57;
-			// The hash depends only on _id. XOR with the constants 27 and 57 does not change how
+			// The hash depends only on Id. XOR with the constants 27 and 57 does not change how
 			// values spread.
-			result = 27 ^ result ^ this._id.GetHashCode();
+			result = 27 ^ result ^ this.Id.GetHashCode();
 			return result;
 		}
 
@@ -95,7 +95,7 @@ namespace JALNENIA.DMN
         public virtual bool Equals(DMNUserRole other)
 		{
 			if (other == this) return true;
-			return (other != null) && (this._id == other.Id) ;
+			return (other != null) && (this.Id == other.Id) ;
         }
         #endregion
     }
