@@ -330,6 +330,12 @@ namespace JALNENIA.SRV
             // Exists also matches on CommandId, while Update filters by Id alone.
             if (Exists(dmn))
             {
+                if (!Exists(dmn.Id))
+                {
+                    DMNFindFields stored = CommonSrv.LoadEntityFK("CommandId", dmn.CommandId, typeof(DMNFindFields)) as DMNFindFields;
+                    if (stored != null)
+                        dmn.Id = stored.Id;
+                }
                 return Update(dmn);
             }
             else
