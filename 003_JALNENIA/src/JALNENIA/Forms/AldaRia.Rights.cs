@@ -718,11 +718,12 @@ namespace JALNENIA.Forms {
         
         /// <summary>
         /// This should run before ChangePassword on a reused instance; otherwise the retry count
-        /// and old password fields carry over. isSuccess is not reset here, so a fingerprint
-        /// success from a previous use still skips the old password check.
+        /// and old password fields carry over. isSuccess is also reset here, so a fingerprint
+        /// success from a previous use does not skip the old password check.
         /// </summary>
         public void InitData() {
             this.loginTimes = 0;
+            this.isSuccess = false;
             this.oldUserId = "";
             this.oldPass = "";
             this.txtUserId.Clear();
