@@ -116,10 +116,9 @@ namespace JALNENIA.Forms
                     btnNew.Enabled = 
                         !FirstEdit.HasData &&
                         RightInfo.HasRight(CurrentModule.ModuleCode, CurrentModule.ModuleName, "2", "添加").Equals("");
-                    // Reads btnEdit.Enabled before btnEdit is set below, so it sees the value left
-                    // by DisableAllToolButton, which is false whenever this branch runs.
+                    // Print depends on data being loaded and the print right.
                     btnPrint.Enabled = 
-                        btnEdit.Enabled &&
+                        FirstEdit.HasData &&
                         RightInfo.HasRight(CurrentModule.ModuleCode, CurrentModule.ModuleName, "64", "打印").Equals("");
                     btnReAdd.Enabled =
                         RightInfo.HasRight(CurrentModule.ModuleCode, CurrentModule.ModuleName, "2", "添加").Equals("");
