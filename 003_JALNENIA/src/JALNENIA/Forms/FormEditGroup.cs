@@ -32,8 +32,12 @@ namespace JALNENIA.Forms
         {
             InitializeComponent();
 
-            // This overload neither registers the editor in EditList nor hooks ActionChanged,
-            // unlike the parameterless constructor.
+            // Like the parameterless constructor, this overload registers the editor in EditList
+            // and hooks ActionChanged.
+            EditList.Add(uCEditGroup1);
+
+            uCEditGroup1.ActionChanged += new DataActionChangedHandler(FirstEdit_ActionChanged);
+
             this.uCEditGroup1.PK = id;
         }
 
