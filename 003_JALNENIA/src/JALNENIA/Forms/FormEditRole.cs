@@ -17,12 +17,15 @@ namespace JALNENIA.Forms
             uCEditRole1.ActionChanged += new DataActionChangedHandler(FirstEdit_ActionChanged);
         }
         /// <summary>
-        /// This overload skips registering the edit page and the ActionChanged handler that the
-        /// parameterless constructor sets up.
+        /// This overload registers the edit page and the ActionChanged handler just as the
+        /// parameterless constructor does, then binds the key.
         /// </summary>
         public FormEditRole(string id)
         {
             InitializeComponent();
+            //默认第一个关联编辑页
+            this.EditList.Add(uCEditRole1);
+            uCEditRole1.ActionChanged += new DataActionChangedHandler(FirstEdit_ActionChanged);
             //主键数据绑定
             uCEditRole1.PK = id;
         }
