@@ -46,6 +46,10 @@ namespace JALNENIA.Forms
             //
             InitializeComponent();
 
+            EditList.Add(uCEditUser1);
+
+            uCEditUser1.ActionChanged += new DataActionChangedHandler(FirstEdit_ActionChanged);
+
             uCEditUser1.PK = id;
         }
 
