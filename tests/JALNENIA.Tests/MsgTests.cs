@@ -331,6 +331,22 @@ namespace JALNENIA.Tests
         }
 
         [Fact]
+        public void SendTakesATypedNameWithoutATrailingComma()
+        {
+            LoginAs(userA);
+            List<string> texts = WithModals(delegate { new BLLMessagesNewCommand().Run(); }, delegate (Form form)
+            {
+                Find<UCDataLink>(form, "txtRUser").Text = nameB;
+                Find<TextBox>(form, "txtInfo").Text = "手填接收人";
+                Find<Button>(form, "btnSend").PerformClick();
+                if (form.Visible) form.Close();
+            });
+
+            Assert.Equal(new List<string> { "消息发送成功！" }, texts);
+            Assert.Equal(1, Messages(userB).Rows.Count);
+        }
+
+        [Fact]
         public void SendIsRefusedWithEmptyText()
         {
             LoginAs(userA);

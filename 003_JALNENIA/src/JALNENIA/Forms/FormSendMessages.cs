@@ -200,9 +200,9 @@ namespace JALNENIA.Forms
             }
             else
             {
-                // Expects the receiver list to end in one separator: "A,B," gives ["A","B"]. The
-                // last character is always dropped, whatever it is.
-                string m_legal = txtRUser.Text.Substring(0, txtRUser.Text.Length - 1);
+                // Expects the receiver list to end in one separator: "A,B," gives ["A","B"]. A
+                // trailing separator is dropped; a list without one is used as typed.
+                string m_legal = txtRUser.Text.EndsWith(",") ? txtRUser.Text.Substring(0, txtRUser.Text.Length - 1) : txtRUser.Text;
                 string[] array = m_legal.Split(',');
                 string m_sender = SRVBLLMessages.GetCode(txtSender.Text);
                 for (int i = 0; i < array.Length; i++)
