@@ -113,9 +113,9 @@ namespace JALNENIA.Forms
                 DataRow[] childrenRows = resources.Select(string.Format("Parent_Id = '{0}'", dr["Id"].ToString()));
 
                 LoadOperates((int)dr["Operate"], resNode.Nodes, operateList);
-                // This calls the public overload, which creates a new list; operation nodes below
-                // the second level are not added to the caller's operateList.
-                LoadResources(childrenRows, resNode.Nodes, false);
+                // This recurses with the same list, so operation nodes at every depth are added
+                // to the caller's operateList.
+                LoadResources(childrenRows, resNode.Nodes, operateList);
             }
         }
 
