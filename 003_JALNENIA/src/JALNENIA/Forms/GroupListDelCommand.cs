@@ -21,7 +21,7 @@ namespace JALNENIA.Forms
         protected override bool DoDelete(string id)
         {
             // Quotes in the id are doubled so it stays one literal; a null id becomes empty.
-            string sql = string.Format("delete from {0} where Id = '{1}'", "group", (id ?? "").Replace("'", "''"));
+            string sql = string.Format("delete from {0} where Id = '{1}'", "[group]", (id ?? "").Replace("'", "''"));
             List<string> sqlCollection = new List<string>();
             sqlCollection.Add(sql);
             int r = CommonSrv.ExecuteNonQuery(sqlCollection);
