@@ -339,10 +339,10 @@ namespace JALNENIA.Forms
                     ucCreateTime.Text = fd.CreateTime.ToString("yyyy-MM-dd");
                 }
 
-                // The same rule applies to ReadTime: an unset read date is displayed as today.
+                // An unset ReadTime leaves the read date box empty.
                 if (fd.ReadTime.ToString() == "0001-1-1 0:00:00")
                 {
-                    ucReadTime.Text = DateTime.Now.ToString("yyyy-MM-dd");
+                    ucReadTime.Clear();
                 }
                 else
                 {
@@ -370,15 +370,21 @@ namespace JALNENIA.Forms
             // an edit updates the same record.
             fd.Id = string.IsNullOrEmpty(PK) ? CommonSrv.GetID() : PK;
 
-            fd.Sender = this.ucSender.Text;
-            fd.Receiver = this.ucReceiver.Text;
+            if (!fd.HasLoaded)
+            {
+                fd.Sender = this.ucSender.Text;
+                fd.Receiver = this.ucReceiver.Text;
+            }
             fd.Content = this.ucContent.Text;
             fd.Type = this.ucType.Text;
             fd.Data = this.ucData.Text;
-            // DateTime.Parse throws FormatException when the date box is empty or unparseable, for
-            // example after Clear.
-            fd.CreateTime = DateTime.Parse(this.ucCreateTime.Text);
-            fd.ReadTime = DateTime.Parse(this.ucReadTime.Text);
+            // An empty or unparseable date box, for example after Clear, keeps the entity's value.
+            DateTime createTime;
+            if (DateTime.TryParse(this.ucCreateTime.Text, out createTime))
+                fd.CreateTime = createTime;
+            DateTime readTime;
+            if (DateTime.TryParse(this.ucReadTime.Text, out readTime))
+                fd.ReadTime = readTime;
 
             return fd;
         }
