@@ -32,6 +32,7 @@ namespace JALNENIA.Forms
         {
             InitializeComponent();
             //* 记录内容修改状态
+            ucCode.TextChanged += new EventHandler(this.DoTextChanged);
             ucName.TextChanged += new EventHandler(this.DoTextChanged);
             ucComment.TextChanged += new EventHandler(this.DoTextChanged);
             ucValue.TextChanged += new EventHandler(this.DoTextChanged);
