@@ -248,12 +248,14 @@ namespace JALNENIA.Forms
         public void Clear()
         {
             tv.Nodes.Clear();
+            tvDis.Nodes.Clear();
         }
 
         public virtual void InitData()
         {
             rightNodesList.Clear();
             rightNodesListDis.Clear();
+            tvDis.Nodes.Clear();
             tv.Nodes.Clear(); //清除TreeView控件的所有节点 
             tv.ItemHeight = 20;
             // The deny tree copies the row height so both panes show the same spacing.
