@@ -290,15 +290,16 @@ namespace JALNENIA.Forms
                 if(Model == null) return;
                 // Replaces the whole membership; earlier links are dropped rather than merged.
                 Model.Users.Clear();
+                if (string.IsNullOrEmpty(Model.Id)) GetData();
                 string pk = sel.Value;
                 string[] pks = pk.Split('|');
                 foreach(string id in pks)
                 {
                     if(id == "") continue;
                     DMNUserRole ur = new DMNUserRole();
-                    // RoleId comes from PK, and DMNUserRole.Id is rebuilt from RoleId followed by
-                    // UserId.
-                    ur.RoleId = PK;
+                    // RoleId comes from the model's Id, and DMNUserRole.Id is rebuilt from RoleId
+                    // followed by UserId.
+                    ur.RoleId = Model.Id;
                     ur.UserId = id;
                     // Flagged loaded so DMNRoles.ToArray includes this link.
                     ur.HasLoaded = true;
