@@ -213,6 +213,7 @@ namespace JALNENIA.Forms
         public void Clear()
         {
             tv.Nodes.Clear();
+            tvDis.Nodes.Clear();
         }
 
         /// <summary>
@@ -249,6 +250,7 @@ namespace JALNENIA.Forms
             rightNodesListDis.Clear();
             //没权限相关
             tv.Nodes.Clear();
+            tvDis.Nodes.Clear();
             tv.ItemHeight = 20;
             tvDis.ItemHeight = tv.ItemHeight;
 
