@@ -759,7 +759,8 @@ namespace JALNENIA.Forms
         /// <param name="e"></param>
         private void ucYhlx_SelectedIndexChanged(object sender, EventArgs e)
         {
-            this.ucCode.Text = BL.DMN.JZXFBGLBLL.GetYhbh(this.ucYhlx.SelectedValue.ToString());
+            if (this.ucYhlx.SelectedValue != null)
+                this.ucCode.Text = BL.DMN.JZXFBGLBLL.GetYhbh(this.ucYhlx.SelectedValue.ToString());
 
             if (this.ucYhlx.Text == "招标办负责人")
             {
