@@ -472,7 +472,7 @@ namespace JALNENIA.Forms
                         found = JALNENIA.SRV.CommonSrv.ExecuteQuery(SQL);
                     }
                     catch
-                    { }
+                    { throw; }
                 }
                 RecordHandle();
                 RaiseFoundChanged(found);
