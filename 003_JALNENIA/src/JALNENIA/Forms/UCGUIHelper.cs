@@ -173,11 +173,11 @@ namespace JALNENIA.Forms
         {
             string s = "";
             // Only direct children are scanned, so check boxes inside nested panels are not
-            // included. Every CheckBox is added whether it is ticked or not. An empty string is
+            // included. Only ticked CheckBoxes are added. An empty string is
             // returned when there are none.
             foreach (Control con in cons.Controls)
             {
-                if (con is CheckBox)
+                if (con is CheckBox && ((CheckBox)con).Checked)
                 {
                     if (s != "") s += ",";
                     s += con.Text;
