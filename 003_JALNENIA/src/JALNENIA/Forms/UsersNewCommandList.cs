@@ -28,7 +28,7 @@ namespace JALNENIA.Forms
                 form.InitData();     //初始 界面（里面实际上绑定了多个IUCEdit 子界面
                 form.CurrentModule = RightInfo;
                 form.ShowDoc();     //显示 Form 窗口
-                form.LoadDataPK(fk,"view"); //设置 Entity 到Form 界面
+                form.LoadDataPK(fk,"add"); //设置 Entity 到Form 界面
                 form.UpdateData();   //改变界面状态
             }
             else
