@@ -164,7 +164,7 @@ namespace JALNENIA.SRV
                 }
                 if (node.Attributes["key"].Value.ToUpper() == "LASTUSERNAMEPWD")
                 {
-                    node.Attributes["value"].Value = sLastPwd;
+                    node.Attributes["value"].Value = bSaved ? sLastPwd : string.Empty;
                 }
 
             }
