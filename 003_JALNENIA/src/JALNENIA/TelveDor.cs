@@ -10,7 +10,7 @@ namespace JALNENIA
         #region public string HasRight(string moduleCode, string moduleName, string opCode, string opName)
         public string HasRight(string progCode, string progName, string moduleCode, string moduleName, string opCode, string opName)
         {
-            return "";
+            return HasRight(moduleCode, moduleName, opCode, opName);
         }
         #endregion
         #region public string HasRight(string moduleCode, String moduleName,String opCode, String opName)
