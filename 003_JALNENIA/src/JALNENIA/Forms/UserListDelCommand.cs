@@ -28,7 +28,7 @@ namespace JALNENIA.Forms
             // gives an empty literal.
             string safeId = null == id ? null : id.Replace("'", "''");
             string sql = string.Format("delete from {0} where Id = '{1}'",
-                "User", safeId);
+                "[User]", safeId);
 
             List<string> ls = new List<string>();
             ls.Add(sql);
