@@ -34,8 +34,8 @@ namespace AldaRia.Dal
         }
 
         /// <summary>
-        /// Only name and value are copied; Direct and Size of each Pair are not applied, so output
-        /// parameters come back unchanged. A null paramArray throws here.
+        /// Direct and Size of each Pair are applied, so output parameters come back filled. A null
+        /// paramArray throws here.
         /// </summary>
         protected override void AddParameters(IDbCommand command, params Pair[] paramArray)
         {
@@ -50,6 +50,8 @@ namespace AldaRia.Dal
                 // SourceColumn ties the parameter to the same-named column when an adapter updates
                 // from a DataSet.
                 param.SourceColumn = pair.Name;
+                param.Direction = pair.Direct;
+                if (pair.Direct != ParameterDirection.Input) param.Size = pair.Size;
                 command.Parameters.Add(param);
             }
         }

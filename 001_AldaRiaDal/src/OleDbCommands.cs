@@ -45,6 +45,8 @@ namespace AldaRia.Dal
             {
                 param = new OleDbParameter(pair.Name, (pair.Value == null) ? DBNull.Value : pair.Value);
                 param.SourceColumn = pair.Name;
+                param.Direction = pair.Direct;
+                if (pair.Direct != ParameterDirection.Input) param.Size = pair.Size;
                 command.Parameters.Add(param);
             }
         }
