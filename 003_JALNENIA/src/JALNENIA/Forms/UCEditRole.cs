@@ -208,6 +208,7 @@ namespace JALNENIA.Forms
                 {
                     groupName = dataRow["right_group"] as string;
                     groupNode = tvRights.Nodes.Add(groupName, groupName);
+                    moduleName = null;
                     groupNode.Tag = dataRow;
                     groupNode.StateImageIndex = GROUP_IMG_INDEX;
                 }
