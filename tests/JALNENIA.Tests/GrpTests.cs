@@ -458,6 +458,19 @@ namespace JALNENIA.Tests
         }
 
         [Fact]
+        public void EditingOnlyTheCodeRenamesTheEntry()
+        {
+            AddEntry("_0", tag + "类别", "", 0, null, "1");
+            AddEntry("_b", "乙", "B", 2, "_0", "0");
+
+            FormEditDictionary edit = View(OpenList(), "_b");
+            Find<UCDataItem>(edit, "ucCode").Text = tag + "_c";
+            Assert.Contains(Save(edit), m => m.Contains("保存数据成功"));
+            Assert.Null(Load("_b"));
+            Assert.Equal("乙", Load("_c")["Name"]);
+        }
+
+        [Fact]
         public void NewCommandsTakeTheParentFromTheOwnerAndCheckTheSort()
         {
             AddEntry("_0", tag + "类别", "", 0, null, "1");
