@@ -23,63 +23,62 @@ namespace AldaRia.Dal
             // The Url is reset on every call, so one instance can target different services in
             // turn.
             lzws.Url = config.ConnectString;
-            IWsdlCommandsSerial ret = (IWsdlCommandsSerial)lzws;
-            return ret;
+            return lzws;
         }
 
         public DataSet ExecuteQuery(ConfigSet config, string commandText)
         {
             IWsdlCommandsSerial cmd = this.CreateCommand(config);
             // Results arrive compressed and are unpacked into a DataSet here.
-            return DataFormatter.RetrieveZip(((IWsdlCommandsSerial)cmd).ExecuteQueryCmdText(commandText));
+            return DataFormatter.RetrieveZip(cmd.ExecuteQueryCmdText(commandText));
         }
 
         public DataSet ExecuteQuery(ConfigSet config, string commandText, params Pair[] paramArray)
         {
             IWsdlCommandsSerial cmd = this.CreateCommand(config);
-            return DataFormatter.RetrieveZip(((IWsdlCommandsSerial)cmd).ExecuteQueryCmdTextParams(commandText,paramArray));
+            return DataFormatter.RetrieveZip(cmd.ExecuteQueryCmdTextParams(commandText,paramArray));
         }
 
         public DataSet ExecuteQuery(ConfigSet config, string commandText, CommandType commandType, params Pair[] paramArray)
         {
             IWsdlCommandsSerial cmd = this.CreateCommand(config);
-            return DataFormatter.RetrieveZip(((IWsdlCommandsSerial)cmd).ExecuteQuery(commandText, commandType, paramArray));
+            return DataFormatter.RetrieveZip(cmd.ExecuteQuery(commandText, commandType, paramArray));
         }
 
         public DataSet ExecuteQuery(ConfigSet config, PagedInfo pageInfo, string commandText)
         {
             IWsdlCommandsSerial cmd = this.CreateCommand(config);
-            return DataFormatter.RetrieveZip(((IWsdlCommandsSerial)cmd).ExecuteQueryCmdTextPaged(pageInfo, commandText));
+            return DataFormatter.RetrieveZip(cmd.ExecuteQueryCmdTextPaged(pageInfo, commandText));
         }
 
         public DataSet ExecuteQuery(ConfigSet config, PagedInfo pageInfo, string commandText, params Pair[] paramArray)
         {
             IWsdlCommandsSerial cmd = this.CreateCommand(config);
-            return DataFormatter.RetrieveZip(((IWsdlCommandsSerial)cmd).ExecuteQueryCmdTextParamsPaged(pageInfo,commandText,paramArray));
+            return DataFormatter.RetrieveZip(cmd.ExecuteQueryCmdTextParamsPaged(pageInfo,commandText,paramArray));
         }
 
         public DataSet ExecuteQuery(ConfigSet config, PagedInfo pageInfo, string commandText, CommandType commandType, params Pair[] paramArray)
         {
             IWsdlCommandsSerial cmd = this.CreateCommand(config);
-            return DataFormatter.RetrieveZip(((IWsdlCommandsSerial)cmd).ExecuteQueryPaged(pageInfo, commandText, commandType, paramArray));
+            return DataFormatter.RetrieveZip(cmd.ExecuteQueryPaged(pageInfo, commandText, commandType, paramArray));
         }
 
         public string ExecuteXml(ConfigSet config, PagedInfo pageInfo, string commandText)
         {
             IWsdlCommandsSerial cmd = this.CreateCommand(config);
-            return DataFormatter.TextRetrieveZip(((IWsdlCommandsSerial)cmd).ExecuteXmlCmdTextPaged(pageInfo, commandText));
+            return DataFormatter.TextRetrieveZip(cmd.ExecuteXmlCmdTextPaged(pageInfo, commandText));
         }
 
         public string ExecuteXml(ConfigSet config, PagedInfo pageInfo, string commandText, params Pair[] paramArray)
         {
             IWsdlCommandsSerial cmd = this.CreateCommand(config);
-            return DataFormatter.TextRetrieveZip(((IWsdlCommandsSerial)cmd).ExecuteXmlCmdTextParamsPaged(pageInfo, commandText, paramArray)).ToString().ToString();
+            return DataFormatter.TextRetrieveZip(cmd.ExecuteXmlCmdTextParamsPaged(pageInfo, commandText, paramArray));
         }
 
         public string ExecuteXml(ConfigSet config, PagedInfo pageInfo, string commandText, CommandType commandType, params Pair[] paramArray)
         {
             IWsdlCommandsSerial cmd = this.CreateCommand(config);
-            return DataFormatter.TextRetrieveZip(((IWsdlCommandsSerial)cmd).ExecuteXmlPaged(pageInfo, commandText, commandType, paramArray)).ToString();
+            return DataFormatter.TextRetrieveZip(cmd.ExecuteXmlPaged(pageInfo, commandText, commandType, paramArray));
         }
 
         public IDataReader ExecuteReader(ConfigSet config, string commandText)
@@ -111,7 +110,7 @@ namespace AldaRia.Dal
         public int ExecuteNonQuery(ConfigSet config, string commandText, CommandType commandType, params Pair[] paramArray)
         {
             IWsdlCommandsSerial cmd = this.CreateCommand(config);
-            return ((IWsdlBase)cmd).ExecuteNonQuery(commandText, commandType, paramArray);
+            return cmd.ExecuteNonQuery(commandText, commandType, paramArray);
         }
 
         public object ExecuteScalar(ConfigSet config, string commandText, CommandType commandType, params Pair[] paramArray)
