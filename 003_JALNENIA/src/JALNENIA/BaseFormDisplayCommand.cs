@@ -36,10 +36,7 @@ namespace JALNENIA
 
         public override void Run()
         {
-            // This assumes the workbench instance is a Workbench; any other type makes wb null and
-            // Show fails.
-            Workbench wb = Workbench.Instance as Workbench;
-            Instance.Show(wb.DockPanel);
+            Instance.Show(Workbench.Instance.DockPanel);
         }
     }
 

@@ -177,7 +177,7 @@ namespace JALNENIA.SRV
             }
             // The key is forced to the command id, so one row exists per command.
             dmn.Id = dmn.CommandId;
-            rst = CommonSrv.SaveOrUpdate(dmn as IIdentifiedBase);
+            rst = CommonSrv.SaveOrUpdate(dmn);
             return rst;
         }
 

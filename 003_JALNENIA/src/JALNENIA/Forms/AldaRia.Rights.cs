@@ -742,8 +742,7 @@ namespace JALNENIA.Forms {
         private void btnSMZW_Click(object sender, System.EventArgs e) {
             // The fingerprint command swaps the meaning of Owner: it receives the user id as a
             // string and must put a bool back there. Any other type makes the cast below throw.
-            object commandobj = (object)ICSharpCode.Core.AddInTree.BuildItem("/Workbench/MainMenu/Loin/Zwcj",null);
-            ICSharpCode.Core.ICommand command = commandobj as ICSharpCode.Core.ICommand;
+            ICSharpCode.Core.ICommand command = ICSharpCode.Core.AddInTree.BuildItem("/Workbench/MainMenu/Loin/Zwcj",null) as ICSharpCode.Core.ICommand;
             command.Owner = this.txtUserId.Text;
             command.Run();
             isSuccess = (bool)command.Owner;

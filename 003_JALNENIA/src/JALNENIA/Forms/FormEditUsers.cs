@@ -132,13 +132,13 @@ namespace JALNENIA.Forms
             // before saving.
             var utempinfo = SRVUsers.ToArray(uCEditUsers1.Model);
             DMNUsers users = uCEditUsers1.Model;
-            CommonSrv.GetLoginInfo((IEnumerable<IIdentifiedBase>)utempinfo, RightInfo.UserId);
+            CommonSrv.GetLoginInfo(utempinfo, RightInfo.UserId);
             // A failure here only shows a message; the user record is still saved below, so the
             // two tables can drift apart.
             try
             {
                 //保存到竞争性发包用户管理表中
-                BaseBLL.Save((IIdentifiedBase)SaveOrUpdatejzxfbmmgl(users));
+                BaseBLL.Save(SaveOrUpdatejzxfbmmgl(users));
             }
             catch (Exception)
             {
@@ -191,7 +191,7 @@ namespace JALNENIA.Forms
         protected override int EditSave()
         {
             var utempinfo = SRVUsers.ToArray(uCEditUsers1.Model);
-            CommonSrv.GetLoginInfo((IEnumerable<IIdentifiedBase>)utempinfo, RightInfo.UserId);
+            CommonSrv.GetLoginInfo(utempinfo, RightInfo.UserId);
             DMNUsers users = uCEditUsers1.Model;
 
             // The update is attempted before the user save; an error here does not stop

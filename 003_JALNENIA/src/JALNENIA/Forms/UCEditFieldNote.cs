@@ -190,7 +190,7 @@ namespace JALNENIA.Forms
             {
                 FK = Id;
             }
-            this.BindData((IDMNNamedBase)dmn);
+            this.BindData(dmn);
         }
 
         public void BindData(IDMNNamedBase dmn)

@@ -162,7 +162,7 @@ namespace JALNENIA.Forms
                 // reports back to that list.
                 if (m_instance.Owner != this.Owner && Owner is IListBase) m_instance.Owner = Owner;
                 m_instance.MessageToOwner();
-                IFormEdit page = m_instance as IFormEdit;
+                IFormEdit page = m_instance;
                 wf.WorkMode = AppWorkMode.GetMode; //获取工作模式
                 WorkFlowData wfData = wf.WFData;
                 // WFData is read, changed and assigned back, so the form receives the node code
@@ -293,7 +293,7 @@ namespace JALNENIA.Forms
             {
                 if (m_instance.Owner != this.Owner && Owner is IListBase) m_instance.Owner = Owner;
                 m_instance.MessageToOwner();
-                IFormEdit page = m_instance as IFormEdit;
+                IFormEdit page = m_instance;
                 wf.WorkMode = AppWorkMode.GetMode; //获取工作模式
                 WorkFlowData wfData = wf.WFData;
                 wfData.NodeCode = SRVWorkflow.USER_RECENT_NODE; //设置工作流节点
@@ -398,7 +398,7 @@ namespace JALNENIA.Forms
             {
                 if (m_instance.Owner != this.Owner && Owner is IListBase) m_instance.Owner = Owner;
                 m_instance.MessageToOwner();
-                IFormEdit page = m_instance as IFormEdit;
+                IFormEdit page = m_instance;
                 wf.WorkMode = AppWorkMode.GetMode; //获取工作模式
                 WorkFlowData wfData = wf.WFData;
                 wfData.NodeCode = SRVWorkflow.USER_RECENT_NODE; //设置工作流节点

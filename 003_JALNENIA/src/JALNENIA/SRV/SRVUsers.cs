@@ -566,7 +566,7 @@ namespace JALNENIA.SRV
             List<DMNUserRes> oldListDis1 = new List<DMNUserRes>();
             foreach (DMNUserResDis dis5 in oldListDis)
             {
-                oldListDis1.Add((DMNUserRes)(dis5));
+                oldListDis1.Add(dis5);
             }
 
             //生成人员的授权资源 并写入人员资源表
