@@ -183,7 +183,7 @@ namespace JALNENIA.Forms
                 else
                 {                   
                     // Only state image 12 counts as granted; any other image adds nothing.
-                    if (node.StateImageIndex == 12) operateFlag |= (int)node.Tag; //选中节点 取节点的值 相或取之
+                    if (node.StateImageIndex == GrantUIHelper.OPERATE_IMG_INDEX_SEL) operateFlag |= (int)node.Tag; //选中节点 取节点的值 相或取之
                     preNode = node.Parent;
                 }
             }
@@ -227,7 +227,7 @@ namespace JALNENIA.Forms
                 }
                 else
                 {                   
-                    if (node.StateImageIndex == 12) operateFlag |= (int)node.Tag; //选中节点 取节点的值 相或取之
+                    if (node.StateImageIndex == GrantUIHelper.OPERATE_IMG_INDEX_SEL) operateFlag |= (int)node.Tag; //选中节点 取节点的值 相或取之
                     preNode = node.Parent;
                 }
             }

@@ -159,7 +159,7 @@ namespace JALNENIA.Forms
                 else
                 {
                     // State image 12 marks a checked operation; any other image adds no bit.
-                    if (node.StateImageIndex == 12)
+                    if (node.StateImageIndex == GrantUIHelper.OPERATE_IMG_INDEX_SEL)
                         operateFlag |= (int)node.Tag;
                     preNode = node.Parent;
                 }
@@ -193,7 +193,7 @@ namespace JALNENIA.Forms
                 }
                 else
                 {
-                    if (node.StateImageIndex == 12)
+                    if (node.StateImageIndex == GrantUIHelper.OPERATE_IMG_INDEX_SEL)
                         operateFlag |= (int)node.Tag;
                     preNode = node.Parent;
                 }
