@@ -1,74 +1,74 @@
-using System.Windows.Forms;
-
-using JALNENIA;
-using AldaRia;
-using Base;
-
 namespace JALNENIA.Forms
 {
     /// <summary>
-    /// Base for the workflow list commands; all of them share a single FormFindWorkflow instance.
+    /// 工作流列表（草稿、收件(待处理)、发件(由我发起)、已处理项目）：
+    /// 由列表命令设置 Title 和 FindName（draft、receive_to_be_handle、send_not_finish、handled），
+    /// 查询面板 UCFindWorkflow 按 FindName 取列表
     /// </summary>
-    public class WorkflowListCommand : TetherFormShowCommand
+    public class FormFindWorkflow : FormFindBase
     {
-        protected static FormFindWorkflow m_instance = null;
-        private static RightInfo rightInfo = new BaseRightInfo("我的文件夹_收件(待处理)", "收件(待处理)", "1", "查看");
+        private System.ComponentModel.IContainer components = null;
 
-        protected override RightInfo RightInfo
+        private UCFindWorkflow ucFindWorkflow1;
+
+        public FormFindWorkflow()
         {
-            get
-            {
-                return rightInfo;
-            }
+            InitializeComponent();
+            UCFind = ucFindWorkflow1;
+            ucFindWorkflow1.OnFoundChanged += new FoundChangedHandler(DoOnFoundChanged);
         }
-        protected override WeifenLuo.WinFormsUI.Docking.DockContent Instance
+
+        protected override void Dispose(bool disposing)
         {
-            get
+            if (disposing)
             {
-                if (m_instance == null || m_instance.IsDisposed)
-                    m_instance = new FormFindWorkflow();
-                m_instance.AddWhereList.Clear();
-                // The view command is replaced only when it is not already a WorkflowViewCommand,
-                // so the existing one is reused.
-                if (!(m_instance.ViewCommand is WorkflowViewCommand))
+                if (components != null)
                 {
-                    m_instance.ViewCommand = new WorkflowViewCommand();
+                    components.Dispose();
                 }
-                return m_instance;
             }
+            base.Dispose(disposing);
         }
-    }
-    /// <summary>
-    /// Reuses the shared list window and switches it to the draft query; since the instance is
-    /// shared, it shows whichever list was opened last.
-    /// </summary>
-    public class WFDraftCommand : WorkflowListCommand
-    {
-        protected override WeifenLuo.WinFormsUI.Docking.DockContent Instance
+
+        private void InitializeComponent()
         {
-            get
-            {
-                m_instance = (base.Instance as FormFindWorkflow);
-                m_instance.Title = "草稿";
-                m_instance.FindName = "draft";
-                return m_instance;
-            }
-        }
-    }
-    /// <summary>
-    /// Same shared window, switched to the to-be-handled inbox query.
-    /// </summary>
-    public class WFReceiveToBeHandleCommand : WorkflowListCommand
-    {
-        protected override WeifenLuo.WinFormsUI.Docking.DockContent Instance
-        {
-            get
-            {
-                m_instance = (base.Instance as FormFindWorkflow);
-                m_instance.Title = "收件(待处理）";
-                m_instance.FindName = "receive_to_be_handle";
-                return m_instance;
-            }
+            this.ucFindWorkflow1 = new JALNENIA.Forms.UCFindWorkflow();
+            this.pnlFind.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlFind
+            // 
+            this.pnlFind.Controls.Add(this.ucFindWorkflow1);
+            this.pnlFind.Size = new System.Drawing.Size(808, 64);
+            // 
+            // lblResult
+            // 
+            this.lblResult.Location = new System.Drawing.Point(0, 64);
+            // 
+            // ucFindWorkflow1
+            // 
+            this.ucFindWorkflow1.CommandId = "";
+            this.ucFindWorkflow1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.ucFindWorkflow1.FindFields = "*";
+            this.ucFindWorkflow1.FindName = "receive_to_be_handle";
+            this.ucFindWorkflow1.Location = new System.Drawing.Point(0, 0);
+            this.ucFindWorkflow1.Name = "ucFindWorkflow1";
+            this.ucFindWorkflow1.Size = new System.Drawing.Size(808, 64);
+            this.ucFindWorkflow1.TabIndex = 0;
+            // 
+            // FormFindWorkflow
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.ClientSize = new System.Drawing.Size(808, 452);
+            this.FindName = "receive_to_be_handle";
+            this.FindVisible = true;
+            this.Name = "FormFindWorkflow";
+            this.TabText = "收件(待处理）";
+            this.Text = "收件(待处理）";
+            this.Title = "收件(待处理）";
+            this.ToolTipText = "收件(待处理）";
+            this.pnlFind.ResumeLayout(false);
+            this.ResumeLayout(false);
         }
     }
 }
