@@ -1,10 +1,10 @@
 #!/usr/bin/env bash
 # 启动 PostgreSQL 和 SQL Server 替身（stand-in for Microsoft SQL Server）：
-# 建角色 jalnenia，重建数据库 jalnenia 并依次载入 003_JALNENIA/db 的 schema.sql、routines.sql、seed.sql，
+# 建角色 jalnenia，重建数据库 jalnenia 并依次载入 JALNENIA/db 的 schema.sql、routines.sql、seed.sql，
 # 编译并在后台启动替身，等到它的端口可以连接。可重复执行；替身已在运行时会重启。
 set -euo pipefail
 here="$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)"
-db="$here/../../003_JALNENIA/db"
+db="$here/../../JALNENIA/db"
 port="$(grep -o '"Port": *[0-9]*' "$here/appsettings.json" | grep -o '[0-9]*$')"
 pidfile="$here/bin/sqlserver.pid"
 logfile="$here/bin/sqlserver.log"
