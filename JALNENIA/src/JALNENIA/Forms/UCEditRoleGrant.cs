@@ -75,24 +75,24 @@ namespace JALNENIA.Forms
 
                 #region 设置 对应的权限
 
-                foreach (DMNRoleRes meta2 in list)
+                foreach (DMNRoleRes roleRes in list)
                 {
                     // Rows without a resource id cannot be placed in a tree and are skipped.
-                    if (meta2.ResId == null) continue;
-                    GrantUIHelper.BindRes(this.tv.Nodes, meta2.ResId, meta2.ResOperate);//绑定到子节点
+                    if (roleRes.ResId == null) continue;
+                    GrantUIHelper.BindRes(this.tv.Nodes, roleRes.ResId, roleRes.ResOperate);//绑定到子节点
                 }
 
                 #endregion
 
                 //获取数据库中所有禁止权限的资源
-                List<DMNRoleResDis> list2 = SRV.SRVRoles.LoadRoleResDis(FK);
+                List<DMNRoleResDis> listDis = SRV.SRVRoles.LoadRoleResDis(FK);
 
                 #region 设置 对应的禁止权限
 
-                foreach (DMNRoleResDis meta3 in list2)
+                foreach (DMNRoleResDis roleResDis in listDis)
                 {
-                    if (meta3.ResId == null) continue;
-                    GrantUIHelper.BindRes(this.tvDis.Nodes, meta3.ResId, meta3.ResOperate);//绑定到子节点
+                    if (roleResDis.ResId == null) continue;
+                    GrantUIHelper.BindRes(this.tvDis.Nodes, roleResDis.ResId, roleResDis.ResOperate);//绑定到子节点
                 }
 
                 #endregion

@@ -127,13 +127,13 @@ namespace JALNENIA.SRV
 
         public static Pair[] FindEntitys2Pairs(List<FindEntity> list)
         {
-            List<Pair> list2 = new List<Pair>();
+            List<Pair> pairs = new List<Pair>();
             int index = 0;
             foreach (FindEntity entity in list)
             {
-                list2.Add(new Pair(string.Format("{0}_{1}", entity.Name, index++), entity.Value));
+                pairs.Add(new Pair(string.Format("{0}_{1}", entity.Name, index++), entity.Value));
             }
-            return list2.ToArray();
+            return pairs.ToArray();
         }
 
         private static string GetFieldName(System.Reflection.PropertyInfo pi)

@@ -563,15 +563,15 @@ namespace JALNENIA.SRV
         {
             List<DMNUserRes> oldList = LoadUserRes(userId);
             List<DMNUserResDis> oldListDis = LoadUserResDis(userId);
-            List<DMNUserRes> oldListDis1 = new List<DMNUserRes>();
-            foreach (DMNUserResDis dis5 in oldListDis)
+            List<DMNUserRes> oldListDisRes = new List<DMNUserRes>();
+            foreach (DMNUserResDis dis in oldListDis)
             {
-                oldListDis1.Add(dis5);
+                oldListDisRes.Add(dis);
             }
 
             //生成人员的授权资源 并写入人员资源表
-            List<IIdentifiedBase> list2 = new List<IIdentifiedBase>();
-            List<IIdentifiedBase> list3 = new List<IIdentifiedBase>();
+            List<IIdentifiedBase> addList = new List<IIdentifiedBase>();
+            List<IIdentifiedBase> editList = new List<IIdentifiedBase>();
             List<IIdentifiedBase> delList = new List<IIdentifiedBase>();
 
             for (int i = list.Count - 1; i > -1; i--)
@@ -586,11 +586,11 @@ namespace JALNENIA.SRV
                 // 依关键词带出数据
                 if (dmn.GetType() == typeof(DMNUserRes))
                 {
-                    AddToList(list2, list3, dmn, Grant(list, oldList, res));
+                    AddToList(addList, editList, dmn, Grant(list, oldList, res));
                 }
                 else if (dmn.GetType() == typeof(DMNUserResDis))
                 {
-                    AddToList(list2, list3, dmn, Grant(list, oldListDis1, res));
+                    AddToList(addList, editList, dmn, Grant(list, oldListDisRes, res));
                 }
                 else
                 {
@@ -602,11 +602,11 @@ namespace JALNENIA.SRV
                 delList.Add(res);
             }
 
-            foreach (DMNUserRes res in oldListDis1)
+            foreach (DMNUserRes res in oldListDisRes)
             {
                 delList.Add(res);
             }
-            return CommonSrv.SaveOrUpdate(list2, list3, delList);
+            return CommonSrv.SaveOrUpdate(addList, editList, delList);
         } 
 
         private static LZDataAction Grant(List<IIdentifiedBase> newList, List<DMNUserRes> oldList, DMNUserRes dmn)
