@@ -93,5 +93,18 @@ namespace AldaRia.Dal
                 return (DataSet)new BinaryFormatter().Deserialize(ms);
             }
         }
+
+        /// <summary>
+        /// 取数据集第一个表第一行第一列的文本；没有表、行或列，或值为 DBNull 时为 null
+        /// </summary>
+        public static string FirstCellText(DataSet ds)
+        {
+            if (ds == null || ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0 || ds.Tables[0].Columns.Count == 0)
+            {
+                return null;
+            }
+            object val = ds.Tables[0].Rows[0][0];
+            return (val == null || val == System.DBNull.Value) ? null : val.ToString();
+        }
     }
 }

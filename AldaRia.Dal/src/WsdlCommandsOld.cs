@@ -147,13 +147,7 @@ namespace AldaRia.Dal
         public string ExecuteScalarStr(ConfigSet config, string commandText, CommandType commandType, Pair[] pairArray)
         {
             // The pairArray is sent through a query call; the first cell of the result is returned.
-            DataSet ds = ExecuteQuery(config, commandText, commandType, pairArray);
-            if (ds == null || ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0 || ds.Tables[0].Columns.Count == 0)
-            {
-                return null;
-            }
-            object val = ds.Tables[0].Rows[0][0];
-            return (val == null || val == System.DBNull.Value) ? null : val.ToString();
+            return DataFormatter.FirstCellText(ExecuteQuery(config, commandText, commandType, pairArray));
         }
 
         public int TransactionCommit(ConfigSet config, string[] cmdList)
