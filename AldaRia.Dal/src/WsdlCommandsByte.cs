@@ -60,19 +60,19 @@ namespace AldaRia.Dal
         public DataSet ExecuteQuery(ConfigSet config, PagedInfo pageInfo, string commandText)
         {
             IWsdlCommandsSerial wsCmd = CreateCommand(config);
-            return DataFormatter.Retrieve(wsCmd.ExecuteQueryCmdText(commandText));
+            return DataFormatter.Retrieve(wsCmd.ExecuteQueryCmdTextPaged(pageInfo, commandText));
         }
 
         public DataSet ExecuteQuery(ConfigSet config, PagedInfo pageInfo, string commandText, params Pair[] paramArray)
         {
             IWsdlCommandsSerial wsCmd = CreateCommand(config);
-            return DataFormatter.Retrieve(wsCmd.ExecuteQueryCmdTextParams(commandText, paramArray));
+            return DataFormatter.Retrieve(wsCmd.ExecuteQueryCmdTextParamsPaged(pageInfo, commandText, paramArray));
         }
 
         public DataSet ExecuteQuery(ConfigSet config, PagedInfo pageInfo, string commandText, CommandType commandType, params Pair[] paramArray)
         {
             IWsdlCommandsSerial wsCmd = CreateCommand(config);
-            return DataFormatter.Retrieve(wsCmd.ExecuteQuery(commandText, commandType, paramArray));
+            return DataFormatter.Retrieve(wsCmd.ExecuteQueryPaged(pageInfo, commandText, commandType, paramArray));
         }
 
         public string ExecuteXml(ConfigSet config, PagedInfo pageInfo, string commandText)

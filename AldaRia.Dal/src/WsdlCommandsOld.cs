@@ -57,19 +57,19 @@ namespace AldaRia.Dal
         public DataSet ExecuteQuery(ConfigSet config, PagedInfo pageInfo, string commandText)
         {
             IWsdlCommands wsCmd = CreateCommand(config);
-            return wsCmd.ExecuteQueryCmdText(commandText);
+            return DataFormatter.Paged(wsCmd.ExecuteQueryCmdText(commandText), pageInfo);
         }
 
         public DataSet ExecuteQuery(ConfigSet config, PagedInfo pageInfo, string commandText, params Pair[] paramArray)
         {
             IWsdlCommands wsCmd = CreateCommand(config);
-            return wsCmd.ExecuteQueryCmdTextParams(commandText, paramArray);
+            return DataFormatter.Paged(wsCmd.ExecuteQueryCmdTextParams(commandText, paramArray), pageInfo);
         }
 
         public DataSet ExecuteQuery(ConfigSet config, PagedInfo pageInfo, string commandText, CommandType commandType, params Pair[] paramArray)
         {
             IWsdlCommands wsCmd = CreateCommand(config);
-            return wsCmd.ExecuteQuery(commandText, commandType, paramArray);
+            return DataFormatter.Paged(wsCmd.ExecuteQuery(commandText, commandType, paramArray), pageInfo);
         }
 
         public string ExecuteXml(ConfigSet config, PagedInfo pageInfo, string commandText)

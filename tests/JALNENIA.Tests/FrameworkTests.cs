@@ -49,6 +49,27 @@ namespace JALNENIA.Tests
         }
 
         [Fact]
+        public void EditWindowOpenedWithAnIdEditsAndSavesThatRecord()
+        {
+            // 带主键的构造同样登记编辑页
+            foreach (FormEditBase form in new FormEditBase[] { new FormEditGroups(tag), new FormEditUsers(tag), new FormEditDictionary(tag),
+                new FormEditResources(tag), new FormEditRights(tag), new FormEditBLLMessages(tag) })
+            {
+                Assert.Equal(tag, form.FirstEdit.PK);
+                form.Dispose();
+            }
+            FormEditRoles edit = new FormEditRoles(tag + "2");
+            edit.InitData();
+            edit.CurrentModule = new BaseRightInfo("系统管理_角色管理", "查看角色", "1", "查看");
+            edit.ShowDoc();
+            edit.LoadDataPK(tag + "2", "view");
+            FindSingle<UCDataItem>(edit, "ucName").Text = tag + "改名";
+            Click(edit, "btnSave");
+
+            Assert.Equal(tag + "改名", CommonSrv.ExecuteScalarStr("LZ_Roles", "Name", "Id", tag + "2"));
+        }
+
+        [Fact]
         public void DoubleClickRunsTheViewCommandWithTheListAsOwner()
         {
             Search();

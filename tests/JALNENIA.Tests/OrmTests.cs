@@ -138,6 +138,38 @@ namespace JALNENIA.Tests
             Assert.Null(Load("_2"));
         }
 
+        [Fact]
+        public void QuotedAndCallShapedTextIsStoredAndFoundAsPlainValues()
+        {
+            // 编码带单引号、名称形如函数调用：都作参数传递
+            DMNRoles role = NewRole("_o'k", "Admin(1)");
+            Assert.Equal(1, CommonSrv.SaveOrUpdate(role));
+            role.Comment = "改";
+            Assert.Equal(1, CommonSrv.SaveOrUpdate(role));
+
+            Assert.Equal("Admin(1)", Load("_o'k").Name);
+            Assert.Equal("改", ((DMNRoles)CommonSrv.LoadEntityFKList("Code", role.Code, typeof(DMNRoles), "Id")[0]).Comment);
+            Assert.Single(CommonSrv.LoadEntityFKList("Code", role.Code, typeof(DMNRoles)));
+            Assert.Equal(1, CommonSrv.LoadFKListFields("LZ_Roles", "Code", role.Code, "Id", "").Rows.Count);
+            Assert.Equal("Admin(1)", CommonSrv.ExecuteScalarStr("LZ_Roles", "Name", "Code", role.Code));
+            Assert.Equal(1, CommonSrv.ExecuteScalarInt("LZ_Roles", "Code", role.Code));
+            Assert.Equal("'a''b','c'", CommonSrv.ToIdList("|a'b|c|"));
+            // 出错时的空串即“有权限”：带引号的资源名也要得到提示
+            Assert.NotEqual("", CommonSrv.isRight(tag, "甲'乙", 32));
+
+            // 同名而类型不同或只读的属性不复制
+            NamedOnly copy = new NamedOnly();
+            CommonSrv.CopyEntityValues(role, copy);
+            Assert.Equal(role.Id, copy.Id);
+        }
+
+        private class NamedOnly : IIdentifiedBase
+        {
+            public string Id { get; set; }
+            public int Name { get; set; }
+            public string Code { get { return ""; } }
+        }
+
         private static string[] Ids(DataTable t)
         {
             string[] ids = new string[t.Rows.Count];

@@ -27,13 +27,9 @@ namespace EvnoLix.Forms
             uCEditGroup1.ActionChanged += FirstEdit_ActionChanged;
 		}
 
-		/// <summary>
-		/// This overload sets only the PK. It skips the EditList registration and the event hookup
-		/// done by the parameterless constructor.
-		/// </summary>
 		public FormEditGroup(string id)
+			: this()
 		{
-			InitializeComponent();		
 			uCEditGroup1.PK = id;
 		}
 

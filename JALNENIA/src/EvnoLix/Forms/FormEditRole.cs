@@ -31,10 +31,7 @@ namespace EvnoLix.Forms {
         /// 角色界面参数构造
         /// </summary>
         /// <param name = "id"></param>
-        public FormEditRole(string id) {
-            // This constructor only sets the key; the panel is not put in EditList and its action
-            // changes are not forwarded.
-            InitializeComponent();
+        public FormEditRole(string id) : this() {
             uCEditRole1.PK = id;
         }
         #region Windows Form Designer generated code

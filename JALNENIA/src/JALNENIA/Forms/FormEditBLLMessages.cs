@@ -36,9 +36,8 @@ namespace JALNENIA.Forms
   
         }
         public FormEditBLLMessages(string id)
+            : this()
         {
-            InitializeComponent();
-   
             this.FirstEdit.PK = id;
            
         }

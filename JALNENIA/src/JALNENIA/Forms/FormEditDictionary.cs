@@ -28,13 +28,9 @@ namespace JALNENIA.Forms
             uCEditDictionary1.AuditStateChanged += new AuditChangedHandler(DoAuditStateChanged);
         }
 
-        /// <summary>
-        /// This overload sets the primary key on FirstEdit without adding the control to EditList
-        /// or subscribing to ActionChanged.
-        /// </summary>
         public FormEditDictionary(String id)
+            : this()
         {
-            InitializeComponent();
             //加数据
             FirstEdit.PK = id;
         }

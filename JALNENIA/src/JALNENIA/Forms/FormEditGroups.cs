@@ -36,10 +36,8 @@ namespace JALNENIA.Forms
         /// </summary>
         /// <param name="id">主键</param>
         public FormEditGroups(string id)
+            : this()
         {
-            // This overload does not register the control in EditList or attach the ActionChanged
-            // handler, and it writes the key through FirstEdit.
-            InitializeComponent();
             FirstEdit.PK = id;
         }
 

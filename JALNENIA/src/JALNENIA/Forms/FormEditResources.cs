@@ -21,8 +21,8 @@ namespace JALNENIA.Forms
         }
 
         public FormEditResources(string id)
+            : this()
         {
-            InitializeComponent();
             FirstEdit.PK = id;
         }
 

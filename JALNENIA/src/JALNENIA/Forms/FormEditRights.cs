@@ -33,11 +33,8 @@ namespace JALNENIA.Forms
         /// </summary>
         /// <param name="id"></param>
         public FormEditRights(string id)
+            : this()
         {
-            InitializeComponent();
-
-            // This overload neither registers the editor in EditList nor hooks ActionChanged,
-            // unlike the parameterless constructor.
             this.FirstEdit.PK = id;
         }
 

@@ -27,7 +27,7 @@ namespace JALNENIA.Forms
         public FormEditRoles()
         {
             InitializeComponent();
-            // Only this constructor registers uCEditRoles1 in EditList and hooks its ActionChanged and AuditStateChanged.
+            // Registers uCEditRoles1 in EditList and hooks its ActionChanged and AuditStateChanged; the id constructor runs this one first.
             EditList.Add(uCEditRoles1);
             uCEditRoles1.ActionChanged += new DataActionChangedHandler(FirstEdit_ActionChanged);
             uCEditRoles1.AuditStateChanged += new AuditChangedHandler(DoAuditStateChanged);
@@ -39,10 +39,8 @@ namespace JALNENIA.Forms
         /// </summary>
         /// <param name="id">主键</param>
         public FormEditRoles(string id)
+            : this()
         {
-            InitializeComponent();
-            // Sets the key on FirstEdit only; this constructor neither registers uCEditRoles1 nor
-            // hooks its events.
             FirstEdit.PK = id;
         }
         /// <summary>

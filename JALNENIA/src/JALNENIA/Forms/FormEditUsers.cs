@@ -19,16 +19,16 @@ namespace JALNENIA.Forms
         public FormEditUsers()
         {
             InitializeComponent();
-            // Only the parameterless constructor registers the user control and its action
-            // handler; the constructor taking an id does neither.
+            // The parameterless constructor registers the user control and its action handler;
+            // the constructor taking an id runs it first.
             this.EditList.Add(uCEditUsers1);
             uCEditUsers1.ActionChanged += new DataActionChangedHandler(FirstEdit_ActionChanged);
             uCEditUsers1.AuditStateChanged += new AuditChangedHandler(DoAuditStateChanged);
         }
 
         public FormEditUsers(string id)
+            : this()
         {
-            InitializeComponent();
             FirstEdit.PK = id;
         }
 

@@ -102,7 +102,7 @@ namespace JALNENIA.SRV
             {
                 idlist = idlist.Remove(0, 1);
             }
-            StringBuilder builder = new StringBuilder(idlist, idlist.Length + 20);
+            StringBuilder builder = new StringBuilder(idlist.Replace("'", "''"), idlist.Length + 20);
             builder.Insert(0, "'").Replace("|", "','").Append("'");
             return builder.ToString();
         }
@@ -159,7 +159,7 @@ namespace JALNENIA.SRV
                 if (!info.Name.Equals("IdFieldName"))
                 {
                     PropertyInfo propertyType = type2.GetProperty(info.Name, BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance | BindingFlags.IgnoreCase);
-                    if ((propertyType != null) && (info.GetType() == propertyType.GetType()))
+                    if ((propertyType != null) && (info.PropertyType == propertyType.PropertyType) && propertyType.CanWrite)
                     {
                         propertyType.SetValue(dmnDest, info.GetValue(dmnSrc, null), null);
                     }
@@ -169,7 +169,8 @@ namespace JALNENIA.SRV
 
         private static bool IsExpression(object objValue)
         {
-            if (objValue == null)
+            // 字符串值一律作参数传递：用户输入的“Admin(1)”之类文字不当作 SQL 表达式
+            if (objValue == null || objValue is string)
                 return false;
             if (objValue.GetType() == typeof(string))
             {
@@ -337,12 +338,12 @@ namespace JALNENIA.SRV
             string fieldName = GetTableName(dmn);
             cmdText.AppendLine(string.Format("delete from {0} ", fieldName));
             if (keyFields.Length == 0)
-                cmdText.Append(string.Format("where {0}='{1}' ", GetPKField(dmn), dmn.Id));
+                cmdText.Append(string.Format("where {0}='{1}' ", GetPKField(dmn), (dmn.Id ?? "").Replace("'", "''")));
             else{
                 for (int i = 0; i < keyFields.Length; i++)
 			    {
                     string or = (i == 0) ? "where" : "or" ;
-                    cmdText.Append(string.Format("{2} {0}='{1}' ", keyFields[i], dmn.Id,or));
+                    cmdText.Append(string.Format("{2} {0}='{1}' ", keyFields[i], (dmn.Id ?? "").Replace("'", "''"),or));
 			    }
             }
         }
@@ -437,9 +438,9 @@ namespace JALNENIA.SRV
         {
             Commands commands = new Commands(config);
             string tableName = GetTableName(dmn);
-            string cmdText = string.Format("select Count(*) from {0} where {2} = '{1}'"
-                                , tableName, dmn.Id, GetPKField(dmn));
-            return (commands.ExecuteScalarInt(config, cmdText, CommandType.Text) > 0);
+            string cmdText = string.Format("select Count(*) from {0} where {1} = @pk_where"
+                                , tableName, GetPKField(dmn));
+            return (commands.ExecuteScalarInt(config, cmdText, CommandType.Text, new Pair[] { new Pair("@pk_where", dmn.Id) }) > 0);
         }
 
         public static int ExecuteNonQuery(string cmdText)
@@ -570,7 +571,7 @@ namespace JALNENIA.SRV
         {
             try
             {
-                return ExecuteScalarStr(string.Format("select {1} from {0} where {2} = '{3}' ", tableName, selFieldName, fieldName, fieldValue));
+                return cmd.ExecuteScalarStr(config, string.Format("select {1} from {0} where {2} = @value ", tableName, selFieldName, fieldName), CommandType.Text, new Pair[] { new Pair("@value", fieldValue) });
             }
             catch
             {
@@ -587,7 +588,7 @@ namespace JALNENIA.SRV
         {
             try
             {
-                return ExecuteScalarInt(string.Format("select count(*) from {0} where {1} = '{2}' ", tableName, fieldName, fieldValue));
+                return cmd.ExecuteScalarInt(config, string.Format("select count(*) from {0} where {1} = @value ", tableName, fieldName), CommandType.Text, new Pair[] { new Pair("@value", fieldValue) });
             }
             catch
             {
@@ -597,8 +598,15 @@ namespace JALNENIA.SRV
 
         public static string isRight(string userId, string Res_Code, int Res_Operate)
         {
-            string sqlText = string.Format("exec [dbo].[dt_IsRight] '{0}' ,'{1}', {2} ", userId, Res_Code, Res_Operate);
-            return ExecuteScalarStr(sqlText);
+            string sqlText = "exec [dbo].[dt_IsRight] @userId ,@resCode, @resOperate ";
+            try
+            {
+                return cmd.ExecuteScalarStr(config, sqlText, CommandType.Text, new Pair[] { new Pair("@userId", userId), new Pair("@resCode", Res_Code), new Pair("@resOperate", Res_Operate) });
+            }
+            catch
+            {
+                return "";
+            }
         }
 
 
@@ -738,8 +746,8 @@ namespace JALNENIA.SRV
             Commands commands = new Commands(config);
             string tableName = GetTableName(dmn);
             Type type = dmn.GetType();
-            string cmdText = string.Format("select * from [{0}] where {2} = '{1}'", tableName, dmn.Id,GetPKField(type));
-            DataSet dataSet = commands.ExecuteQuery(config, cmdText);
+            string cmdText = string.Format("select * from [{0}] where {1} = @pk_where", tableName, GetPKField(type));
+            DataSet dataSet = commands.ExecuteQuery(config, cmdText, new Pair("@pk_where", dmn.Id));
             DataTable table = DataSetFirstTable(dataSet);
             if ((table != null) && (table.Rows.Count > 0))
             {
@@ -780,9 +788,9 @@ namespace JALNENIA.SRV
 
         public static DataTable LoadFKListFields(string tableName, string fkName, string fkValue, string fields, string addWhere)
         {
-            string cmdText = "select {3} from {0} where {1} = '{2}' {4} ";
-            cmdText = string.Format(cmdText, tableName, fkName, fkValue, fields, addWhere);
-            DataSet ds = cmd.ExecuteQuery(config, cmdText);
+            string cmdText = "select {2} from {0} where {1} = @fk_value {3} ";
+            cmdText = string.Format(cmdText, tableName, fkName, fields, addWhere);
+            DataSet ds = cmd.ExecuteQuery(config, cmdText, new Pair("@fk_value", fkValue));
             DataTable data = DataSetFirstTable(ds);
             return data;
         }
@@ -793,9 +801,9 @@ namespace JALNENIA.SRV
         }
         public static DataTable LoadEntityFKList(string tableName, string fkName, string fkValue,string addWhere)
         {
-            string cmdText = "select * from {0} where {1} = '{2}' {3}";
-            cmdText = string.Format(cmdText, tableName, fkName, fkValue,addWhere);
-            DataSet ds = cmd.ExecuteQuery(config, cmdText);
+            string cmdText = "select * from {0} where {1} = @fk_value {2}";
+            cmdText = string.Format(cmdText, tableName, fkName, addWhere);
+            DataSet ds = cmd.ExecuteQuery(config, cmdText, new Pair("@fk_value", fkValue));
             DataTable data = DataSetFirstTable(ds);
             return data;
         }
@@ -816,8 +824,8 @@ namespace JALNENIA.SRV
             List<IIdentifiedBase> list = new List<IIdentifiedBase>();
             Commands commands = new Commands(config);
             string tableName = GetTableName(dmnType);
-            string cmdText = string.Format("select * from {0} where {1} = '{2}'", tableName, fkName, fkValue);
-            DataSet dataSet = commands.ExecuteQuery(config, cmdText);
+            string cmdText = string.Format("select * from {0} where {1} = @fk_value", tableName, fkName);
+            DataSet dataSet = commands.ExecuteQuery(config, cmdText, new Pair("@fk_value", fkValue));
             DataTable table = DataSetFirstTable(dataSet);
             if ((table != null) && (table.Rows.Count > 0))
             {
@@ -847,9 +855,9 @@ namespace JALNENIA.SRV
             List<IIdentifiedBase> list = new List<IIdentifiedBase>();
             Commands commands = new Commands(config);
             string tableName = GetTableName(dmnType);
-            string cmdText = "select * from {0} where {1} = '{2}' order by {3} ";
-            cmdText = string.Format(cmdText, tableName, fkName, fkValue, sort);
-            DataSet dataSet = commands.ExecuteQuery(config, cmdText);
+            string cmdText = "select * from {0} where {1} = @fk_value order by {2} ";
+            cmdText = string.Format(cmdText, tableName, fkName, sort);
+            DataSet dataSet = commands.ExecuteQuery(config, cmdText, new Pair("@fk_value", fkValue));
             DataTable table = DataSetFirstTable(dataSet);
             if ((table != null) && (table.Rows.Count > 0))
             {
