@@ -337,13 +337,14 @@ namespace JALNENIA.SRV
         {
             string fieldName = GetTableName(dmn);
             cmdText.AppendLine(string.Format("delete from {0} ", fieldName));
+            string id = (dmn.Id ?? "").Replace("'", "''");
             if (keyFields.Length == 0)
-                cmdText.Append(string.Format("where {0}='{1}' ", GetPKField(dmn), (dmn.Id ?? "").Replace("'", "''")));
+                cmdText.Append(string.Format("where {0}='{1}' ", GetPKField(dmn), id));
             else{
                 for (int i = 0; i < keyFields.Length; i++)
 			    {
                     string or = (i == 0) ? "where" : "or" ;
-                    cmdText.Append(string.Format("{2} {0}='{1}' ", keyFields[i], (dmn.Id ?? "").Replace("'", "''"),or));
+                    cmdText.Append(string.Format("{2} {0}='{1}' ", keyFields[i], id,or));
 			    }
             }
         }
